@@ -1,0 +1,6 @@
+namespace ETAPESTT
+{	
+   public partial class EtapTrait
+    {
+    }
+}
