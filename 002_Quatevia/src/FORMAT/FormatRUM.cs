@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Etape1Cs;
-using Etape2Cs;
 
 namespace FORMAT
 {

@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-using Quatevia.Controles;
 
 using configuration;
 using configuration.format;
-using configStatic;
 
 using QUATEVIA.API.PP.UTILS;
 
@@ -39,7 +37,7 @@ namespace commun
             Any2ansi pAny2Ansi = new Any2ansi();
             try
             {
-                int iRetour = pAny2Ansi.any2ansi(sFicEntree, sFicSortie, sFicLog, true, iNbCarMin, iNbCarMax, ref lTailleFic, ref lTailleFicErrn, ref lTailleFicErru);
+                int iRetour = pAny2Ansi.any2ansi(sFicEntree, sFicSortie, sFicLog, true, iNbCarMin, iNbCarMax, out lTailleFic, out lTailleFicErrn, out lTailleFicErru);
                 // Codes 1 to 3 reject the file outright; any other return value still goes through
                 // the size checks below.
                 switch (iRetour)
