@@ -50,5 +50,33 @@ namespace Quatevia.GENRSA.Properties {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Recherche une ressource localisée de type System.Drawing.Icon semblable à (Icône).
+        /// </summary>
+        internal static System.Drawing.Icon IconeApplication {
+            get {
+                object obj = ResourceManager.GetObject("IconeApplication", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à Aide.
+        /// </summary>
+        internal static string Aide {
+            get {
+                return ResourceManager.GetString("Aide", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherche une chaîne localisée semblable à l'erreur d'étape.
+        /// </summary>
+        internal static string etaperr {
+            get {
+                return ResourceManager.GetString("etaperr", resourceCulture);
+            }
+        }
     }
 }
