@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Reflection;
 using commun;
-using GestionARS;
-using quatevia.utils;
 
 namespace configuration
 {

@@ -11,7 +11,7 @@ namespace Configuration
     /// <summary>
     /// Cette classe gère la configuration de l'application Wgenrsa.
     /// </summary>
-    public class Config
+    public partial class Config
     {
         /// <summary>Répertoire de l'application</summary>
         /// <example>

@@ -1,17 +1,15 @@
-using Quatevia.Pmsi.Genrsa.Cst;
+using static Quatevia.Pmsi.Genrsa.Cst;
 using System;
 using System.Configuration;
 using System.Drawing;
 using System.Windows.Forms;
 using commun;
 using Configuration;
-using LibtelechargeSejDGF;
 using Quatevia.IOUtils;
-using GestionArchivesPOP;
 
 namespace Configuration
 {
- public  class GestionInterface
+ public  partial class GestionInterface
     {  
 
         #region declaration                

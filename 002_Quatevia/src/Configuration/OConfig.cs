@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using Quatevia;
-using quatevia.Windows;
 using commun;
 using System.IO;
 using System.Data.SqlClient;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Configuration;
 using Ini;
 using configuration;
-using Quatevia.Pmsi.Genrsa.Cst;
+using static Quatevia.Pmsi.Genrsa.Cst;
 using commun;
 
 namespace configuration {

@@ -155,7 +155,7 @@ namespace Quatevia.Pmsi.Ini
 	using System.Runtime.InteropServices;
 	using System.Text;
 
-	public class IniFile
+	public partial class IniFile
 	{
 		/// <summary>
 		/// The path is static, so every IniFile reads and writes the file given to the most
