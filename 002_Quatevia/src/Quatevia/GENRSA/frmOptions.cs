@@ -3,8 +3,6 @@ using Quatevia.ePOP3.Interface.Client;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CtlSejDgf;
-using GestionArchivePOP;
 using System.Configuration;
 
 namespace Quatevia.GENRSA
