@@ -2,20 +2,11 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using CtlSejDgfN1;
 using GestionArchivePOP;
 using Ini;
-using WinQuateviaLib;
 using Quatevia.Pmsi.Genrsa;
-using Quatevia.Pmsi.Utils;
-using EpmsiUtils;
-using QuateviaZipNetLib;
 using System.Linq;
-using WindowsFormsApp1;
 using Object = System.Object;
-using QUATEVIA.Pmsi.Genrsa;
-using QUATEVIA.Pmsi.Etape1;
-using QUATEVIA.Pmsi.Etape2;
 #endregion
 
 namespace Quatevia.GENRSA
@@ -193,9 +184,9 @@ namespace Quatevia.GENRSA
 
                     if (EstModeArchive(OGstTt))
                     {
-                        if (Directory.Exists(Path.Combine(Path.GetDirectoryName(ConfigTraitement), Quatevia.Pmsi.Genrsa.Cst.Appli.unzipfolder)))
+                        if (Directory.Exists(Path.Combine(Path.GetDirectoryName(ConfigTraitement.FicIni), Quatevia.Pmsi.Genrsa.Cst.Appli.unzipfolder)))
                         {
-                            String[] lstFic = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(ConfigTraitement), Quatevia.Pmsi.Genrsa.Cst.Appli.unzipfolder));
+                            String[] lstFic = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(ConfigTraitement.FicIni), Quatevia.Pmsi.Genrsa.Cst.Appli.unzipfolder));
 
                             for (int j = 0; j < lstFic.Length; j++)
                             {
@@ -204,7 +195,7 @@ namespace Quatevia.GENRSA
                             }
                         }
 
-                        zipdefis = new ExtractionDEFIS(CheminArchive(ztPathRss.Text), Path.Combine(Path.GetDirectoryName(ConfigTraitement), Quatevia.Pmsi.Genrsa.Cst.Appli.unzipfolder));
+                        zipdefis = new ExtractionDEFIS(CheminArchive(ztPathRss.Text), Path.Combine(Path.GetDirectoryName(ConfigTraitement.FicIni), Quatevia.Pmsi.Genrsa.Cst.Appli.unzipfolder));
                         Extraire(zipdefis);
                         AfficherEtape(EtapeTraitement, zipdefis.FicEntree);
 
@@ -237,9 +228,9 @@ namespace Quatevia.GENRSA
                     string annee = LireParam(OGstTt, ChaineChiffree(8982));
                     string vPer = LireParam(OGstTt, ChaineChiffree(8968));
 
-                    ChargerArchive(GestionArchive(), vFic, vPer, annee);
+                    ChargerArchive(GestionArchive.Instance, vFic, vPer, annee);
 
-                    lblArchiveLamda.Text = LibelleArchive(GestionArchive());
+                    lblArchiveLamda.Text = LibelleArchive(GestionArchive.Instance);
                 }
             }
             catch (Exception ex)

@@ -2,9 +2,8 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Quatevia.Pmsi.Genrsa;
-using Quatevia.Pmsi.Genrsa.Cst;
+using static Quatevia.Pmsi.Genrsa.Cst;
 using commun;
-using QUATEVIA_GMAO;
 
 namespace Quatevia.GENRSA
 {

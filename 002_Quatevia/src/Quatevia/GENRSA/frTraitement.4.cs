@@ -2,13 +2,8 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Configuration;
-using Quatevia.Pmsi.Etape1Cs;
-using Quatevia.Pmsi.Etape2Cs;
-using Quatevia.Pmsi.InterfaceDonnees;
-using Quatevia.ePOP3.Interface.Client;
 using Quatevia.Pmsi.Utils;
 using Quatevia.Pmsi.Fenetres;
-using Quatevia.Pmsi.Configuration;
 using Quatevia.Pmsi.Genrsa;
 
 namespace Quatevia.GENRSA
@@ -32,7 +27,7 @@ namespace Quatevia.GENRSA
         /// </summary>
         private void mnApropos_Click(object sender, EventArgs e)
         {
-            Configuration.Apropos frAPropos= new Configuration.Apropos();
+            configuration.Apropos frAPropos= new configuration.Apropos();
             try
             {
                 Localizer.Localize(frAPropos, ConfigTraitement);                

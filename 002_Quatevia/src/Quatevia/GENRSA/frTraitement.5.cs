@@ -1,18 +1,13 @@
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using Quatevia.atihutils;
 using Quatevia.Pmsi.Genrsa;
 using System;
 using System.IO;
 using System.Windows.Forms;
-using GestionArchive;
 using Ini;
 using Configuration;
-using Quatevia.ControlIntegrite;
-using Quatevia.Pmsi.Genrsa.Cst;
 using Quatevia.GENRSA.Fenetres;
 using Quatevia.Pmsi;
-using Quatevia.VerifAnoHosp;
 
 namespace Quatevia.GENRSA
 {

@@ -6,7 +6,6 @@ using Quatevia.GENRSA.Fenetres;
 
 using Quatevia.Pmsi.Genrsa;
 
-using QuateviaZipNetLib;
 
 using Configuration;
 

@@ -9,9 +9,7 @@ using System.Linq;
 using commun;
 using GestionArchivePOP;
 
-using Quatevia.Pmsi.Genrsa.Cst;
 using Quatevia.Pmsi.Genrsa;
-using Quatevia.Outils.UP;
 
 namespace Quatevia.GENRSA
 {

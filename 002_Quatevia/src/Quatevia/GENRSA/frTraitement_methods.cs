@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using QuateviaZipNetLib;
 using Quatevia.Pmsi.Genrsa;
-using Quatevia.ePOP3;
 
 namespace Quatevia.GENRSA
 {
@@ -313,7 +311,7 @@ namespace Quatevia.GENRSA
 
             // Processing objects are created after the file system is prepared, whether or not the
             // block above succeeded.
-            EtapeTraitement = new Quatevia.GENRSA.ETAPESTT.EtapTrait();
+            EtapeTraitement = new ETAPESTT.EtapTrait();
 
             TraitementUM = new ETAPESTT.TraitUM();
 
