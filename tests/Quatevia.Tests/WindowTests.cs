@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Quatevia.GENRSA;
+using Quatevia.Pmsi.Genrsa;
+
+namespace Quatevia.Tests
+{
+    /// <summary>
+    /// The program started through its Main on a fresh profile, then again on the state the first
+    /// start left. The start folder is the test's output, where the build copies the program's folders.
+    /// </summary>
+    [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
+    public class WindowTests
+    {
+        private string profil, ancienConfig;
+
+        /// <summary>What a start showed: title, years, periods, selected period, and the other windows opened.</summary>
+        private class Demarrage
+        {
+            public string Titre, Periode;
+            public List<string> Annees = new List<string>(), Periodes = new List<string>(), AutresFenetres = new List<string>();
+        }
+
+        [SetUp]
+        public void Preparer()
+        {
+            profil = Path.Combine(Path.GetTempPath(), "quatevia-fenetre-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(profil);
+            ancienConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", profil);
+        }
+
+        [TearDown]
+        public void Nettoyer()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancienConfig);
+            Directory.Delete(profil, true);
+        }
+
+        private static object Champ(object objet, string nom)
+        {
+            return objet.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objet);
+        }
+
+        /// <summary>
+        /// Runs Main; once the main window is loaded its state is read and it is closed. The
+        /// transmission options, opened by the first start, are validated then closed; any other
+        /// window (an error message) is noted and closed.
+        /// </summary>
+        private Demarrage Demarrer()
+        {
+            string dossier = TestContext.CurrentContext.TestDirectory;
+            Rep.Demarrage = dossier + "/";
+            Rep.BdAncienneVersion = dossier + "/Params/Bd/";
+            Rep.SvgAncienneVersion = dossier + "/Svg";
+            Rep.AppData = profil;
+            Fic.allUsers = Rep.Demarrage + "/LOGSANOS.xml";
+            Fic.user = profil + "/LOGSANOS.xml";
+            Fic.bddGenrsa = profil + "/GENRSA/Bd/15.L3B";
+
+            Demarrage vu = new Demarrage();
+            Timer minuterie = new Timer { Interval = 200 };
+            minuterie.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f is frmOptions)
+                    {
+                        ((Button)Champ(f, "btnValider")).PerformClick();
+                        f.Close();
+                    }
+                    else if (f is frTraitement && f.Visible)
+                    {
+                        vu.Titre = f.Text;
+                        ComboBox annees = (ComboBox)Champ(f, "comboAnnee"), periodes = (ComboBox)Champ(f, "comboPeriode");
+                        vu.Annees.AddRange(annees.Items.Cast<object>().Select(o => o.ToString()));
+                        vu.Periodes.AddRange(periodes.Items.Cast<object>().Select(o => o.ToString()));
+                        vu.Periode = (string)periodes.SelectedItem;
+                        f.Close();
+                    }
+                    else if (!(f is frTraitement))
+                    {
+                        vu.AutresFenetres.Add(f.Text);
+                        f.Close();
+                    }
+                }
+            };
+            minuterie.Start();
+            typeof(frTraitement).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            minuterie.Dispose();
+            // The named mutex of the first start is released by the collection of its handle.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            return vu;
+        }
+
+        [Test]
+        public void PremierPuisSecondDemarrage()
+        {
+            string ini = Path.Combine(profil, "GENRSA", "genrsa.ini");
+            string optionsTransmission = Path.Combine(profil, "ePOP3", "ePOP3Client.xml");
+
+            Demarrage premier = Demarrer();
+
+            CollectionAssert.IsEmpty(premier.AutresFenetres);
+            Assert.AreEqual("GENRSA" + "4866" + "2026", premier.Titre);
+            CollectionAssert.AreEqual(new[] { "2026" }, premier.Annees);
+            Assert.AreEqual(13, premier.Periodes.Count);
+            Assert.AreEqual("du Janvier 28 au Février 2ème trimestre", premier.Periodes[1]);
+            Assert.AreEqual("année Complète", premier.Periode);
+            // The first start made the working folders and the database, saved the transmission
+            // options, and recorded the medical units as initialised and the period on closing.
+            Assert.IsTrue(Directory.Exists(Path.Combine(profil, "GENRSA", "Svg")));
+            Assert.IsTrue(File.Exists(Fic.bddGenrsa));
+            Assert.IsTrue(File.Exists(optionsTransmission));
+            StringAssert.Contains("periodeTraitement=année Complète", File.ReadAllText(ini));
+
+            DateTime bdAvant = File.GetLastWriteTimeUtc(Fic.bddGenrsa);
+            Demarrage second = Demarrer();
+
+            // The options are not asked for again and the units are not initialised again.
+            CollectionAssert.IsEmpty(second.AutresFenetres);
+            Assert.AreEqual(premier.Titre, second.Titre);
+            CollectionAssert.AreEqual(premier.Periodes, second.Periodes);
+            Assert.AreEqual(bdAvant, File.GetLastWriteTimeUtc(Fic.bddGenrsa));
+        }
+    }
+}
