@@ -16,7 +16,7 @@ namespace QUATEVIA.API.PP.UTILS.BD
     {
         private const string FOURNISSEUR_JET = "Provider=Microsoft.Jet.OLEDB.4.0;";
         /// <summary>Séparateur de champ des fichiers importés.</summary>
-        private const char SEPARATEUR_IMPORT = ';';
+        private const char SEPARATEUR_IMPORT = '|';
 
         private readonly string _chaineConnexion;
         private OleDbConnection _cnx;
@@ -113,7 +113,7 @@ namespace QUATEVIA.API.PP.UTILS.BD
         #region Import de fichiers texte
 
         /// <summary>
-        /// Ajoute à la table les lignes du fichier, une ligne par enregistrement, champs séparés par ';' et pris
+        /// Ajoute à la table les lignes du fichier, une ligne par enregistrement, champs séparés par '|' (ce qu'écrit TraitUM.CreaFicCvsDef) et pris
         /// dans l'ordre des colonnes de la table ; un champ absent est vide. Les lignes vides et d'en-tête sont
         /// chargées comme les autres (les appelants les suppriment ensuite).
         /// </summary>

@@ -23,31 +23,31 @@ namespace Configuration
             _fichierIni, _fichierConfig, _configAuto, _sRepSortie, _sRepTravail, _vise112, _etap1TraExplic;
 
         /// <summary>Work folder of the campaign, ending with a backslash.</summary>
-        public string RepTravail { get { return _repTravail ?? _dirWks + @"\"; } set { _repTravail = value; } }
-        public string RepTraitement { get { return _repTraitement ?? _dirWks; } set { _repTraitement = value; } }
-        public string sRepTravail { get { return _sRepTravail ?? _dirWks; } set { _sRepTravail = value; } }
+        public string RepTravail { get { return _repTravail ?? DirWks + @"\"; } set { _repTravail = value; } }
+        public string RepTraitement { get { return _repTraitement ?? DirWks; } set { _repTraitement = value; } }
+        public string sRepTravail { get { return _sRepTravail ?? DirWks; } set { _sRepTravail = value; } }
         /// <summary>Work folder where the external steps write, ending with a backslash.</summary>
-        public string WRKDIRectional { get { return _wrkDir ?? _dirWks + @"\"; } set { _wrkDir = value; } }
-        public string RepTT { get { return _repTT ?? _dirWks; } set { _repTT = value; } }
-        public string REP_GENRSA { get { return _repGenrsa ?? _dirWks; } set { _repGenrsa = value; } }
+        public string WRKDIRectional { get { return _wrkDir ?? DirWks + @"\"; } set { _wrkDir = value; } }
+        public string RepTT { get { return _repTT ?? DirWks; } set { _repTT = value; } }
+        public string REP_GENRSA { get { return _repGenrsa ?? DirWks; } set { _repGenrsa = value; } }
         /// <summary>Path of the processing's files without their extension.</summary>
-        public string RacineFicTt { get { return _racineFicTt ?? _dirWks + @"\" + RenvoiNomLogiciel(); } set { _racineFicTt = value; } }
+        public string RacineFicTt { get { return _racineFicTt ?? DirWks + @"\" + RenvoiNomLogiciel(); } set { _racineFicTt = value; } }
         public string RepApplication { get { return _repApplication ?? _dirApp; } set { _repApplication = value; } }
         public string QUATEVIA_GENRSA { get { return _quateviaGenrsa ?? _dirApp; } set { _quateviaGenrsa = value; } }
         /// <summary>Folder of the databases, ending with a backslash.</summary>
         public string RepBases { get { return _repBases ?? Quatevia.Pmsi.Genrsa.Rep.Bd; } set { _repBases = value; } }
         public string RepBase { get { return RepBases; } set { RepBases = value; } }
         public string RepFormats { get { return _repFormats ?? _dirFmt; } set { _repFormats = value; } }
-        public string RepExploit { get { return _repExploit ?? _dirExp; } set { _repExploit = value; } }
-        public string REP_EXPORT_RSS { get { return _repExportRss ?? _dirExp; } set { _repExportRss = value; } }
-        public string RepPartielExpROR { get { return _repPartielExpROR ?? _dirExp; } set { _repPartielExpROR = value; } }
-        public string sRepSortie { get { return _sRepSortie ?? _dirExp; } set { _sRepSortie = value; } }
+        public string RepExploit { get { return _repExploit ?? DirExp; } set { _repExploit = value; } }
+        public string REP_EXPORT_RSS { get { return _repExportRss ?? DirExp; } set { _repExportRss = value; } }
+        public string RepPartielExpROR { get { return _repPartielExpROR ?? DirExp; } set { _repPartielExpROR = value; } }
+        public string sRepSortie { get { return _sRepSortie ?? DirExp; } set { _sRepSortie = value; } }
         /// <summary>Folder of the traces (logs) of the processing.</summary>
-        public string DIRTRACE { get { return _dirTrace ?? _dirLog; } set { _dirTrace = value; } }
+        public string DIRTRACE { get { return _dirTrace ?? DirLog; } set { _dirTrace = value; } }
         /// <summary>Folder of the information files of the processing (controls).</summary>
-        public string DIRINFO { get { return _dirInfo ?? _dirCtl; } set { _dirInfo = value; } }
+        public string DIRINFO { get { return _dirInfo ?? DirCtl; } set { _dirInfo = value; } }
         /// <summary>Folder of the reports of the non-conforming stays.</summary>
-        public string FICETATsNonConform { get { return _ficEtatsNonConform ?? _dirMnf; } set { _ficEtatsNonConform = value; } }
+        public string FICETATsNonConform { get { return _ficEtatsNonConform ?? DirMnf; } set { _ficEtatsNonConform = value; } }
         /// <summary>Folder of the reference tables of the medical units.</summary>
         public string PathXMLUnit { get { return _pathXMLUnit ?? _dirRef; } set { _pathXMLUnit = value; } }
         /// <summary>Folder of the formats, ending with a backslash.</summary>

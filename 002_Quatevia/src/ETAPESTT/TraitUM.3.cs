@@ -8,12 +8,6 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Xml.Schema;
 using QUATEVIA.API.PP.UTILS.IMPORT;
-using QUATEVIA.API.PP.UTILS.EXCEPTION;
-using WGENRSA.Properties;
-using QUATEVIA.API.PP.Utils.TTFic;
-using QUATEVIA.API.ePOP3.Net;
-using QUATEVIA.API.ePOP3.Interface.Client.Ticket;
-using QUATEVIA.ePOP3.Interface.Client;
 
 namespace ETAPESTT
 {

@@ -2,10 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Runtime.CompilerServices;
-using QuateviaLibSys;
 using QUATEVIA.API.PP.UTILS.BD;
-using QUATEVIA.API.PP.METIER.DONNEES.FICSTRUCT;
-using QUATEVIA.API.PP.METIER.DONNEES.ENREGSTRUCT;
 namespace ETAPESTT
 {
     public partial class TraitUM

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using QUATEVIA.API.PP.UTILS.BD;
-using ControlFiness;
-using Ini;
 using Quatevia.Pmsi.Genrsa;
 using Utilite;
 using Fic = Quatevia.Pmsi.Genrsa.Fic;
@@ -202,7 +200,7 @@ namespace ETAPESTT
         {
             // The connection string is rebuilt and the connection reopened on every call. This
             // overwrites the shared fields DataConnexion and _connBDD.
-            DataConnexion = String.Concat("CHAINE_CONNEXION_BDD", Fic.bddGenrsa);
+            DataConnexion = String.Concat("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=", Fic.bddGenrsa);
 
             _connBDD = new AccesBD(DataConnexion);
 

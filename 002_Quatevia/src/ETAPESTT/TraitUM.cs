@@ -2,14 +2,12 @@ using System;
 using System.IO;
 using System.Data;
 using commun;
-using Quatevia.Utils.Securities;
 using ControlFiness;
 using Quatevia.Pmsi.Genrsa;
 using Configuration;
 using WGENRSA.Genrsa;
 
 
-using Quatevia.PP.CtrlFormatRss;
 namespace ETAPESTT
 {
     /// <summary>

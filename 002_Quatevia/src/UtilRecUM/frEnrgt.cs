@@ -51,7 +51,7 @@ namespace UtilRecUM
         private string sModDem;
         private ETAPESTT.TraitUM TraitCurr;
         private ETAPESTT.AffichUM OAffichCurr;
-        private configuration.OConfig CnfCurr;
+        private Configuration.Config CnfCurr;
 
         /// <summary>
         /// sMode is kept for MajDGridCT and the load warnings; "CRE" and "MOD" are the values given
@@ -71,7 +71,7 @@ namespace UtilRecUM
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label lblTypeHosp;
 
-        public configuration.OConfig OCnfCur
+        public Configuration.Config OCnfCur
         {
             get { return CnfCurr; }
             set { CnfCurr = value; }
@@ -94,7 +94,7 @@ namespace UtilRecUM
         {
             OAffichCurr.OCnfCur = OCnfCur;
             OAffichCurr.OTraitUM = OTraitCurr;
-            oledbcDatagrid = new OleDbConnection(OTraitCurr.sDataConnexion);
+            oledbcDatagrid = new OleDbConnection(OTraitCurr.DataConnexion);
 
             InitializeComponent();
 
@@ -142,7 +142,7 @@ namespace UtilRecUM
         {
             try
             {
-                List<ControlFiness.CtrlFiness> LstFiness = ((ControlFiness.CtrlFinessSrv)OTraitCurr.CtrlFiness).RechListFinessParCol(ControlFiness.NomColonne.NoFinessEj, (string)OTraitCurr.sFiness);
+                List<ControlFiness.CtrlFiness> LstFiness = ((ControlFiness.CtrlFinessSrv)OTraitCurr.CtrlFiness).RechListFinessParCol(ControlFiness.NomColonne.NoFinessEj, (string)OTraitCurr.Finess);
                 // Keeps only establishments whose Mco flag is "O", with each geographic number
                 // listed once.
                 var TabFin = LstFiness.Where(lst => (string)lst.Mco == "O").Select(lst => (string)lst.NoFinessEta).Distinct();
