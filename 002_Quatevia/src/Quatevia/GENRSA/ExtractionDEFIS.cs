@@ -10,9 +10,16 @@ namespace Quatevia.GENRSA
         private string _nomzip;
         private string _repunzip;
 
+        public ExtractionDEFIS(string nomzip, string repunzip)
+        {
+            _nomzip = nomzip;
+            _repunzip = repunzip;
+        }
+
         public string _numfiness { get; set; }
         public string _anneetransm { get; set; }
         public string _moistransm { get; set; }
+        public string Periode { get { return _moistransm; } set { _moistransm = value; } }
 
         //Fichier de sortie Psy y compris les extensions
         public string FicEntree = null;
@@ -187,6 +194,11 @@ namespace Quatevia.GENRSA
             VerifierZipDefis();
         }
 
+        public void Decompresser()
+        {
+            CheckDefisArchive();
+        }
+
         #region "Fonction HASH file QUATEVIA"
         public Int32 BinToInt(string sValue)
         {
@@ -207,7 +219,7 @@ namespace Quatevia.GENRSA
                 return (Convert.ToString(iValue % 2)).PadLeft(iNbDigit, '0');
         }
 
-        char[] tabCorIntBase32 = { 'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'J', 'K', 'L', 'M', 'N', 'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z', '2', '3', '4', '5', '6', '7' };
+        char[] tabCorIntBase32 = { 'A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'J', 'K', 'L', 'M', 'N', 'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z', '2', '3', '4', '5', '6', '7', '8', '9' };
 
         private string BinToBase32(string sValue)
         {
@@ -233,7 +245,7 @@ namespace Quatevia.GENRSA
             return berrtv;
         }
 
-        private string CalculHashFile(string sFilePath)
+        internal string CalculHashFile(string sFilePath)
         {
             string hash;
             FileStream fs;

@@ -10,6 +10,15 @@ namespace Quatevia.Pmsi.Genrsa
     /// </summary>
     public class Rep
     {
+        /// <summary>Séparateur des chemins de l'application</summary>
+        public const string RepSep = @"\";
+        /// <summary>Fins des noms des zips de sauvegarde de l'entrée et de la sortie d'un traitement</summary>
+        public const string RepSvgIn = "_Entree.zip", RepSvg = "_Sortie.zip";
+        /// <summary>Extension des fichiers laissés hors de la signature DATIM</summary>
+        public const string XtZVI = ".zvi";
+        /// <summary>Répertoire temporaire du calcul de signature, dans le répertoire de travail</summary>
+        public const string DirZipTemp = "ZipTemp";
+
         static public string Demarrage, RepTravail, RepSauvegarde, AppData, QUATEVIA, ATIHGENRSA, Sys, Fmt, Ref, Doc, SvgAncienneVersion, BdAncienneVersion, Genrsa, Svg, SvgLamda, SvgGenrsaDeLamda, Bd, Export, Wks, WksTemp;
       
         static Rep()

@@ -179,6 +179,13 @@ namespace Quatevia.Pmsi.Genrsa
                 #endregion
 
                 /// <summary>
+                /// Archives Lamda d'un établissement, d'une année et d'une période :
+                /// FINESS.ANNEE.PERIODE.ddMMyyyyHHmmss[suffixe].zip
+                /// </summary>
+                public const string CSTE_PREFIX_FIC_EXPORT = "{0}.{1}.{2}.*.zip";
+                public const string extensionZipLAMDAExport = "zip";
+
+                /// <summary>
                 /// These are search patterns with wildcards, not exact file names, so they can
                 /// match several files each; the "*export.zip" entry matches any name that ends
                 /// with export.zip.
