@@ -6,7 +6,6 @@ using System.Text;
 using QUATEVIA.API.PP.Commun.Utils;
 using Quatevia.Pmsi.Genrsa;
 using UtilPOP;
-using utilFicIni;
 #endregion
 
 namespace sauvegarde
@@ -29,6 +28,7 @@ namespace sauvegarde
         private string LamdaInfoGRCONSNM1;
         private Int32 _nbNumerosAnonymes;
         private string _repSauvegardeLamda;
+        private string eCrLf { get { return "\r\n"; } }
 
         /// <summary>
 		/// Constructeur               
