@@ -2,6 +2,8 @@
  * It reads the sort script that the program writes (FichierTra.CreaSspFicTra):
  *   INPUT=<file>; OUTPUT=<file>; ERRORS="<file>" REMOVE_DUPLICATES=(YES,AI,pos,len,CH,A,...) ;
  *   SORT_FIELDS=(AI,pos,len,CH,A|D,...) ;
+ * or, for the engine's scripts, RECORD_LENGTH=n KEY_LENGTH=k; (lines shorter than n are padded
+ * with spaces, the key is the first k characters, ascending);
  * sorts the lines of INPUT on the key fields (1-based position, length, ascending or descending),
  * writes them to OUTPUT and, where duplicates are removed, sends the lines whose keys repeat the
  * previous line's to ERRORS. read = lines read, removed = lines sent to ERRORS.
@@ -25,6 +27,7 @@ static int value_of(const char *text, const char *name, char *out, size_t size)
     size_t n = 0;
     if (!p) return 0;
     p += strlen(name);
+    while (*p == ' ') p++;
     if (*p == '"') p++;
     while (*p && *p != ';' && *p != '"' && *p != '\n' && *p != '\r' && n + 1 < size) out[n++] = *p++;
     while (n > 0 && out[n - 1] == ' ') n--;
@@ -86,7 +89,7 @@ int trific(const char *script, unsigned long long *read, unsigned long long *rem
     line_t *lines;
     char *line = NULL;
     FILE *f;
-    int dedup;
+    int dedup, reclen = 0;
     *read = *removed = 0;
     snprintf(path, sizeof path, "%s", script);
     unix_path(path);
@@ -97,6 +100,7 @@ int trific(const char *script, unsigned long long *read, unsigned long long *rem
     if (!value_of(text, "INPUT=", input, sizeof input) || !value_of(text, "OUTPUT=", output, sizeof output)) return 1;
     value_of(text, "ERRORS=", errors, sizeof errors);
     dedup = strstr(text, "REMOVE_DUPLICATES=(YES") != NULL;
+    if (strstr(text, "RECORD_LENGTH=")) reclen = atoi(strstr(text, "RECORD_LENGTH=") + 14);
     if (!(f = fopen(input, "r"))) return 1;
     lines = malloc(cap * sizeof *lines);
     size = 0;
@@ -104,14 +108,18 @@ int trific(const char *script, unsigned long long *read, unsigned long long *rem
         line[strcspn(line, "\r\n")] = 0;
         if (count == 0 && !strncmp(line, "\xEF\xBB\xBF", 3)) memmove(line, line + 3, strlen(line + 3) + 1);
         if (count == cap) lines = realloc(lines, (cap *= 2) * sizeof *lines);
-        lines[count].text = strdup(line);
+        lines[count].text = malloc(strlen(line) + (size_t)reclen + 1);
+        snprintf(lines[count].text, strlen(line) + (size_t)reclen + 1, "%-*s", reclen, line);
         lines[count].rank = count;
         count++;
     }
     free(line);
     fclose(f);
     *read = count;
-    if (parse_keys(text, "SORT_FIELDS=")) qsort(lines, count, sizeof *lines, compare_lines);
+    if (!parse_keys(text, "SORT_FIELDS=") && strstr(text, "KEY_LENGTH=")) {
+        keys[0].pos = 1; keys[0].len = atoi(strstr(text, "KEY_LENGTH=") + 11); keys[0].desc = 0; nkeys = 1;
+    }
+    if (nkeys) qsort(lines, count, sizeof *lines, compare_lines);
     FILE *out = fopen(output, "w"), *err = NULL;
     if (!out) return 1;
     if (dedup && *errors) err = fopen(errors, "w");

@@ -3,9 +3,9 @@ using System.Data.Sql;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-namespace GENRSA1
+namespace Quatevia.Pmsi.Genrsa
 {
-    public class AppelDllExternes
+    public partial class AppelDllExternes
     {
         // Dll Genrsa.dll stdcall
 

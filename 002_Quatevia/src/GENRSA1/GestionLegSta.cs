@@ -1,8 +1,5 @@
 using QUATEVIA.API.PP.MCO.GENRSA;
 using System.Windows.Forms;
-using QuateviaUtils;
-using Gestion_Fichier;
-using Etape02;
 using System.IO;
 using configuration;
 
