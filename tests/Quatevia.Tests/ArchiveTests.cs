@@ -113,5 +113,38 @@ namespace Quatevia.Tests
             Assert.AreEqual("L'archive est corrompue", e.Message);
             Assert.IsFalse(Directory.Exists(Path.Combine(dir, "unzip")));
         }
+        /// <summary>A Config whose folders lie in the test folder (start folder and work folder).</summary>
+        Configuration.Config Config()
+        {
+            Quatevia.Pmsi.Genrsa.Rep.Demarrage = dir + "/";
+            Directory.CreateDirectory(Path.Combine(dir, "Fic/Sys/Genrsa"));
+            Quatevia.Pmsi.Genrsa.Rep.RecalculeRepertoire(dir);
+            return new Configuration.Config();
+        }
+
+        [Test]
+        public void Exportation_ArchiveAvecDescriptifEtFichiers()
+        {
+            string rsa = Path.Combine(dir, "rsa.txt");
+            File.WriteAllText(rsa, "RSA");
+            exportation.Exportation export = new exportation.Exportation { OConfCurr = Config(), sSgnAppli = "SGNAPP", sSgnDATIM = "SGNDATIM" };
+            export.MajParam("123456789.2024.3");
+            export.GenereExport();
+            export.AjoutExport(rsa);
+
+            StringAssert.EndsWith("123456789_2024_3.zip", export.sNomExp);
+            string lu = Path.Combine(dir, "lu");
+            new QuateviaZipNetLib { ZipFileName = export.sNomExp, OutputFolder = lu }.Unzip();
+            string[] noms = Array.ConvertAll(Directory.GetFiles(lu), Path.GetFileName);
+            Array.Sort(noms, StringComparer.Ordinal);
+            Assert.AreEqual(new[] { "RSSERREURS.xml", "rsa.txt" }, noms);
+            Assert.AreEqual("RSA", File.ReadAllText(Path.Combine(lu, "rsa.txt")));
+            var descriptif = System.Xml.Linq.XElement.Load(Path.Combine(lu, "RSSERREURS.xml"));
+            Assert.AreEqual("123456789", (string)descriptif.Element("Finess"));
+            Assert.AreEqual("3", (string)descriptif.Element("Periode"));
+            Assert.AreEqual("Genrsa_2024", (string)descriptif.Element("ApplicationGeneratrice"));
+            Assert.AreEqual("SGNAPP", (string)descriptif.Element("SignatureApplicationGeneratrice"));
+            Assert.AreEqual("SGNDATIM", (string)descriptif.Element("ArchiveID"));
+        }
     }
 }
