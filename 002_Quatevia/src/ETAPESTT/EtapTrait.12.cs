@@ -9,25 +9,20 @@ using Ini;
 using Configuration;
 using exportation;
 using sauvegarde;
-using quatevia.CtrlAnoOfficiels;
 
 using Quatevia.Pmsi.Genrsa;
 using Quatevia.Pmsi.Genrsa.Metier;
-using Quatevia.epmsi.Genrsa;
-using Quatevia.epmsi.Genrsa.Xml;
 
 using Quatevia.GENRSA;
 
 #region gestion des anomalies officielles
 using QUATEVIA.API.PP.Commun.Utils;
 using QUATEVIA.API.PP.GENRSA;
-using CtrlAnoOfficielles2001.Fonctions;
 #endregion //gestion des anomalies officielles
 
 using QUATEVIA.API.PP.UTILS.BD;
 using UtilPOP;
 using MoteurLibttficpat = Quatevia.Pmsi.Genrsa.Moteur;
-using Quatevia.Pmsi.Genrsa.UI;
     
 namespace ETAPESTT
 {
@@ -71,7 +66,7 @@ namespace ETAPESTT
       {
            // Unlike the other pass-through helpers, the arguments go through uncast, so the target
            // receives them as object and checks them there.
-           Quatevia.GENRSA.TraitFicComp.Lancer(arg1, arg2, arg3, arg4, arg5, arg6, arg7, arg8, arg9, arg10, arg11, arg12, modeATU);
+           Quatevia.GENRSA.TraitFicComp.Lancer((string)arg1, (string)arg2, (string)arg3, (string)arg4, (string)arg5, (string)arg6, (string)arg7, (string)arg8, (string)arg9, (string)arg10, (string)arg11, (string)arg12, modeATU);
       }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -543,7 +543,7 @@ namespace ETAPESTT
 							 formatEntree,
 							 true,
 							 longueurLigneMax, sizBloc,
-							 ref nexpur, ref nexreff, ref nexreffbis);
+							 out nexpur, out nexreff, out nexreffbis);
 
 				if (param == "RSS")
 				{

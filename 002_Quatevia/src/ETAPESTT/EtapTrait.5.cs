@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
-using ControlIntegrite;
 
 using commun;
-using DataVueFormatDim;
 using Quatevia.Pmsi.Genrsa;
-using Quatevia.Pmsi.Genrsa.Cst;
-using Quatevia.Pmsi.Genrsa.Configuration;
 using Quatevia.Pmsi.Genrsa.Utilitaires;
 using Quatevia.Pmsi.Genrsa.ManageLog;
 

@@ -1,12 +1,7 @@
 namespace ETAPESTT
 {
     using NsTraitement;
-    using NssTraitement;
     using commun; 
-    using QUATEVIA.Controles.QuateviaZipNet;
-    using QUATEVIA.Controles.QuateviaUtils;
-    using GestionPopQuatevia;
-    using uc_ssp;
     using System;
     using System.Collections;
     using System.IO;

@@ -30,7 +30,7 @@ namespace ETAPESTT
                 // only at the end; an existing .tmp from an earlier failed run is overwritten.
                 fd = new StreamWriter(sNomFichier + ".tmp", false, Encoding.GetEncoding(1252));
                 /// Request records in the existing table.
-                new Quatevia.API.PP.UTILS.BD.BDLib(OTraitCur.DataConnexion);
+                new QUATEVIA.API.PP.UTILS.BD.BDLib(OTraitCur.DataConnexion);
 
                 Cnn = new OleDbConnection(OTraitCur.DataConnexion);
                 cmd = new OleDbCommand();
@@ -107,7 +107,7 @@ namespace ETAPESTT
             {
                 fd = new StreamWriter(sNomFichier + ".tmp", false, Encoding.GetEncoding(1252));
                 /// Request records in the existing table.
-                new Quatevia.API.PP.UTILS.BD.BDLib(OTraitCur.DataConnexion);
+                new QUATEVIA.API.PP.UTILS.BD.BDLib(OTraitCur.DataConnexion);
 
                 Cnn = new OleDbConnection(OTraitCur.DataConnexion);
                 cmd = new OleDbCommand();

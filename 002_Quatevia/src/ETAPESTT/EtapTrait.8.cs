@@ -5,14 +5,9 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using RemonteeInfoQUATEVIA.Commun;
-using Pmsi.FormatRSS112.Chainage112;
-using Pmsi.FormatRSS112CtrlSej.ControleSejour;
-using Pmsi.FormatRSS112CtrlDGF.ControleDossierPatient;
 using Ini;
 using Pmsi.Genrsa.Export;
 using Pmsi.MethodesQUATEVIA;
-using Pmsi.FormatRSS114.Chainage114;
 using ControlFiness;
 
 namespace ETAPESTT

@@ -1,15 +1,10 @@
 using Etape1Demarage;
-using Etape2Analyse;
 using ETAPESTT;
-using Tarification;
 using System;
 using System.IO;
-using Quatevia.Etab;
 using Quatevia;
 using System.Net.Security;
 using System.Net.Mail;
-using ANO;
-using CSATIH_Ano_Hosp;
 
 namespace ETAPESTT
 {

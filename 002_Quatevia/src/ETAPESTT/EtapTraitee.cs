@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using ETAPESTT;
 
-using libttficpat;
 
 namespace ETAPESTT {
     /// <summary>

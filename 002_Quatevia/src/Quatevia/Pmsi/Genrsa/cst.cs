@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 
 namespace Quatevia.Pmsi.Genrsa
 {
-    public class Cst
+    public partial class Cst
     {
         #region Constante
 
