@@ -23,5 +23,9 @@ namespace Quatevia.GENRSA
         public const string RefRadiations = @"\RADIATIONS.ref";
 
         public const string FicUmDef = @"\UmDef.txt";
+
+        // Kinds of file given to EtapTrait.CreaFicEpur (the names the older window passed).
+        public const string Abv_Epur = "RSS";
+        public const string Abv_UM = "UM";
     }
 }

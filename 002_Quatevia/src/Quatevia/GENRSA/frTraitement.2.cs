@@ -39,10 +39,10 @@ namespace Quatevia.GENRSA
                 if (bValidUm)
                 {
                     UtilRecUM.GestionUM gumPrec = new UtilRecUM.GestionUM("");
-                    gumPrec.Config = ConfigTraitement;
-                    gumPrec.TraitementUM = TraitementUM;
-                    gumPrec.Charger();
-                    gumPrec.Enregistrer();
+                    gumPrec.CnfCur = ConfigTraitement;
+                    gumPrec.TraitCur = TraitementUM;
+                    gumPrec.Initialise();
+                    gumPrec.ShowDialog();
                 }
                 else
                 {
@@ -158,10 +158,10 @@ namespace Quatevia.GENRSA
                             oum.Sauvegarder();
 
                             UtilRecUM.GestionUM gumValid = new UtilRecUM.GestionUM("");
-                            gumValid.Config = ConfigTraitement;
-                            gumValid.TraitementUM = oum;
-                            gumValid.Charger();
-                            gumValid.Enregistrer();
+                            gumValid.CnfCur = ConfigTraitement;
+                            gumValid.TraitCur = oum;
+                            gumValid.Initialise();
+                            gumValid.ShowDialog();
                             // The outcome of the save is kept in bValidUm, so the next click takes
                             // the first branch and saves the current session again instead of
                             // recleaning the files.

@@ -180,8 +180,8 @@ namespace Quatevia.GENRSA
             // The archive is defined in the order format, complement, then the third part, the
             // same order comboPeriode_SelectedIndexChanged passes its format, year and period
             // values.
-            ArchiveLamda.Instance().Definir(tsFormat[0], tsFormat[1], tsFormat[2]);
-            lblArchiveLamda.Text = ArchiveLamda.Instance().NomArchive;
+            ArchiveLamdaSrv.Instance.mettreAJour(tsFormat[0], tsFormat[1], tsFormat[2]);
+            lblArchiveLamda.Text = ArchiveLamdaSrv.Instance.libelle;
         }
         #region TextChanged
 
@@ -265,10 +265,10 @@ namespace Quatevia.GENRSA
             initFileName = OGstTt.GetPeriode(comboPeriode);
             // Changing the period rebuilds the archive name from the stored format, the chosen
             // year and the period, then shows it.
-            ArchiveLamda.Instance().Definir(str, str1, initFileName);
+            ArchiveLamdaSrv.Instance.mettreAJour(str, str1, initFileName);
 
 
-            lblArchiveLamda.Text = ArchiveLamda.Instance().NomArchive;
+            lblArchiveLamda.Text = ArchiveLamdaSrv.Instance.libelle;
         }
 
         #endregion

@@ -370,12 +370,12 @@ namespace Quatevia.GENRSA
 
 		internal static void SetConfigApropos(object apropos, object config)
 		{
-			((Configuration.Apropos)apropos).OConf = (Configuration.Config)config;
+			((configuration.Apropos)apropos).OConf = (configuration.OConfig)config;
 		}
 
 		internal static void InitialiserApropos(object apropos)
 		{
-			((Configuration.Apropos)apropos).Initialise();
+			((configuration.Apropos)apropos).Initialise();
 		}
 
 		internal static DialogResult AfficherFormulaire(object formulaire, object proprietaire)
