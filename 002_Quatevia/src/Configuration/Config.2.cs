@@ -59,8 +59,22 @@ namespace Configuration
         /// <summary>Settings file of the automatic processing.</summary>
         public string ConfigAuto { get { return _configAuto ?? _ficIni; } set { _configAuto = value; } }
 
-        /// <summary>Named folders and files of the processing.</summary>
-        public Dictionary<string, string> Repertoires { get; set; } = new Dictionary<string, string>();
+        private Dictionary<string, string> _repertoires;
+
+        /// <summary>
+        /// Named folders and files of the processing: ERRCOPY, the error log of the external steps,
+        /// and REPINVENT, their processing log, both in the logs folder.
+        /// </summary>
+        public Dictionary<string, string> Repertoires
+        {
+            get
+            {
+                if (_repertoires == null)
+                    _repertoires = new Dictionary<string, string> { { "ERRCOPY", DirLog + @"\ERRCOPY.log" }, { "REPINVENT", DirLog + @"\REPINVENT.log" } };
+                return _repertoires;
+            }
+            set { _repertoires = value; }
+        }
         private Dictionary<WGENRSA.Genrsa.ConfigClee, string> _dicAppli, _dicDirAppli;
 
         /// <summary>Settings of the application (ActiverContextDc: the application setting of that name, "false" without it).</summary>

@@ -27,8 +27,9 @@ namespace Quatevia.Pmsi.Genrsa
         }
 
         /// <summary>
-        /// Creates the work and backup folders that are missing, and moves the backups of an older
-        /// version (Rep.SvgAncienneVersion) into the backup folder. False if that fails.
+        /// Creates the work and backup folders that are missing, moves the backups of an older
+        /// version (Rep.SvgAncienneVersion) into the backup folder, and copies the databases of the
+        /// start folder (Rep.BdAncienneVersion) that the databases folder lacks. False if that fails.
         /// </summary>
         public static bool InitialiseRepTravailSvg()
         {
@@ -45,6 +46,15 @@ namespace Quatevia.Pmsi.Genrsa
                         string cible = Path.Combine(Rep.Svg, Path.GetFileName(fic));
                         if (!File.Exists(cible))
                             File.Move(fic, cible);
+                    }
+                }
+                if (Directory.Exists(Rep.BdAncienneVersion))
+                {
+                    foreach (string fic in Directory.GetFiles(Rep.BdAncienneVersion))
+                    {
+                        string cible = Path.Combine(Rep.Bd, Path.GetFileName(fic));
+                        if (!File.Exists(cible))
+                            File.Copy(fic, cible);
                     }
                 }
                 return true;
