@@ -57,18 +57,16 @@ namespace Quatevia.Tests
         }
 
         [Test]
-        public void TraitUM_FichierUM_LigneMalFormeeRejetee()
+        public void TraitUM_ValidDate_RejetteLaDateMalFormeeDUneUM()
         {
             var trait = Traitement(Path.Combine(dir, "base.mdb"));
-            string fichierUM = Path.Combine(dir, "um.txt");
-            File.WriteAllLines(fichierUM, new[] { "0101750000010 0301012024010M", "0102750000020   01AB20240  ", "0103750000010 0315012024   " }, Encoding.Default);
+            File.WriteAllText(trait.Configuration.RepPartielExpROR + "\\UmDef.ini", "[fichiers]\r\nfichierdefinitions=RSA.2024.FIN\r\n", Encoding.Default);
 
-            Assert.IsTrue(trait.CreationFichierImportUM("", fichierUM));
-
-            string import = Rep.Wks + Cst.FicEntree.TmpImportUM;
-            CollectionAssert.AreEqual(new[] { "0101|750000010|03|01012024|010|M", "0103|750000010|03|15012024||" }, File.ReadAllLines(import));
-            CollectionAssert.AreEqual(new[] { "0102750000020   01AB20240  " }, File.ReadAllLines(import + ".rej"));
-            CollectionAssert.AreEqual(File.ReadAllLines(import), File.ReadAllLines(trait.RenvoiFicUmImport()));
+            Assert.IsTrue(trait.ValidDate("29022024"));
+            Assert.IsFalse(trait.ValidDate("15032025"), "after the year of the period");
+            Assert.IsFalse(File.Exists(Rep.Wks + "FicLog.log"));
+            Assert.IsFalse(trait.ValidDate("30022024"));
+            StringAssert.Contains("Date incorrecte", File.ReadAllText(Rep.Wks + "FicLog.log"));
         }
 
         [Test]

@@ -17,6 +17,8 @@ namespace QUATEVIA.API.PP.UTILS.BD
         private const string FOURNISSEUR_JET = "Provider=Microsoft.Jet.OLEDB.4.0;";
         /// <summary>Séparateur de champ des fichiers importés.</summary>
         private const char SEPARATEUR_IMPORT = '|';
+        /// <summary>Séparateur de champ des fichiers CSV importés par ImporteFichier (ce qu'écrit any2csv).</summary>
+        private const char SEPARATEUR_CSV = ';';
 
         private readonly string _chaineConnexion;
         private OleDbConnection _cnx;
@@ -120,6 +122,11 @@ namespace QUATEVIA.API.PP.UTILS.BD
         /// <param name="mode">1 : base Access (seul mode employé)</param>
         public void BDimportTextFile(string fichier, string table, int mode)
         {
+            Importer(fichier, table, SEPARATEUR_IMPORT);
+        }
+
+        private void Importer(string fichier, string table, char separateur)
+        {
             List<string> colonnes = new List<string>();
             using (OleDbCommand cmd = new OleDbCommand("SELECT * FROM [" + table.Replace("]", "]]") + "] WHERE 1=0", Connexion))
             using (OleDbDataReader dr = cmd.ExecuteReader())
@@ -137,7 +144,7 @@ namespace QUATEVIA.API.PP.UTILS.BD
                 string ligne;
                 while ((ligne = sr.ReadLine()) != null)
                 {
-                    string[] champs = ligne.Split(SEPARATEUR_IMPORT);
+                    string[] champs = ligne.Split(separateur);
                     ins.Parameters.Clear();
                     for (int i = 0; i < colonnes.Count; i++)
                         ins.Parameters.AddWithValue("@" + colonnes[i], i < champs.Length ? champs[i] : string.Empty);
@@ -146,12 +153,12 @@ namespace QUATEVIA.API.PP.UTILS.BD
             }
         }
 
-        /// <summary>Importe le fichier dans la table (voir BDimportTextFile) ; renvoie faux si l'import échoue.</summary>
+        /// <summary>Importe le fichier CSV (champs séparés par ';') dans la table comme BDimportTextFile ; renvoie faux si l'import échoue.</summary>
         public bool ImporteFichier(string fichier, string table, int mode)
         {
             try
             {
-                BDimportTextFile(fichier, table, mode);
+                Importer(fichier, table, SEPARATEUR_CSV);
                 return true;
             }
             catch (Exception)
