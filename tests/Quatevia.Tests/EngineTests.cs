@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using NUnit.Framework;
 using Quatevia.Pmsi.Genrsa;
 
@@ -22,7 +23,7 @@ namespace Quatevia.Tests
             File.WriteAllText(Path.Combine(dir, "Bd", "genrsa.accdb"), "");
             // Formats ship with the program under the start folder; the campaign lives in the temp folder.
             Rep.Demarrage = TestContext.CurrentContext.TestDirectory;
-            Rep.Genrsa = dir;
+            Rep.Genrsa = dir + "\\";
             Rep.Bd = dir + "\\Bd";
             Rep.Ref = dir;
         }
@@ -89,6 +90,83 @@ namespace Quatevia.Tests
             var e = Assert.Throws<TargetInvocationException>(() => traitFicComp.GetMethod("Lancer").Invoke(null,
                 new object[] { tra, "", "", "", dmi, "", "", "", "", Finess + ".2024.03", rss, "", 0 }));
             Assert.AreEqual(Quatevia.GENRSA.Ressource.AnomalieDMI, e.InnerException.Message);
+        }
+
+        [Test]
+        public void FichierTra_Analyse_RefuseLesNumerosRssEnDoublon()
+        {
+            string tra = Ecrire("sejours.tra", Trace("RSS2", "ADM2"), Trace("RSS1", "ADM1"), Trace("RSS2", "ADM2"));
+            string log = Path.Combine(dir, "trace.log"), detail = Path.Combine(dir, "doublons.csv");
+            ETAPESTT.EtapTrait.bDoublonsNoRSS = false;
+
+            var e = Assert.Throws<Exception>(() => Quatevia.Pmsi.Genrsa.Metier.FichierTra.Analyse(tra, log, detail, "in.rss"));
+
+            StringAssert.StartsWith("Traitement arreté suite à la présence de doublons.", e.Message);
+            Assert.IsTrue(ETAPESTT.EtapTrait.bDoublonsNoRSS);
+            CollectionAssert.AreEqual(new[] { "\"INT.NUM\";\"NDATE\";\"Autre DATE\";\"Sexe\";\"AGE\";\"Age jours\";\"CPOS\"",
+                "\"RSS2                \";01/01/1980;\"ADM2                \";1 ;44;0000;\"75001 \"" }, File.ReadAllLines(detail));
+            StringAssert.Contains("Nombre d'individus valides = 1", File.ReadAllText(log));
+        }
+
+        /// <summary>Runs the action, closing (and keeping the captions of) the message boxes it shows.</summary>
+        static System.Collections.Generic.List<string> SansMessages(Action action)
+        {
+            var titres = new System.Collections.Generic.List<string>();
+            using (var minuterie = new Timer { Interval = 100 })
+            {
+                minuterie.Tick += (o, e) =>
+                {
+                    foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                    {
+                        titres.Add(f.Text);
+                        f.Close();
+                    }
+                };
+                minuterie.Start();
+                action();
+            }
+            return titres;
+        }
+
+        [Test]
+        public void TraitementSejours_GroupeLesRssPuisArreteSurLesDoublons()
+        {
+            string wks = Path.Combine(dir, "wks"), nom = Finess + ".2024.03";
+            Directory.CreateDirectory(wks);
+            string rss = Ecrire("in.rss", Rum("RSS1", "ADM1", "02032024", "05032024"), Rum("RSS2", "ADM2", "03032024", "04032024"),
+                Rum("RSS1", "ADM1", "02032024", "05032024"), "trop court");
+            string ano = Ecrire("anohosp.txt", "".PadRight(23) + "ANO00000000000001" + "ADM1".PadRight(20) + "".PadRight(98) + "".PadRight(20));
+            string med = Ecrire("med.txt", Finess + "06" + "ADM2".PadRight(20) + "03032024" + "1234567" + "1".PadLeft(10) + "100".PadLeft(10));
+            string log = Path.Combine(wks, nom + ".err"), tra = Path.Combine(wks, nom + ".tra"), doublons = Path.Combine(wks, "doublons.csv");
+            var config = new Configuration.Config
+            {
+                RepTravail = wks + "\\", REP_GENRSA = wks, RepTT = wks, RacineFicTt = Path.Combine(wks, "racine"),
+                FichierIni = Path.Combine(dir, "genrsa.ini"), FichierConfig = Ecrire("config.ini", "[GENERAL]", "LOG=" + log,
+                    "DOUBLENORSS=" + doublons, "[FINESS]", "Root=", "Root2=", "Root1=" + nom)
+            };
+            config.Repertoires["ERRCOPY"] = Path.Combine(dir, "ano.err");
+            config.Repertoires["REPINVENT"] = Path.Combine(dir, "ano.log");
+            Quatevia.GENRSA.Suivi.ProgressBarMainForm = new ProgressBar();
+            Quatevia.GENRSA.Suivi.MsgLabel = new Label();
+            Moteur.Finess = Finess;
+            Quatevia.GENRSA.Suivi.Init();
+            var etape = new ETAPESTT.EtapTrait { config = config, OTraitCur = new ETAPESTT.TraitUM() };
+
+            Exception erreur = null;
+            var messages = SansMessages(() => erreur = Assert.Throws<commun.OException>(() => etape.TraitementSejours("", Finess, "2024", "03",
+                rss, ano, med, med, med, med, med, med, med, med, med, 0, false)));
+
+            StringAssert.Contains("Traitement arreté suite à la présence de doublons.", erreur.Message);
+            CollectionAssert.AreEqual(new[] { "Erreur" }, messages);
+            Assert.IsTrue(ETAPESTT.EtapTrait.bDoublonsNoRSS);
+            // genrsa: one RSA and one trace line a stay, the line too short rejected in its log.
+            Assert.AreEqual(3, File.ReadAllLines(config.RacineFicTt + ".rsa").Length);
+            StringAssert.Contains("1 Ordre\tDate\tHeure\tCode\tDetail", File.ReadAllText(log));
+            StringAssert.Contains("Nombre d'individus valides = 1", File.ReadAllText(log));
+            // The trace file, sorted by RSS number, keeps each stay once; the duplicate is detailed apart.
+            CollectionAssert.AreEqual(new[] { "RSS1", "RSS2" }, Array.ConvertAll(File.ReadAllLines(Path.Combine(wks, "TraTrie.fic")), l => l.Substring(0, 20).Trim()));
+            Assert.AreEqual(2, File.ReadAllLines(doublons).Length);
+            StringAssert.Contains("Etape1:Analyse Ficher Tra", File.ReadAllText(dir + "\\" + Finess + Quatevia.GENRSA.Fichier.GenrsaSuivi));
         }
 
         [Test]

@@ -120,6 +120,7 @@ namespace ETAPESTT
                 return 1;
             string bdd = repTravail + "\\Exportation\\" + nomBdd;
             Directory.CreateDirectory(Path.GetDirectoryName(bdd.Replace('\\', Path.DirectorySeparatorChar)));
+            File.Create(bdd).Close();
             using (var cnn = new System.Data.OleDb.OleDbConnection(Constante.PrefixeConnexion + bdd))
             {
                 cnn.Open();

@@ -17,7 +17,9 @@ namespace Etape1Cs
             string racine = repExecution.TrimEnd('\\', '/');
             if (!AppelDllExternes.CreationFichierAnoPmsi(repExecution, racine + "_err_rast_hosp.ssp", racine + "_hosp_pmsi.txt"))
                 return false;
+            // A new, empty generation database each run.
             File.Delete(bddGeneration);
+            File.Create(bddGeneration).Close();
             using (OleDbConnection cnn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + bddGeneration))
             {
                 cnn.Open();

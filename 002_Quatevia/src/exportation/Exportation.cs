@@ -7,7 +7,7 @@ namespace exportation {
 	/// <summary>
 	/// Classe définissant le fonctionnement de l'exportation.
 	/// </summary>
-	public class Exportation : GestionArchivePop.ePOPArchive  {
+	public partial class Exportation : GestionArchivePop.ePOPArchive  {
 		Configuration.Config MyConfig;
 		private string SgnApp, SgnDAT;
 		private string[] Param;

@@ -13,7 +13,7 @@ namespace sauvegarde
     /// <summary> 
     /// Classe permettant la gestion des sauvegardes
     /// </summary>
-    public class Sauvegarde : QuateviaZipNetLib
+    public partial class Sauvegarde : QuateviaZipNetLib
     {
         private string nomSauvIn;
         private string nomSauvOut;

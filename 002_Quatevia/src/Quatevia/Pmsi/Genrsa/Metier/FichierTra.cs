@@ -37,10 +37,10 @@ namespace Quatevia.Pmsi.Genrsa.Metier
             StreamWriter ioSwLog = null;
             try
             {
-                // The sorted output path is built as a child of ficTra itself,
-                // "<ficTra>\TraTrie.fic". CreaFicCorrIndRsa reads the same path, so the two must
+                // The sorted output path is built beside ficTra,
+                // "<folder of ficTra>\TraTrie.fic". CreaFicCorrIndRsa reads the same path, so the two must
                 // stay in step.
-                CreaSspFicTra(sFicSsp, ficTra, ficTra + @"\TraTrie.fic", sFicTmpDoublons);
+                CreaSspFicTra(sFicSsp, ficTra, ioFic.DirectoryName + @"\TraTrie.fic", sFicTmpDoublons);
                 // ulFil2 is read as the duplicate count. Any value above zero makes the whole run
                 // stop once the logs are written.
                 AppelDllExternes.LanceTri(sFicSsp, out ulInd, out ulFil2);
@@ -150,7 +150,7 @@ namespace Quatevia.Pmsi.Genrsa.Metier
         {
             try
             {
-                StreamReader ioSr = new StreamReader(nomFicTra + @"\TraTrie.fic", Encoding.Default);
+                StreamReader ioSr = new StreamReader(Path.GetDirectoryName(nomFicTra) + @"\TraTrie.fic", Encoding.Default);
                 int ordreCorrIndirecte = 1;
 
                 StreamWriter ioSw;
