@@ -2,7 +2,8 @@
 // into SQLite's where the two differ, and nothing more. What it changes (outside quoted literals and [names]):
 // - parameters: Jet binds them by position, "?" or "@name" alike -> every one becomes SQLite's positional "?";
 // - "DELETE * FROM" -> "DELETE FROM";
-// - the column type "Yes/No" -> "BOOLEAN";
+// - the column types "Yes/No" -> "BOOLEAN" and "COUNTER" (Jet's autonumber) -> "INTEGER" (with PRIMARY KEY,
+//   SQLite's autonumber);
 // - the function Mid(s, start[, length]) -> substr(s, start[, length]) (same 1-based positions).
 // IIF and the other constructs the program sends read the same in SQLite.
 using System.Text;
@@ -14,6 +15,7 @@ namespace System.Data.OleDb
     {
         private static readonly Regex DeleteEtoile = new Regex(@"^(\s*DELETE)\s+\*\s+(FROM\b)", RegexOptions.IgnoreCase);
         private static readonly Regex OuiNon = new Regex(@"\bYes\s*/\s*No\b", RegexOptions.IgnoreCase);
+        private static readonly Regex Compteur = new Regex(@"\bCOUNTER\b", RegexOptions.IgnoreCase);
         private static readonly Regex Mid = new Regex(@"\bMid(\s*\()", RegexOptions.IgnoreCase);
         private static readonly Regex Parametre = new Regex(@"@[A-Za-z_][A-Za-z0-9_]*");
 
@@ -57,6 +59,7 @@ namespace System.Data.OleDb
         {
             if (debut) morceau = DeleteEtoile.Replace(morceau, "$1 $2");
             morceau = OuiNon.Replace(morceau, "BOOLEAN");
+            morceau = Compteur.Replace(morceau, "INTEGER");
             morceau = Mid.Replace(morceau, "substr$1");
             return Parametre.Replace(morceau, "?");
         }

@@ -63,13 +63,13 @@ namespace System.Data.OleDb
             // Jet opens an existing database only; it never creates one on Open.
             if (!File.Exists(fichier))
                 throw new OleDbException("Could not find file '" + fichier + "'.");
-            _sqlite = new SqliteConnection("Data Source=" + fichier + ";Version=3");
+            // Jet lets one connection write while another reads (a reader open in a loop that inserts
+            // through a second connection); SQLite does so in WAL mode.
+            _sqlite = new SqliteConnection("Data Source=" + fichier + ";Version=3;Journal Mode=WAL;Synchronous=Normal");
             try
             {
                 _sqlite.Open();
-                // Jet lets one connection write while another reads (a reader open in a loop that
-                // inserts through a second connection); SQLite does so in WAL mode.
-                using (var cmd = new SqliteCommand("PRAGMA journal_mode=WAL; PRAGMA synchronous=NORMAL; PRAGMA busy_timeout=5000;", _sqlite))
+                using (var cmd = new SqliteCommand("PRAGMA busy_timeout=5000;", _sqlite))
                     cmd.ExecuteNonQuery();
             }
             catch (SqliteException e) { _sqlite.Dispose(); _sqlite = null; throw new OleDbException(e.Message, e); }

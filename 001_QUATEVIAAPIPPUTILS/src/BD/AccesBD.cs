@@ -114,36 +114,60 @@ namespace QUATEVIA.API.PP.UTILS.BD
 
         /// <summary>
         /// Ajoute à la table les lignes du fichier, une ligne par enregistrement, champs séparés par ';' et pris
-        /// dans l'ordre des colonnes de la table ; un champ absent est vide. Les lignes vides et d'en-tête sont
-        /// chargées comme les autres (les appelants les suppriment ensuite).
+        /// dans l'ordre des colonnes ; un champ absent est vide. Si la table existe, toutes les lignes sont chargées
+        /// (l'appelant supprime l'en-tête et les lignes vides) ; sinon elle est créée d'après la première ligne
+        /// (noms des colonnes, en texte) et les lignes suivantes sont chargées.
         /// </summary>
         /// <param name="mode">1 : base Access (seul mode employé)</param>
         public void BDimportTextFile(string fichier, string table, int mode)
         {
-            List<string> colonnes = new List<string>();
-            using (OleDbCommand cmd = new OleDbCommand("SELECT * FROM [" + table.Replace("]", "]]") + "] WHERE 1=0", Connexion))
-            using (OleDbDataReader dr = cmd.ExecuteReader())
-                for (int i = 0; i < dr.FieldCount; i++)
-                    colonnes.Add(dr.GetName(i));
-
-            StringBuilder sql = new StringBuilder("INSERT INTO [" + table.Replace("]", "]]") + "] VALUES (");
-            for (int i = 0; i < colonnes.Count; i++)
-                sql.Append(i == 0 ? "?" : ", ?");
-            sql.Append(")");
-
+            string nomTable = "[" + table.Replace("]", "]]") + "]";
             using (StreamReader sr = new StreamReader(fichier, Encoding.Default, true))
-            using (OleDbCommand ins = new OleDbCommand(sql.ToString(), Connexion))
             {
+                List<string> colonnes = Colonnes(table);
                 string ligne;
-                while ((ligne = sr.ReadLine()) != null)
+                if (colonnes == null)
                 {
-                    string[] champs = ligne.Split(SEPARATEUR_IMPORT);
-                    ins.Parameters.Clear();
+                    colonnes = new List<string>((sr.ReadLine() ?? string.Empty).Split(SEPARATEUR_IMPORT));
+                    StringBuilder creation = new StringBuilder("CREATE TABLE " + nomTable + " (");
                     for (int i = 0; i < colonnes.Count; i++)
-                        ins.Parameters.AddWithValue("@" + colonnes[i], i < champs.Length ? champs[i] : string.Empty);
-                    ins.ExecuteNonQuery();
+                        creation.Append((i == 0 ? "[" : ", [") + colonnes[i].Trim().Replace("]", "]]") + "] TEXT");
+                    ExecuteNonQuery(creation.Append(")").ToString());
+                }
+
+                StringBuilder sql = new StringBuilder("INSERT INTO " + nomTable + " VALUES (");
+                for (int i = 0; i < colonnes.Count; i++)
+                    sql.Append(i == 0 ? "?" : ", ?");
+                using (OleDbCommand ins = new OleDbCommand(sql.Append(")").ToString(), Connexion))
+                {
+                    while ((ligne = sr.ReadLine()) != null)
+                    {
+                        string[] champs = ligne.Split(SEPARATEUR_IMPORT);
+                        ins.Parameters.Clear();
+                        for (int i = 0; i < colonnes.Count; i++)
+                            ins.Parameters.AddWithValue("@p" + i, i < champs.Length ? champs[i] : string.Empty);
+                        ins.ExecuteNonQuery();
+                    }
                 }
             }
+        }
+
+        /// <summary>Les colonnes de la table, ou null si elle n'existe pas.</summary>
+        internal List<string> Colonnes(string table)
+        {
+            List<string> colonnes = new List<string>();
+            try
+            {
+                using (OleDbCommand cmd = new OleDbCommand("SELECT * FROM [" + table.Replace("]", "]]") + "] WHERE 1=0", Connexion))
+                using (OleDbDataReader dr = cmd.ExecuteReader())
+                    for (int i = 0; i < dr.FieldCount; i++)
+                        colonnes.Add(dr.GetName(i));
+            }
+            catch (OleDbException)
+            {
+                return null;
+            }
+            return colonnes;
         }
 
         /// <summary>Importe le fichier dans la table (voir BDimportTextFile) ; renvoie faux si l'import échoue.</summary>

@@ -40,19 +40,7 @@ namespace QUATEVIA.API.PP.UTILS.BD
         public bool ImporterFichier(string fichier, string table, int mode) { return ImporteFichier(fichier, table, mode); }
 
         /// <summary>Vrai si la table (ou la vue) existe.</summary>
-        public bool TableExiste(string table)
-        {
-            try
-            {
-                using (OleDbCommand cmd = new OleDbCommand("SELECT * FROM [" + table.Replace("]", "]]") + "] WHERE 1=0", Connexion))
-                using (OleDbDataReader dr = cmd.ExecuteReader())
-                    return true;
-            }
-            catch (OleDbException)
-            {
-                return false;
-            }
-        }
+        public bool TableExiste(string table) { return Colonnes(table) != null; }
 
         public bool TableExists(string table) { return TableExiste(table); }
 
