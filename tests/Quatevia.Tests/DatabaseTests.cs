@@ -234,9 +234,18 @@ namespace Quatevia.Tests
         [Test]
         public void GestionBDD_CreerTablesAutomatisations()
         {
+            // GestionBDD reads Fic.bddGenrsa once, when first used.
+            string avant = Fic.bddGenrsa;
             Fic.bddGenrsa = bd;
-            Type t = typeof(SchemaBd).Assembly.GetType("Quatevia.GENRSA.Metier.Automatisation.GestionBDD");
-            t.GetMethod("CreerTablesAutomatisations").Invoke(null, null);
+            try
+            {
+                Type t = typeof(SchemaBd).Assembly.GetType("Quatevia.GENRSA.Metier.Automatisation.GestionBDD");
+                t.GetMethod("CreerTablesAutomatisations").Invoke(null, null);
+            }
+            finally
+            {
+                Fic.bddGenrsa = avant;
+            }
             BDLib lib = new BDLib("Data Source=" + bd);
             Assert.IsTrue(lib.TableExiste("FICHIER"));
             Assert.IsTrue(lib.TableExiste("FICHIER_LIGNE"));
