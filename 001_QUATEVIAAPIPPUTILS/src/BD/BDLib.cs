@@ -35,24 +35,15 @@ namespace QUATEVIA.API.PP.UTILS.BD
         /// <summary>Importe le fichier dans la table (voir AccesBD.BDimportTextFile).</summary>
         public void ExecuteNonQuery(string fichier, string table, int mode) { BDimportTextFile(fichier, table, mode); }
 
+        /// <summary>Les fichiers chargés par le traitement ont leurs champs séparés par ';' (EtapTrait.CreerTable).</summary>
+        protected override char SEPARATEUR_IMPORT { get { return ';'; } }
+
         public void charger_donnees_dans_table(string fichier, string table, int mode) { BDimportTextFile(fichier, table, mode); }
 
         public bool ImporterFichier(string fichier, string table, int mode) { return ImporteFichier(fichier, table, mode); }
 
         /// <summary>Vrai si la table (ou la vue) existe.</summary>
-        public bool TableExiste(string table)
-        {
-            try
-            {
-                using (OleDbCommand cmd = new OleDbCommand("SELECT * FROM [" + table.Replace("]", "]]") + "] WHERE 1=0", Connexion))
-                using (OleDbDataReader dr = cmd.ExecuteReader())
-                    return true;
-            }
-            catch (OleDbException)
-            {
-                return false;
-            }
-        }
+        public bool TableExiste(string table) { return Colonnes(table) != null; }
 
         public bool TableExists(string table) { return TableExiste(table); }
 
