@@ -127,7 +127,8 @@ namespace Quatevia.Tests
         {
             string rsa = Path.Combine(dir, "rsa.txt");
             File.WriteAllText(rsa, "RSA");
-            exportation.Exportation export = new exportation.Exportation { OConfCurr = Config(), sSgnAppli = "SGNAPP", sSgnDATIM = "SGNDATIM" };
+            Configuration.Config config = Config();
+            exportation.Exportation export = new exportation.Exportation { OConfCurr = config, sSgnAppli = "SGNAPP", sSgnDATIM = "SGNDATIM" };
             export.MajParam("123456789.2024.3");
             export.GenereExport();
             export.AjoutExport(rsa);
@@ -142,7 +143,7 @@ namespace Quatevia.Tests
             var descriptif = System.Xml.Linq.XElement.Load(Path.Combine(lu, "RSSERREURS.xml"));
             Assert.AreEqual("123456789", (string)descriptif.Element("Finess"));
             Assert.AreEqual("3", (string)descriptif.Element("Periode"));
-            Assert.AreEqual("Genrsa_2024", (string)descriptif.Element("ApplicationGeneratrice"));
+            Assert.AreEqual(config.RenvoiNomLogiciel() + "_" + config.RenvoiVersionLogiciel(), (string)descriptif.Element("ApplicationGeneratrice"));
             Assert.AreEqual("SGNAPP", (string)descriptif.Element("SignatureApplicationGeneratrice"));
             Assert.AreEqual("SGNDATIM", (string)descriptif.Element("ArchiveID"));
         }
