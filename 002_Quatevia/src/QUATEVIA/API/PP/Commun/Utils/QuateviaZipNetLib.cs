@@ -57,7 +57,7 @@ namespace QUATEVIA.API.PP.Commun.Utils
         /// </summary>
         public void Unzip()
         {
-            string sortie = Path.GetFullPath(Chemin(OutputFolder));
+            string sortie = Path.GetFullPath(Chemin(OutputFolder)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(sortie);
             using (ZipArchive archive = ZipFile.OpenRead(Chemin(ZipFileName)))
             {
