@@ -70,12 +70,16 @@ namespace ETAPESTT
             Quatevia.Pmsi.Genrsa.Metier.FichierTra.Analyse(ficTra, ficLog, ficDetailDoublons, ficEntree);
         }
 
-        /// <summary>FICHCOMP integration of the period (the configuration of this processing).</summary>
+        /// <summary>
+        /// FICHCOMP integration of the period (the configuration of this processing); the
+        /// processing's name (NomFicTt, Root\Root2\Root1) ends with "finess.year.period".
+        /// </summary>
         void IntegreToutesDissocs(string ficTra, string ficUm, string ficMed, string ficAtu, string ficDmi, string ficPO, string ficPIE,
-            string ficDiap, string ficORP, string param, string ficRSS, string ficRSSFmt, int modeATU)
+            string ficDiap, string ficORP, string nomTraitement, string ficRSS, string ficRSSFmt, int modeATU)
         {
             TraitFicComp.Configuration = config;
-            TraitFicComp.Lancer(ficTra, ficUm, ficMed, ficAtu, ficDmi, ficPO, ficPIE, ficDiap, ficORP, param, ficRSS, ficRSSFmt, modeATU);
+            TraitFicComp.Lancer(ficTra, ficUm, ficMed, ficAtu, ficDmi, ficPO, ficPIE, ficDiap, ficORP,
+                nomTraitement.Substring(nomTraitement.LastIndexOf('\\') + 1), ficRSS, ficRSSFmt, modeATU);
         }
 
         /// <summary>Partial radiations of the integrated medicine file of the work folder.</summary>
