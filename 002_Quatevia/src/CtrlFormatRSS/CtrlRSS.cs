@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Text;
 
@@ -39,7 +40,7 @@ namespace CtrlFormatRSS
                 }
                 return true;
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
                 return false;
             }
