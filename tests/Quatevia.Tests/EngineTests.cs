@@ -14,10 +14,12 @@ namespace Quatevia.Tests
     {
         const string Finess = "123456789";
         string dir;
+        string[] rep;
 
         [SetUp]
         public void Campagne()
         {
+            rep = new[] { Rep.Demarrage, Rep.Genrsa, Rep.Bd, Rep.Ref };
             dir = Path.Combine(Path.GetTempPath(), "qeng_" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "Bd"));
             File.WriteAllText(Path.Combine(dir, "Bd", "genrsa.accdb"), "");
@@ -31,6 +33,7 @@ namespace Quatevia.Tests
         [TearDown]
         public void Nettoyer()
         {
+            Rep.Demarrage = rep[0]; Rep.Genrsa = rep[1]; Rep.Bd = rep[2]; Rep.Ref = rep[3];
             Directory.Delete(dir, true);
         }
 
