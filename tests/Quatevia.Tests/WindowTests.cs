@@ -108,10 +108,10 @@ namespace Quatevia.Tests
             Demarrage premier = Demarrer();
 
             CollectionAssert.IsEmpty(premier.AutresFenetres);
-            Assert.AreEqual("GENRSA" + "4866" + "2026", premier.Titre);
-            CollectionAssert.AreEqual(new[] { "2026" }, premier.Annees);
+            Assert.AreEqual("Genrsa" + "4866" + "2024", premier.Titre);
+            CollectionAssert.AreEqual(new[] { "2024" }, premier.Annees);
             Assert.AreEqual(13, premier.Periodes.Count);
-            Assert.AreEqual("du Janvier 28 au Février 2ème trimestre", premier.Periodes[1]);
+            Assert.AreEqual("du Janvier 29 au Février 2ème trimestre", premier.Periodes[1]);
             Assert.AreEqual("année Complète", premier.Periode);
             // The first start made the working folders and the database, saved the transmission
             // options, and recorded the medical units as initialised and the period on closing.
