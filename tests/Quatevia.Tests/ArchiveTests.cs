@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Text;
 using NUnit.Framework;
 using QUATEVIA.API.PP.Commun.Utils;
+using Quatevia.Pmsi.Genrsa;
 
 namespace Quatevia.Tests
 {
@@ -12,18 +13,22 @@ namespace Quatevia.Tests
     public class ArchiveTests
     {
         string dir;
+        string[] rep;
 
         [SetUp]
         public void CreerRepertoire()
         {
             dir = Path.Combine(Path.GetTempPath(), "qarch_" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
+            rep = new[] { Rep.Demarrage, Rep.RepTravail, Rep.Genrsa, Rep.Svg, Rep.SvgLamda, Rep.SvgGenrsaDeLamda, Rep.Bd, Rep.Export, Rep.Wks, Rep.WksTemp };
         }
 
         [TearDown]
         public void SupprimerRepertoire()
         {
             Directory.Delete(dir, true);
+            Rep.Demarrage = rep[0]; Rep.RepTravail = rep[1]; Rep.Genrsa = rep[2]; Rep.Svg = rep[3]; Rep.SvgLamda = rep[4];
+            Rep.SvgGenrsaDeLamda = rep[5]; Rep.Bd = rep[6]; Rep.Export = rep[7]; Rep.Wks = rep[8]; Rep.WksTemp = rep[9];
         }
 
         /// <summary>Zips a DEFIS folder of the given file types (FINESS.YEAR.MONTH.TYPE.txt), signed in ver.rtf.</summary>
@@ -116,9 +121,9 @@ namespace Quatevia.Tests
         /// <summary>A Config whose folders lie in the test folder (start folder and work folder).</summary>
         Configuration.Config Config()
         {
-            Quatevia.Pmsi.Genrsa.Rep.Demarrage = dir + "/";
+            Rep.Demarrage = dir + "/";
             Directory.CreateDirectory(Path.Combine(dir, "Fic/Sys/Genrsa"));
-            Quatevia.Pmsi.Genrsa.Rep.RecalculeRepertoire(dir);
+            Rep.RecalculeRepertoire(dir);
             return new Configuration.Config();
         }
 
@@ -146,6 +151,97 @@ namespace Quatevia.Tests
             Assert.AreEqual(config.RenvoiNomLogiciel() + "_" + config.RenvoiVersionLogiciel(), (string)descriptif.Element("ApplicationGeneratrice"));
             Assert.AreEqual("SGNAPP", (string)descriptif.Element("SignatureApplicationGeneratrice"));
             Assert.AreEqual("SGNDATIM", (string)descriptif.Element("ArchiveID"));
+        }
+
+        /// <summary>Files of a folder, as names relative to it, sorted.</summary>
+        static string[] Contenu(string dossier)
+        {
+            string[] noms = Array.ConvertAll(Directory.GetFiles(dossier, "*", SearchOption.AllDirectories), f => f.Substring(dossier.Length + 1));
+            Array.Sort(noms, StringComparer.Ordinal);
+            return noms;
+        }
+
+        /// <summary>Reads a backup zip back into a folder and lists what it holds.</summary>
+        string[] Relire(string zip)
+        {
+            string lu = Path.Combine(dir, "lu_" + Path.GetFileNameWithoutExtension(zip));
+            new QuateviaZipNetLib { ZipFileName = zip, OutputFolder = lu }.Unzip();
+            return Contenu(lu);
+        }
+
+        [Test]
+        public void Sauvegarde_ZipsDeLEntreeEtDeLaSortieRelus()
+        {
+            Rep.RecalculeRepertoire(dir);
+            string entree = Path.Combine(dir, "in"), sortie = Path.Combine(dir, "out");
+            Directory.CreateDirectory(entree);
+            Directory.CreateDirectory(Path.Combine(sortie, "sous"));
+            File.WriteAllText(Path.Combine(entree, "rss.txt"), "RSS");
+            File.WriteAllText(Path.Combine(sortie, "rsa.txt"), "RSA");
+            File.WriteAllText(Path.Combine(sortie, "sous", "ano.txt"), "ANO");
+
+            sauvegarde.Sauvegarde svg = new sauvegarde.Sauvegarde();
+            svg.MajParam("123456789.2024.3");
+            svg.CreaSauvegarde(entree, sortie);
+
+            string[] zips = Directory.GetFiles(Path.Combine(dir, "Svg"));
+            Array.Sort(zips, StringComparer.Ordinal);
+            Assert.AreEqual(2, zips.Length);
+            StringAssert.EndsWith("_Entree.zip", zips[0]);
+            StringAssert.EndsWith("_Sortie.zip", zips[1]);
+            // Both zips of one run share the run's prefix.
+            Assert.AreEqual(zips[0].Replace("_Entree.zip", ""), zips[1].Replace("_Sortie.zip", ""));
+            StringAssert.StartsWith("123456789.2024.3-", Path.GetFileName(zips[0]));
+            Assert.AreEqual(new[] { "rss.txt" }, Relire(zips[0]));
+            Assert.AreEqual(new[] { "rsa.txt", "sous/ano.txt" }, Relire(zips[1]));
+            Assert.AreEqual("ANO", File.ReadAllText(Path.Combine(dir, "lu_" + Path.GetFileNameWithoutExtension(zips[1]), "sous", "ano.txt")));
+        }
+
+        [Test]
+        public void Sauvegarde_RepertoireChoisiSigne_SinonRepertoireParDefaut()
+        {
+            Rep.RecalculeRepertoire(dir);
+            string entree = Path.Combine(dir, "in"), choisi = Path.Combine(dir, "choisi");
+            Directory.CreateDirectory(entree);
+            Directory.CreateDirectory(choisi);
+            File.WriteAllText(Path.Combine(entree, "rss.txt"), "RSS");
+            sauvegarde.Sauvegarde svg = new sauvegarde.Sauvegarde();
+            svg.MajParam("123456789.2024.3");
+
+            svg.repSauvegardeLamda = QUATEVIA.API.PP.COMMUN.MAGIC.MagicSign.MagicSign_8(choisi) + "|" + choisi;
+            svg.CreaSauvegarde(entree, entree);
+            Assert.AreEqual(2, Directory.GetFiles(choisi).Length);
+            Assert.IsFalse(Directory.Exists(Path.Combine(dir, "Svg")));
+
+            svg.repSauvegardeLamda = "ABCDEFGH|" + choisi;
+            svg.CreaSauvegarde(entree, entree);
+            Assert.AreEqual(2, Directory.GetFiles(Path.Combine(dir, "Svg")).Length);
+        }
+
+        [Test]
+        public void ArchiveLamdaSrv_RetientLaPlusRecenteDeLEtablissementEtDeLaPeriode()
+        {
+            Rep.RecalculeRepertoire(dir);
+            string lamda = Path.Combine(dir, "Svg", "lamda");
+            Directory.CreateDirectory(lamda);
+            foreach (string nom in new[] { "123456789.2024.3.10012024120000.zip", "123456789.2024.3.15032024090000_T.zip",
+                                           "123456789.2024.3.01022024100000_Q.zip", "123456789.2024.4.01012025000000_Q.zip", "987654321.2024.3.01012025000000_Q.zip" })
+                File.WriteAllText(Path.Combine(lamda, nom), "");
+            ArchiveLamdaSrv srv = ArchiveLamdaSrv.Instance;
+
+            srv.mettreAJour("123456789", "2024", "3");
+            Assert.AreEqual("123456789.2024.3.15032024090000_T", srv.archive_laplusrecente.nom);
+            Assert.AreEqual(new DateTime(2024, 3, 15, 9, 0, 0), srv.archive_laplusrecente.date);
+
+            // The window's archive: only names ending with a defined suffix count.
+            GestionArchivePOP.GestionArchive.Instance.DefinirSuffixes("_Q", "", "_U");
+            GestionArchivePOP.GestionArchive.Instance.Charger("123456789", "3", "2024");
+            Assert.AreEqual("123456789.2024.3.01022024100000_Q", srv.archive_laplusrecente.nom);
+
+            srv.mettreAJour("111111111", "2024", "3");
+            Assert.IsNull(srv.archive_laplusrecente);
+            Assert.AreEqual("vide", GestionArchivePOP.GestionArchive.Instance.DisplayName);
+            GestionArchivePOP.GestionArchive.Instance.DefinirSuffixes("", "", "");
         }
     }
 }
