@@ -198,6 +198,29 @@ namespace Quatevia.Tests
         }
 
         [Test]
+        public void Sauvegarde_FichierDeSignatureDATIM()
+        {
+            Configuration.Config config = Config();
+            string ctl = config.DirCtl, log = config.DirLog;
+            File.WriteAllText(Path.Combine(ctl, "b.rsa"), "RSA");
+            File.WriteAllText(Path.Combine(ctl, "c.xml"), "<x/>");
+            File.WriteAllText(Path.Combine(log, "a.log"), "LOG");
+            sauvegarde.Sauvegarde svg = new sauvegarde.Sauvegarde { OConfCurr = config, sSngCNAM = "SNG", nbNumerosAnonymes = 12 };
+            svg.MajParam("123456789.2024.3");
+            // The files as the engine lists them: Directory.GetFiles of the configured folders.
+            svg.CreaFicSignDatim(Directory.GetFiles(ctl), Directory.GetFiles(log), new ETAPESTT.TraitUM { nbRUMErrFormat = 2 });
+
+            string[] lignes = File.ReadAllLines(svg.sFicSIGDATIM);
+            // The signature covers the files sorted by name, XML files left out.
+            string signature = UtilPOP.ControlIntegrite.CalculVersion(new[] { Path.Combine(log, "a.log"), Path.Combine(ctl, "b.rsa") });
+            Assert.AreEqual(new[] { signature, "SNG", "12" }, new[] { lignes[0], lignes[1], lignes[2] });
+            StringAssert.StartsWith("REPINPERM=123456789.2024.3-", lignes[3]);
+            Assert.AreEqual(new[] { "NBUM=2", "ENVINFO=" + config.RenvoiVersionLogiciel() }, new[] { lignes[4], lignes[5] });
+            Assert.AreEqual(6, lignes.Length);
+            Assert.AreEqual(signature, svg.signDatim);
+        }
+
+        [Test]
         public void Sauvegarde_RepertoireChoisiSigne_SinonRepertoireParDefaut()
         {
             Rep.RecalculeRepertoire(dir);

@@ -372,7 +372,7 @@ namespace sauvegarde
                 //on recopie les zips dans le dossier temporaire sous leur nom
                 for (Int32 x = 0; x < tablist2.Count; x++)
                 {
-                    string[] tbCh = tablist2[x].ToString().Split('\\');
+                    string[] tbCh = tablist2[x].ToString().Split('\\', '/');
                     string nomFic = tbCh[tbCh.Length - 1];
                     // Files ending in Rep.XtZVI, ".xml", ".XML" or "27_ss" are left out of the
                     // DATIM signature. Adding or removing a suffix here changes every signature
