@@ -74,7 +74,8 @@ namespace Quatevia.Tests
                         ((Button)Champ(f, "btnValider")).PerformClick();
                         f.Close();
                     }
-                    else if (f is frTraitement && f.Visible)
+                    // Loaded: the window shows and no dialog of its Load is open any more.
+                    else if (f is frTraitement && f.Visible && vu.Titre == null && Application.OpenForms.Count == 1)
                     {
                         vu.Titre = f.Text;
                         ComboBox annees = (ComboBox)Champ(f, "comboAnnee"), periodes = (ComboBox)Champ(f, "comboPeriode");
