@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Quatevia.ePOP3;
+
+namespace Quatevia.Tests
+{
+    /// <summary>Jobs of the dialogs the main window opens, and the transmission client.</summary>
+    [TestFixture]
+    public class DialogTests
+    {
+        string dir, xdgAvant;
+        Timer fermeMessages;
+        /// <summary>Texts of the message boxes shown during the test (each one closed at once with its default answer).</summary>
+        List<string> messages;
+
+        [SetUp]
+        public void CreerRepertoire()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "qdlg_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            xdgAvant = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "config"));
+            messages = new List<string>();
+            fermeMessages = new Timer { Interval = 100 };
+            fermeMessages.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.Close();
+                    }
+            };
+            fermeMessages.Start();
+        }
+
+        [TearDown]
+        public void SupprimerRepertoire()
+        {
+            fermeMessages.Dispose();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", xdgAvant);
+            Directory.Delete(dir, true);
+        }
+
+        static T Champ<T>(object o, string nom)
+        {
+            return (T)o.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static object Appeler(object o, string nom, params object[] args)
+        {
+            return o.GetType().GetMethod(nom, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        static Control Trouver(Control parent, string nom)
+        {
+            return parent.Controls.Find(nom, true)[0];
+        }
+
+        // J18: the options dialog writes the transmission-client settings, read back by the client.
+        [Test]
+        public void Options_EnregistreLaConfigurationDuClient()
+        {
+            using (var f = new Quatevia.GENRSA.frmOptions())
+            {
+                f.Show();
+                Assert.AreEqual("3358", Trouver(f, "tbPort").Text);
+                Trouver(f, "tbServeur").Text = "127.0.0.1";
+                Trouver(f, "tbPort").Text = "4000";
+                Trouver(f, "tbEpmsiUtilisateur").Text = "finess75";
+                ((Button)Trouver(f, "btnValider")).PerformClick();
+            }
+            CollectionAssert.IsEmpty(messages);
+            var c = new EPOPClientConfiguration();
+            Assert.IsTrue(File.Exists(c.ConfigFilePath));
+            c.Load();
+            Assert.AreEqual(4000, c.EpopServerPort);
+            Assert.AreEqual("finess75", c.EpmsiUser);
+        }
+
+        // J14: the detail grid shows the report lines ("MODE" columns as numbers) and exports the shown rows.
+        [Test]
+        public void DetailRadiations_AfficheEtExporteLeRapport()
+        {
+            string export = Path.Combine(dir, "export.txt");
+            using (var f = new Quatevia.GENRSA.Fenetres.frmDetailRadiations())
+            {
+                f.TableRadiations = new List<string> { "FINESS;NUMRSS;MODE_SORTIE", "750000001;12;8", "750000001;13;9" };
+                f.Show();
+                var grille = Champ<DataGridView>(f, "dataGridView1");
+                CollectionAssert.IsEmpty(messages);
+                Assert.AreEqual(2, grille.Rows.Count);
+                Assert.AreEqual(typeof(int), grille.Columns[2].ValueType);
+                Appeler(f, "EcritExport", export, '\t');
+            }
+            CollectionAssert.AreEqual(new[] { "FINESS\tNUMRSS\tMODE_SORTIE", "750000001\t12\t8", "750000001\t13\t9" },
+                File.ReadAllLines(export, Encoding.Default));
+        }
+    }
+}
