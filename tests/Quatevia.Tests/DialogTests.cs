@@ -102,5 +102,46 @@ namespace Quatevia.Tests
             CollectionAssert.AreEqual(new[] { "FINESS\tNUMRSS\tMODE_SORTIE", "750000001\t12\t8", "750000001\t13\t9" },
                 File.ReadAllLines(export, Encoding.Default));
         }
+
+        /// <summary>Starts the collection-server stand-in on a free port of 127.0.0.1 (accepting only user/password).</summary>
+        static Process DemarrerServeur(string depot, out int port)
+        {
+            string d = TestContext.CurrentContext.TestDirectory;
+            while (!File.Exists(Path.Combine(d, "stubs/epop-server/epop_server.py"))) d = Path.GetDirectoryName(d);
+            var p = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(d, "stubs/epop-server/epop_server.py") + "\" --port 0 --user finess75 --password secret --dir \"" + depot + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            port = int.Parse(p.StandardOutput.ReadLine().Split(' ')[1]);
+            return p;
+        }
+
+        // J10: a basket sent through the transmission client arrives on the collection server; a refused login raises.
+        [Test]
+        public void Panier_TransmisAuServeurDeCollecte()
+        {
+            string depot = Path.Combine(dir, "serveur"), fichier = Path.Combine(dir, "750000001.2024.3.zip");
+            File.WriteAllText(fichier, "contenu de l'export");
+            int port;
+            Process serveur = DemarrerServeur(depot, out port);
+            try
+            {
+                var config = new EPOPClientConfiguration { FileName = Path.Combine(dir, "client.xml"), EpopServerPort = port };
+                config.EpopServerIP = "127.0.0.1";
+                config.UserName = "finess75";
+                config.Password = "secret";
+                var panier = new Basket("");
+                panier.AddFile(fichier);
+                panier.Send(config);
+                Assert.AreEqual("contenu de l'export", File.ReadAllText(Path.Combine(depot, "finess75", "750000001.2024.3.zip")));
+
+                config.Password = "faux";
+                var ex = Assert.Throws<Exception>(() => panier.Send(config));
+                StringAssert.Contains("refus", ex.Message);
+            }
+            finally
+            {
+                serveur.Kill();
+                serveur.WaitForExit();
+            }
+        }
     }
 }

@@ -6,18 +6,22 @@ using System.Text;
 namespace Quatevia.ePOP3.Interface.Client
 {
     /// <summary>
-    /// Transmet des fichiers au serveur de collecte ePOP (TCP, protocole en lignes : USER, PASS,
+    /// Transmet les fichiers d'un panier au serveur de collecte ePOP (TCP, protocole en lignes : USER, PASS,
     /// STOR nom taille suivi des octets, QUIT ; réponses "+OK" ou "-ERR message"), en direct ou
     /// par un proxy HTTP (CONNECT).
     /// </summary>
     public static class ClientTransmitter
     {
-        /// <summary>Envoie un fichier au serveur ; lève une exception si le serveur le refuse.</summary>
-        public static void TransmitFile(string fichier, Quatevia.ePOP3.EPOPClientConfiguration configuration)
+        /// <summary>
+        /// Envoie les fichiers du panier en une connexion ; vrai quand le serveur les a tous reçus,
+        /// une exception s'il en refuse un.
+        /// </summary>
+        public static bool TransmitBasket(Quatevia.ePOP3.Basket basket, Quatevia.ePOP3.EPOPClientConfiguration configuration)
         {
+            if (basket.Files.Count == 0)
+                throw new Exception("Le panier à transmettre est vide.");
             string user = !string.IsNullOrEmpty(configuration.UserName) ? configuration.UserName : configuration.EpmsiUser;
             string pwd = !string.IsNullOrEmpty(configuration.UserName) ? configuration.Password : configuration.EpmsiPassword;
-            byte[] contenu = File.ReadAllBytes(fichier);
 
             using (TcpClient client = Connecter(configuration))
             {
@@ -25,11 +29,16 @@ namespace Quatevia.ePOP3.Interface.Client
                 Reponse(flux);
                 Commande(flux, "USER " + user);
                 Commande(flux, "PASS " + pwd);
-                Envoyer(flux, "STOR " + Path.GetFileName(fichier) + " " + contenu.Length);
-                flux.Write(contenu, 0, contenu.Length);
-                Reponse(flux);
+                foreach (string fichier in basket.Files)
+                {
+                    byte[] contenu = File.ReadAllBytes(fichier);
+                    Envoyer(flux, "STOR " + Path.GetFileName(fichier) + " " + contenu.Length);
+                    flux.Write(contenu, 0, contenu.Length);
+                    Reponse(flux);
+                }
                 Commande(flux, "QUIT");
             }
+            return true;
         }
 
         private static TcpClient Connecter(Quatevia.ePOP3.EPOPClientConfiguration c)
