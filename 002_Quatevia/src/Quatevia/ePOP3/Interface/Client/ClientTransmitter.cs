@@ -41,13 +41,6 @@ namespace Quatevia.ePOP3.Interface.Client
             return true;
         }
 
-        /// <summary>Sends the files of the basket; true once the server has taken them all.</summary>
-        public static bool TransmitBasket(Quatevia.ePOP3.Basket panier, Quatevia.ePOP3.EPOPClientConfiguration configuration)
-        {
-            panier.Send(configuration);
-            return true;
-        }
-
         private static TcpClient Connecter(Quatevia.ePOP3.EPOPClientConfiguration c)
         {
             if (!c.UseProxy || c.DirectConnect)
