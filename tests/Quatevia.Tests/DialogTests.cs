@@ -103,6 +103,83 @@ namespace Quatevia.Tests
                 File.ReadAllLines(export, Encoding.Default));
         }
 
+        /// <summary>Ends the quit message that Application.Exit leaves for the next modal loop.</summary>
+        static void ViderDemandeDeFin()
+        {
+            var f = new Form();
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) => { t.Stop(); f.Close(); };
+            t.Start();
+            f.ShowDialog();
+            t.Dispose();
+            f.Dispose();
+        }
+
+        // J15: the working and backup folders saved for all users are read back by the dialog.
+        [Test]
+        public void ParametrageRepertoires_EnregistreEtRelitLesRepertoires()
+        {
+            string allUsersAvant = Quatevia.Pmsi.Genrsa.Fic.allUsers;
+            Quatevia.Pmsi.Genrsa.Fic.allUsers = Path.Combine(dir, "LOGSANOS.xml");
+            try
+            {
+                using (var owner = new Form())
+                {
+                    var f = new Quatevia.Pmsi.Genrsa.frParametrageRepertoires();
+                    f.Show(owner);
+                    ((CheckBox)Trouver(f, "cbParamAllUsers")).Checked = true;
+                    Trouver(f, "tbRepTravail").Text = Path.Combine(dir, "travail");
+                    Trouver(f, "tbRepSauvegarde").Text = Path.Combine(dir, "svg");
+                    ((Button)Trouver(f, "btValider")).PerformClick();
+                    ViderDemandeDeFin();
+                }
+                StringAssert.Contains("Sauvegarde réussie", messages[messages.Count - 1]);
+                using (var owner = new Form())
+                using (var f = new Quatevia.Pmsi.Genrsa.frParametrageRepertoires())
+                {
+                    f.Show(owner);
+                    Assert.AreEqual(Path.Combine(dir, "travail"), Trouver(f, "tbRepTravail").Text);
+                    Assert.AreEqual(Path.Combine(dir, "svg"), Trouver(f, "tbRepSauvegarde").Text);
+                }
+            }
+            finally
+            {
+                Quatevia.Pmsi.Genrsa.Fic.allUsers = allUsersAvant;
+            }
+        }
+
+        // J20: the old version's backups are copied into the backup folder, keeping the files already there.
+        [Test]
+        public void RecopieSauvegarde_CopieSansEcraser()
+        {
+            string ancienne = Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion, svg = Quatevia.Pmsi.Genrsa.Rep.Svg;
+            Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion = Path.Combine(dir, "ancienne");
+            Quatevia.Pmsi.Genrsa.Rep.Svg = Path.Combine(dir, "svg");
+            Directory.CreateDirectory(Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion);
+            Directory.CreateDirectory(Quatevia.Pmsi.Genrsa.Rep.Svg);
+            File.WriteAllText(Path.Combine(dir, "ancienne", "a_Sortie.zip"), "ancien a");
+            File.WriteAllText(Path.Combine(dir, "ancienne", "b_Sortie.zip"), "ancien b");
+            File.WriteAllText(Path.Combine(dir, "svg", "b_Sortie.zip"), "nouveau b");
+            Quatevia.Pmsi.Genrsa.Moteur.RecupSauvegarde = false;
+            try
+            {
+                using (var owner = new Form())
+                {
+                    var f = new Quatevia.GENRSA.frRecopieSauvegarde();
+                    f.Show(owner);
+                    ((Button)Trouver(f, "btValider")).PerformClick();
+                }
+                Assert.AreEqual("ancien a", File.ReadAllText(Path.Combine(dir, "svg", "a_Sortie.zip")));
+                Assert.AreEqual("nouveau b", File.ReadAllText(Path.Combine(dir, "svg", "b_Sortie.zip")));
+                Assert.IsTrue(Quatevia.Pmsi.Genrsa.Moteur.RecupSauvegarde);
+            }
+            finally
+            {
+                Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion = ancienne;
+                Quatevia.Pmsi.Genrsa.Rep.Svg = svg;
+            }
+        }
+
         /// <summary>Starts the collection-server stand-in on a free port of 127.0.0.1 (accepting only user/password).</summary>
         static Process DemarrerServeur(string depot, out int port)
         {
