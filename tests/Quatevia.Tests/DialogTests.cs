@@ -180,6 +180,57 @@ namespace Quatevia.Tests
             }
         }
 
+        // J16: a FINESS's automation parameters and the files of its drop folder saved in the database, read back by the window.
+        [Test]
+        public void ParamAutomatisation_EnregistreLeFinessEtSesFichiers()
+        {
+            string bd = Path.Combine(dir, "auto.mdb"), depot = Path.Combine(dir, "depot");
+            Quatevia.Pmsi.Genrsa.SchemaBd.CreerBase(bd, Path.Combine(TestContext.CurrentContext.TestDirectory, "Params", "Bd", "schema.sql"));
+            Directory.CreateDirectory(depot);
+            File.WriteAllText(Path.Combine(depot, "750000001.2024.3.RSS"), "");
+            File.WriteAllText(Path.Combine(depot, "750000001.2024.3.RSF"), "");
+            File.WriteAllText(Path.Combine(depot, "notes.doc"), "");
+            string demarrage = Quatevia.Pmsi.Genrsa.Rep.Demarrage;
+            Quatevia.Pmsi.Genrsa.Rep.Demarrage = TestContext.CurrentContext.TestDirectory + "/";
+            FieldInfo cnx = typeof(Quatevia.GENRSA.Fenetres.ParamAutomatisation).GetField("connString", BindingFlags.NonPublic | BindingFlags.Static);
+            object cnxAvant = cnx.GetValue(null);
+            cnx.SetValue(null, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + bd);
+            try
+            {
+                using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
+                {
+                    f.Show();
+                    Trouver(f, "tbNouvFiness").Text = "750000001";
+                    Trouver(f, "tbRepFicEpmsi").Text = Path.Combine(dir, "epmsi");
+                    ((CheckBox)Trouver(f, "cbInclureLamda")).Checked = true;
+                    ((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked = true;
+                    ((Button)Trouver(f, "btEnrFin")).PerformClick();
+                    ((ComboBox)Trouver(f, "cbFiness")).SelectedIndex = 0;
+                    Trouver(f, "tbRepDepotFichiers").Text = depot;
+                    ((Button)Trouver(f, "btImportFichiers")).PerformClick();
+                }
+                var acces = new QUATEVIA.API.PP.UTILS.BD.AccesBD("Data Source=" + bd);
+                Assert.AreEqual(new object[] { "750000001", "O", "O", "MED_ATU", Path.Combine(dir, "epmsi") },
+                    acces.getDataTable("SELECT * FROM Parametrage_automatisation", "P").Rows[0].ItemArray);
+                Assert.AreEqual(2, acces.getDataTable("SELECT * FROM Parametrage_automatisation_fichier", "F").Rows.Count);
+                using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
+                {
+                    f.Show();
+                    Assert.AreEqual("750000001", Trouver(f, "cbFiness").Text);
+                    Assert.AreEqual(Path.Combine(dir, "epmsi"), Trouver(f, "tbRepFicEpmsi").Text);
+                    Assert.IsTrue(((CheckBox)Trouver(f, "cbInclureLamda")).Checked);
+                    Assert.IsTrue(((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked);
+                    Assert.AreEqual(2, ((DataGridView)Trouver(f, "dgAutomatisation")).Rows.Count);
+                }
+                CollectionAssert.IsEmpty(messages);
+            }
+            finally
+            {
+                cnx.SetValue(null, cnxAvant);
+                Quatevia.Pmsi.Genrsa.Rep.Demarrage = demarrage;
+            }
+        }
+
         /// <summary>Starts the collection-server stand-in on a free port of 127.0.0.1 (accepting only user/password).</summary>
         static Process DemarrerServeur(string depot, out int port)
         {

@@ -7,9 +7,10 @@ CREATE TABLE batch (id COUNTER PRIMARY KEY, faire TEXT(1), traitLamda TEXT(1), r
 CREATE TABLE fichiers_traitement (batch_id INTEGER, faire TEXT(1), chemin_fichier TEXT(255), type_fichier TEXT(50));
 
 -- Automation parameters (Fenetres/ParamAutomatisation*.cs).
-CREATE TABLE Automatisation (NoFiness TEXT(9), entre_dossier TEXT(255), lesMed_a_traiter TEXT(1), IsIncludeLamda TEXT(1), TypeDeMedAGenerer TEXT(1));
 CREATE TABLE Parametrage_automatisation (Numero_Finess TEXT(9), Actif TEXT(50), Exporter_enCoursLAMDA TEXT(50), Type_FICMed_ou_FICSej TEXT(50), Repertoire_export_EPMSI TEXT(255));
 CREATE TABLE Parametrage_automatisation_fichier (Numero_Finess TEXT(9), Actif TEXT(50), Type_fichier TEXT(50), Fichier TEXT(255));
+-- What the window reads back: each FINESS's parameters with its files (one row a file).
+CREATE VIEW Automatisation AS SELECT p.Numero_Finess AS NoFiness, p.Repertoire_export_EPMSI AS entre_dossier, p.Actif AS lesMed_a_traiter, p.Exporter_enCoursLAMDA AS IsIncludeLamda, p.Type_FICMed_ou_FICSej AS TypeDeMedAGenerer, f.Type_fichier AS typeFic, f.Actif AS actif, f.Fichier AS fichier FROM Parametrage_automatisation AS p LEFT JOIN Parametrage_automatisation_fichier AS f ON f.Numero_Finess = p.Numero_Finess;
 
 -- Medical units (ETAPESTT/TraitUM*.cs, UtilRecUM).
 CREATE TABLE UM (ID COUNTER PRIMARY KEY, COTUM TEXT(4), UNITEFONCT TEXT(9), AGE TEXT(200), TYPUM TEXT(3), COTYP TEXT(10), COGHM TEXT(1), DATENT TEXT(10), EPI_ID TEXT(20), EPI_RUM TEXT(20), UM_FINESS TEXT(9), UMS_FlagUFFicti INTEGER, UM_DATENT TEXT(10), UM_HEUREENT TEXT(5), UM_DATESORT TEXT(10), UM_HEURESORT TEXT(5), NumFINESS TEXT(9), NumFinessGeo TEXT(9), TypAccTj TEXT(2), NumRSS TEXT(20), AnDeb TEXT(8), DadAcc TEXT(8), HadAcc TEXT(4), DatSortie TEXT(8), Doublon TEXT(1));

@@ -56,6 +56,11 @@ namespace Configuration
         public string Etap1TraExplic { get { return _etap1TraExplic ?? string.Empty; } set { _etap1TraExplic = value; } }
         public string FichierIni { get { return _fichierIni ?? _ficIni; } set { _fichierIni = value; } }
         public string FichierConfig { get { return _fichierConfig ?? _ficIni; } set { _fichierConfig = value; } }
+        private string _chaineConnexion;
+        /// <summary>Connection string of the program's database (Fic.bddGenrsa).</summary>
+        public string Chaineconnexion { get { return _chaineConnexion ?? "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Quatevia.Pmsi.Genrsa.Fic.bddGenrsa; } set { _chaineConnexion = value; } }
+        /// <summary>Settings file of the program, where the windows keep their parameters.</summary>
+        public string GetParam() { return FichierIni; }
         /// <summary>Settings file of the automatic processing.</summary>
         public string ConfigAuto { get { return _configAuto ?? _ficIni; } set { _configAuto = value; } }
 

@@ -4,24 +4,8 @@ using System.Data.OleDb;
 
 using System.Windows.Forms;
 using Quatevia.GENRSA.Properties;
-using CtrlFormatRSSCS;
-using A1=Etape1CsharpDLL.Format1.Recup;
-using A2=Etape1CsharpDLL.Format1.Verif;
-using B1 = Etape1CsharpDLL.Format2.Recup;
-using B2 = Etape1CsharpDLL.Format2.Verif;
 
-using VerifAnoHosp;
-using QuateviaDataGridViewAutoFilter;
-using GestionArchivePOP;
 
-using Quatevia.GENRSA.Clover;
-using CtlSej;
-using atihutils;
-using QuateviaControlFiness;
-using CtrlVer;
-using Quatevia.Entctrl.Requetes;
-using LibIntegriteFichier;
-using Ctlint;
 
 namespace Quatevia.GENRSA.Fenetres
 {

@@ -3,11 +3,6 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using Gestions.Bases;
-using Gestions.Chaines;
-using ciCtlFiness;
-using CtlLibFic;
-using CtlSejDgf;
 
 namespace Quatevia.GENRSA.Fenetres
 {

@@ -15,7 +15,7 @@ namespace Quatevia.GENRSA.Fenetres
         {
             ConfigTraitement = new Configuration.Config();
             // The database file path is appended after the fixed prefix.
-            connString = (", Jet OLEDB:Database Password=<password>" + Fic.bddGenrsa);
+            connString = ("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Fic.bddGenrsa);
         }
     }
 }

@@ -6,14 +6,13 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data.OleDb;
 
-using Quatevia.GENRSA.Configuration;
 
 namespace Quatevia.GENRSA.Fenetres
 {
     public partial class ParamAutomatisation : Form
     {
         // Variables de configuration
-        private static Quatevia.GENRSA.Configuration.Config ConfigTraitement = new Quatevia.GENRSA.Configuration.Config();
+        private static Configuration.Config ConfigTraitement = new Configuration.Config();
 
         // Récupération des valeurs de configuration
         private Ini.IniFile monIni ;

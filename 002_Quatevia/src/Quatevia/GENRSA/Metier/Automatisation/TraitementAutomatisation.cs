@@ -8,6 +8,14 @@ namespace Quatevia.GENRSA.Metier.Automatisation
 {
     class TraitementAutomatisation
     {
+        // Valeurs lues dans la vue Automatisation (colonnes Actif, Exporter_enCoursLAMDA,
+        // Type_FICMed_ou_FICSej de Parametrage_automatisation ; voir Fenetres.Constantes).
+        public const string ATTENTIONS_ERREURS_TRAITEES = "O";
+        public const string ACTIF = "O";
+        public const string RUM_ET_UM = "MED";
+        public const string MED_ET_ATU = "SEJ";
+        public const string MED_ET_ATU_SEPARES = "MED_ATU";
+
         public static List<String> typeFics;
         private static List<string> exts;
         public static bool RecupFichiers(Object rep)
