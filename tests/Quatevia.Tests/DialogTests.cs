@@ -12,7 +12,7 @@ namespace Quatevia.Tests
 {
     /// <summary>Jobs of the dialogs the main window opens, and the transmission client.</summary>
     [TestFixture]
-    public class DialogTests
+    public partial class DialogTests
     {
         string dir, xdgAvant;
         Timer fermeMessages;
