@@ -118,7 +118,7 @@ namespace Quatevia.ePOP3.Interface.Client
             tbEpmsiURL = Zone("Adresse ePMSI :", "tbEpmsiURL", 5, 305); _y += 25;
             tbEpmsiUtilisateur = Zone("Compte ePMSI :", "tbEpmsiUtilisateur", 5, 105); tbEpmsiMotDePasse = Zone("Mot de passe :", "tbEpmsiMotDePasse", 200, 105); _y += 25;
             tbEpmsiMotDePasse.UseSystemPasswordChar = true;
-            tbTemp = Zone("Répertoire temporaire :", "tbTemp", 5, 305);
+            tbTemp = Zone("Dossier temp. :", "tbTemp", 5, 305);
             this.Name = "ConfigurationInterface";
             this.Size = new Size(400, 210);
             this.ResumeLayout(false);
