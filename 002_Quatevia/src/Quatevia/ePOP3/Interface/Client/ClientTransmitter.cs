@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Text;
 
@@ -8,7 +9,7 @@ namespace Quatevia.ePOP3.Interface.Client
     /// <summary>
     /// Transmet les fichiers d'un panier au serveur de collecte ePOP (TCP, protocole en lignes : USER, PASS,
     /// STOR nom taille suivi des octets, QUIT ; réponses "+OK" ou "-ERR message"), en direct ou
-    /// par un proxy HTTP (CONNECT).
+    /// par un proxy HTTP (CONNECT), chiffré (TLS) si la configuration le demande.
     /// </summary>
     public static class ClientTransmitter
     {
@@ -25,7 +26,13 @@ namespace Quatevia.ePOP3.Interface.Client
 
             using (TcpClient client = Connecter(configuration))
             {
-                NetworkStream flux = client.GetStream();
+                Stream flux = client.GetStream();
+                if (configuration.EncryptTransmission)
+                {
+                    SslStream ssl = new SslStream(flux);
+                    ssl.AuthenticateAsClient(configuration.EpopServerIP);
+                    flux = ssl;
+                }
                 Reponse(flux);
                 Commande(flux, "USER " + user);
                 Commande(flux, "PASS " + pwd);
@@ -61,26 +68,26 @@ namespace Quatevia.ePOP3.Interface.Client
             return client;
         }
 
-        private static void Commande(NetworkStream flux, string ligne)
+        private static void Commande(Stream flux, string ligne)
         {
             Envoyer(flux, ligne);
             Reponse(flux);
         }
 
-        private static void Envoyer(NetworkStream flux, string ligne)
+        private static void Envoyer(Stream flux, string ligne)
         {
             byte[] b = Encoding.UTF8.GetBytes(ligne + "\r\n");
             flux.Write(b, 0, b.Length);
         }
 
-        private static void Reponse(NetworkStream flux)
+        private static void Reponse(Stream flux)
         {
             string r = LireLigne(flux);
             if (!r.StartsWith("+OK"))
                 throw new Exception("Le serveur de collecte a refusé la transmission : " + r);
         }
 
-        private static string LireLigne(NetworkStream flux)
+        private static string LireLigne(Stream flux)
         {
             StringBuilder sb = new StringBuilder();
             int c;
