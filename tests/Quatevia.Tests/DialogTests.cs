@@ -18,6 +18,8 @@ namespace Quatevia.Tests
         Timer fermeMessages;
         /// <summary>Texts of the message boxes shown during the test (each one closed at once with its default answer).</summary>
         List<string> messages;
+        /// <summary>Restores the program's static state changed by a test.</summary>
+        List<Action> restaurer = new List<Action>();
 
         [SetUp]
         public void CreerRepertoire()
@@ -44,6 +46,8 @@ namespace Quatevia.Tests
         public void SupprimerRepertoire()
         {
             fermeMessages.Dispose();
+            foreach (Action a in restaurer) a();
+            restaurer.Clear();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", xdgAvant);
             Directory.Delete(dir, true);
         }
@@ -82,6 +86,20 @@ namespace Quatevia.Tests
             c.Load();
             Assert.AreEqual(4000, c.EpopServerPort);
             Assert.AreEqual("finess75", c.EpmsiUser);
+        }
+
+        // J18, error path: a port that is not a number is refused and nothing is written.
+        [Test]
+        public void Options_PortNonNumeriqueRefuse()
+        {
+            using (var f = new Quatevia.GENRSA.frmOptions())
+            {
+                f.Show();
+                Trouver(f, "tbPort").Text = "30A";
+                ((Button)Trouver(f, "btnValider")).PerformClick();
+            }
+            StringAssert.Contains("port", messages[0]);
+            Assert.IsFalse(File.Exists(new EPOPClientConfiguration().ConfigFilePath));
         }
 
         // J14: the detail grid shows the report lines ("MODE" columns as numbers) and exports the shown rows.
@@ -180,55 +198,79 @@ namespace Quatevia.Tests
             }
         }
 
-        // J16: a FINESS's automation parameters and the files of its drop folder saved in the database, read back by the window.
-        [Test]
-        public void ParamAutomatisation_EnregistreLeFinessEtSesFichiers()
+        /// <summary>An empty program database (the shipped schema) that ParamAutomatisation connects to.</summary>
+        string BaseAutomatisation()
         {
-            string bd = Path.Combine(dir, "auto.mdb"), depot = Path.Combine(dir, "depot");
+            string bd = Path.Combine(dir, "auto.mdb");
             Quatevia.Pmsi.Genrsa.SchemaBd.CreerBase(bd, Path.Combine(TestContext.CurrentContext.TestDirectory, "Params", "Bd", "schema.sql"));
-            Directory.CreateDirectory(depot);
-            File.WriteAllText(Path.Combine(depot, "750000001.2024.3.RSS"), "");
-            File.WriteAllText(Path.Combine(depot, "750000001.2024.3.RSF"), "");
-            File.WriteAllText(Path.Combine(depot, "notes.doc"), "");
             string demarrage = Quatevia.Pmsi.Genrsa.Rep.Demarrage;
             Quatevia.Pmsi.Genrsa.Rep.Demarrage = TestContext.CurrentContext.TestDirectory + "/";
             FieldInfo cnx = typeof(Quatevia.GENRSA.Fenetres.ParamAutomatisation).GetField("connString", BindingFlags.NonPublic | BindingFlags.Static);
             object cnxAvant = cnx.GetValue(null);
             cnx.SetValue(null, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + bd);
-            try
+            restaurer.Add(() => { cnx.SetValue(null, cnxAvant); Quatevia.Pmsi.Genrsa.Rep.Demarrage = demarrage; });
+            return bd;
+        }
+
+        static void EnregistrerFiness(Form f, string finess, string repEpmsi)
+        {
+            Trouver(f, "tbNouvFiness").Text = finess;
+            Trouver(f, "tbRepFicEpmsi").Text = repEpmsi;
+            ((Button)Trouver(f, "btEnrFin")).PerformClick();
+        }
+
+        // J16: a FINESS's automation parameters and the files of its drop folder saved in the database, read back by the window.
+        [Test]
+        public void ParamAutomatisation_EnregistreLeFinessEtSesFichiers()
+        {
+            string bd = BaseAutomatisation(), depot = Path.Combine(dir, "depot");
+            Directory.CreateDirectory(depot);
+            File.WriteAllText(Path.Combine(depot, "750000001.2024.3.RSS"), "");
+            File.WriteAllText(Path.Combine(depot, "750000001.2024.3.RSF"), "");
+            File.WriteAllText(Path.Combine(depot, "notes.doc"), "");
+            using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
             {
-                using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
-                {
-                    f.Show();
-                    Trouver(f, "tbNouvFiness").Text = "750000001";
-                    Trouver(f, "tbRepFicEpmsi").Text = Path.Combine(dir, "epmsi");
-                    ((CheckBox)Trouver(f, "cbInclureLamda")).Checked = true;
-                    ((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked = true;
-                    ((Button)Trouver(f, "btEnrFin")).PerformClick();
-                    ((ComboBox)Trouver(f, "cbFiness")).SelectedIndex = 0;
-                    Trouver(f, "tbRepDepotFichiers").Text = depot;
-                    ((Button)Trouver(f, "btImportFichiers")).PerformClick();
-                }
-                var acces = new QUATEVIA.API.PP.UTILS.BD.AccesBD("Data Source=" + bd);
-                Assert.AreEqual(new object[] { "750000001", "O", "O", "MED_ATU", Path.Combine(dir, "epmsi") },
-                    acces.getDataTable("SELECT * FROM Parametrage_automatisation", "P").Rows[0].ItemArray);
-                Assert.AreEqual(2, acces.getDataTable("SELECT * FROM Parametrage_automatisation_fichier", "F").Rows.Count);
-                using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
-                {
-                    f.Show();
-                    Assert.AreEqual("750000001", Trouver(f, "cbFiness").Text);
-                    Assert.AreEqual(Path.Combine(dir, "epmsi"), Trouver(f, "tbRepFicEpmsi").Text);
-                    Assert.IsTrue(((CheckBox)Trouver(f, "cbInclureLamda")).Checked);
-                    Assert.IsTrue(((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked);
-                    Assert.AreEqual(2, ((DataGridView)Trouver(f, "dgAutomatisation")).Rows.Count);
-                }
-                CollectionAssert.IsEmpty(messages);
+                f.Show();
+                ((CheckBox)Trouver(f, "cbInclureLamda")).Checked = true;
+                ((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked = true;
+                EnregistrerFiness(f, "750000001", Path.Combine(dir, "epmsi"));
+                ((ComboBox)Trouver(f, "cbFiness")).SelectedIndex = 0;
+                Trouver(f, "tbRepDepotFichiers").Text = depot;
+                ((Button)Trouver(f, "btImportFichiers")).PerformClick();
             }
-            finally
+            var acces = new QUATEVIA.API.PP.UTILS.BD.AccesBD("Data Source=" + bd);
+            Assert.AreEqual(new object[] { "750000001", "O", "O", "MED_ATU", Path.Combine(dir, "epmsi") },
+                acces.getDataTable("SELECT * FROM Parametrage_automatisation", "P").Rows[0].ItemArray);
+            Assert.AreEqual(2, acces.getDataTable("SELECT * FROM Parametrage_automatisation_fichier", "F").Rows.Count);
+            using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
             {
-                cnx.SetValue(null, cnxAvant);
-                Quatevia.Pmsi.Genrsa.Rep.Demarrage = demarrage;
+                f.Show();
+                Assert.AreEqual("750000001", Trouver(f, "cbFiness").Text);
+                Assert.AreEqual(Path.Combine(dir, "epmsi"), Trouver(f, "tbRepFicEpmsi").Text);
+                Assert.IsTrue(((CheckBox)Trouver(f, "cbInclureLamda")).Checked);
+                Assert.IsTrue(((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked);
+                Assert.AreEqual(2, ((DataGridView)Trouver(f, "dgAutomatisation")).Rows.Count);
             }
+            CollectionAssert.IsEmpty(messages);
+        }
+
+        // J16, refusals: no export folder, or a new FINESS that is already registered, writes nothing.
+        [Test]
+        public void ParamAutomatisation_RefuseSansRepertoireEtFinessEnDouble()
+        {
+            string bd = BaseAutomatisation();
+            using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
+            {
+                f.Show();
+                EnregistrerFiness(f, "750000001", "");
+                StringAssert.Contains("Repertoire vide", messages[0]);
+                EnregistrerFiness(f, "750000001", Path.Combine(dir, "a"));
+                EnregistrerFiness(f, "750000001", Path.Combine(dir, "b"));
+                StringAssert.Contains("déjà été enregistré", messages[messages.Count - 1]);
+            }
+            var lignes = new QUATEVIA.API.PP.UTILS.BD.AccesBD("Data Source=" + bd).getDataTable("SELECT * FROM Parametrage_automatisation", "P").Rows;
+            Assert.AreEqual(1, lignes.Count);
+            Assert.AreEqual(Path.Combine(dir, "a"), lignes[0]["Repertoire_export_EPMSI"]);
         }
 
         /// <summary>Starts the collection-server stand-in on a free port of 127.0.0.1 (accepting only user/password).</summary>
