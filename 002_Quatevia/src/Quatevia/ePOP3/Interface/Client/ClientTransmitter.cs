@@ -1,41 +1,50 @@
 using System;
 using System.IO;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Text;
 
 namespace Quatevia.ePOP3.Interface.Client
 {
     /// <summary>
-    /// Transmet des fichiers au serveur de collecte ePOP (TCP, protocole en lignes : USER, PASS,
+    /// Transmet les fichiers d'un panier au serveur de collecte ePOP (TCP, protocole en lignes : USER, PASS,
     /// STOR nom taille suivi des octets, QUIT ; réponses "+OK" ou "-ERR message"), en direct ou
-    /// par un proxy HTTP (CONNECT).
+    /// par un proxy HTTP (CONNECT), chiffré (TLS) si la configuration le demande.
     /// </summary>
     public static class ClientTransmitter
     {
-        /// <summary>Envoie un fichier au serveur ; lève une exception si le serveur le refuse.</summary>
-        public static void TransmitFile(string fichier, Quatevia.ePOP3.EPOPClientConfiguration configuration)
+        /// <summary>
+        /// Envoie les fichiers du panier en une connexion ; vrai quand le serveur les a tous reçus,
+        /// une exception s'il en refuse un.
+        /// </summary>
+        public static bool TransmitBasket(Quatevia.ePOP3.Basket basket, Quatevia.ePOP3.EPOPClientConfiguration configuration)
         {
+            if (basket.Files.Count == 0)
+                throw new Exception("Le panier à transmettre est vide.");
             string user = !string.IsNullOrEmpty(configuration.UserName) ? configuration.UserName : configuration.EpmsiUser;
             string pwd = !string.IsNullOrEmpty(configuration.UserName) ? configuration.Password : configuration.EpmsiPassword;
-            byte[] contenu = File.ReadAllBytes(fichier);
 
             using (TcpClient client = Connecter(configuration))
             {
-                NetworkStream flux = client.GetStream();
+                Stream flux = client.GetStream();
+                if (configuration.EncryptTransmission)
+                {
+                    SslStream ssl = new SslStream(flux);
+                    ssl.AuthenticateAsClient(configuration.EpopServerIP);
+                    flux = ssl;
+                }
                 Reponse(flux);
                 Commande(flux, "USER " + user);
                 Commande(flux, "PASS " + pwd);
-                Envoyer(flux, "STOR " + Path.GetFileName(fichier) + " " + contenu.Length);
-                flux.Write(contenu, 0, contenu.Length);
-                Reponse(flux);
+                foreach (string fichier in basket.Files)
+                {
+                    byte[] contenu = File.ReadAllBytes(fichier);
+                    Envoyer(flux, "STOR " + Path.GetFileName(fichier) + " " + contenu.Length);
+                    flux.Write(contenu, 0, contenu.Length);
+                    Reponse(flux);
+                }
                 Commande(flux, "QUIT");
             }
-        }
-
-        /// <summary>Sends the files of the basket; true once the server has taken them all.</summary>
-        public static bool TransmitBasket(Quatevia.ePOP3.Basket panier, Quatevia.ePOP3.EPOPClientConfiguration configuration)
-        {
-            panier.Send(configuration);
             return true;
         }
 
@@ -59,26 +68,26 @@ namespace Quatevia.ePOP3.Interface.Client
             return client;
         }
 
-        private static void Commande(NetworkStream flux, string ligne)
+        private static void Commande(Stream flux, string ligne)
         {
             Envoyer(flux, ligne);
             Reponse(flux);
         }
 
-        private static void Envoyer(NetworkStream flux, string ligne)
+        private static void Envoyer(Stream flux, string ligne)
         {
             byte[] b = Encoding.UTF8.GetBytes(ligne + "\r\n");
             flux.Write(b, 0, b.Length);
         }
 
-        private static void Reponse(NetworkStream flux)
+        private static void Reponse(Stream flux)
         {
             string r = LireLigne(flux);
             if (!r.StartsWith("+OK"))
                 throw new Exception("Le serveur de collecte a refusé la transmission : " + r);
         }
 
-        private static string LireLigne(NetworkStream flux)
+        private static string LireLigne(Stream flux)
         {
             StringBuilder sb = new StringBuilder();
             int c;

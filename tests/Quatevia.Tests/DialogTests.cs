@@ -1,0 +1,317 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Quatevia.ePOP3;
+
+namespace Quatevia.Tests
+{
+    /// <summary>Jobs of the dialogs the main window opens, and the transmission client.</summary>
+    [TestFixture]
+    public partial class DialogTests
+    {
+        string dir, xdgAvant;
+        Timer fermeMessages;
+        /// <summary>Texts of the message boxes shown during the test (each one closed at once with its default answer).</summary>
+        List<string> messages;
+        /// <summary>Restores the program's static state changed by a test.</summary>
+        List<Action> restaurer = new List<Action>();
+
+        [SetUp]
+        public void CreerRepertoire()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "qdlg_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            xdgAvant = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "config"));
+            messages = new List<string>();
+            fermeMessages = new Timer { Interval = 100 };
+            fermeMessages.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        f.Close();
+                    }
+            };
+            fermeMessages.Start();
+        }
+
+        [TearDown]
+        public void SupprimerRepertoire()
+        {
+            fermeMessages.Dispose();
+            foreach (Action a in restaurer) a();
+            restaurer.Clear();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", xdgAvant);
+            Directory.Delete(dir, true);
+        }
+
+        static T Champ<T>(object o, string nom)
+        {
+            return (T)o.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static object Appeler(object o, string nom, params object[] args)
+        {
+            return o.GetType().GetMethod(nom, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        static Control Trouver(Control parent, string nom)
+        {
+            return parent.Controls.Find(nom, true)[0];
+        }
+
+        // J18: the options dialog writes the transmission-client settings, read back by the client.
+        [Test]
+        public void Options_EnregistreLaConfigurationDuClient()
+        {
+            using (var f = new Quatevia.GENRSA.frmOptions())
+            {
+                f.Show();
+                Assert.AreEqual("3358", Trouver(f, "tbPort").Text);
+                Trouver(f, "tbServeur").Text = "127.0.0.1";
+                Trouver(f, "tbPort").Text = "4000";
+                Trouver(f, "tbEpmsiUtilisateur").Text = "finess75";
+                ((Button)Trouver(f, "btnValider")).PerformClick();
+            }
+            CollectionAssert.IsEmpty(messages);
+            var c = new EPOPClientConfiguration();
+            Assert.IsTrue(File.Exists(c.ConfigFilePath));
+            c.Load();
+            Assert.AreEqual(4000, c.EpopServerPort);
+            Assert.AreEqual("finess75", c.EpmsiUser);
+        }
+
+        // J18, error path: a port that is not a number is refused and nothing is written.
+        [Test]
+        public void Options_PortNonNumeriqueRefuse()
+        {
+            using (var f = new Quatevia.GENRSA.frmOptions())
+            {
+                f.Show();
+                Trouver(f, "tbPort").Text = "30A";
+                ((Button)Trouver(f, "btnValider")).PerformClick();
+            }
+            StringAssert.Contains("port", messages[0]);
+            Assert.IsFalse(File.Exists(new EPOPClientConfiguration().ConfigFilePath));
+        }
+
+        // J14: the detail grid shows the report lines ("MODE" columns as numbers) and exports the shown rows.
+        [Test]
+        public void DetailRadiations_AfficheEtExporteLeRapport()
+        {
+            string export = Path.Combine(dir, "export.txt");
+            using (var f = new Quatevia.GENRSA.Fenetres.frmDetailRadiations())
+            {
+                f.TableRadiations = new List<string> { "FINESS;NUMRSS;MODE_SORTIE", "750000001;12;8", "750000001;13;9" };
+                f.Show();
+                var grille = Champ<DataGridView>(f, "dataGridView1");
+                CollectionAssert.IsEmpty(messages);
+                Assert.AreEqual(2, grille.Rows.Count);
+                Assert.AreEqual(typeof(int), grille.Columns[2].ValueType);
+                Appeler(f, "EcritExport", export, '\t');
+            }
+            CollectionAssert.AreEqual(new[] { "FINESS\tNUMRSS\tMODE_SORTIE", "750000001\t12\t8", "750000001\t13\t9" },
+                File.ReadAllLines(export, Encoding.Default));
+        }
+
+        /// <summary>Ends the quit message that Application.Exit leaves for the next modal loop.</summary>
+        static void ViderDemandeDeFin()
+        {
+            var f = new Form();
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) => { t.Stop(); f.Close(); };
+            t.Start();
+            f.ShowDialog();
+            t.Dispose();
+            f.Dispose();
+        }
+
+        // J15: the working and backup folders saved for all users are read back by the dialog.
+        [Test]
+        public void ParametrageRepertoires_EnregistreEtRelitLesRepertoires()
+        {
+            string allUsersAvant = Quatevia.Pmsi.Genrsa.Fic.allUsers;
+            Quatevia.Pmsi.Genrsa.Fic.allUsers = Path.Combine(dir, "LOGSANOS.xml");
+            try
+            {
+                using (var owner = new Form())
+                {
+                    var f = new Quatevia.Pmsi.Genrsa.frParametrageRepertoires();
+                    f.Show(owner);
+                    ((CheckBox)Trouver(f, "cbParamAllUsers")).Checked = true;
+                    Trouver(f, "tbRepTravail").Text = Path.Combine(dir, "travail");
+                    Trouver(f, "tbRepSauvegarde").Text = Path.Combine(dir, "svg");
+                    ((Button)Trouver(f, "btValider")).PerformClick();
+                    ViderDemandeDeFin();
+                }
+                StringAssert.Contains("Sauvegarde réussie", messages[messages.Count - 1]);
+                using (var owner = new Form())
+                using (var f = new Quatevia.Pmsi.Genrsa.frParametrageRepertoires())
+                {
+                    f.Show(owner);
+                    Assert.AreEqual(Path.Combine(dir, "travail"), Trouver(f, "tbRepTravail").Text);
+                    Assert.AreEqual(Path.Combine(dir, "svg"), Trouver(f, "tbRepSauvegarde").Text);
+                }
+            }
+            finally
+            {
+                Quatevia.Pmsi.Genrsa.Fic.allUsers = allUsersAvant;
+            }
+        }
+
+        // J20: the old version's backups are copied into the backup folder, keeping the files already there.
+        [Test]
+        public void RecopieSauvegarde_CopieSansEcraser()
+        {
+            string ancienne = Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion, svg = Quatevia.Pmsi.Genrsa.Rep.Svg;
+            Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion = Path.Combine(dir, "ancienne");
+            Quatevia.Pmsi.Genrsa.Rep.Svg = Path.Combine(dir, "svg");
+            Directory.CreateDirectory(Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion);
+            Directory.CreateDirectory(Quatevia.Pmsi.Genrsa.Rep.Svg);
+            File.WriteAllText(Path.Combine(dir, "ancienne", "a_Sortie.zip"), "ancien a");
+            File.WriteAllText(Path.Combine(dir, "ancienne", "b_Sortie.zip"), "ancien b");
+            File.WriteAllText(Path.Combine(dir, "svg", "b_Sortie.zip"), "nouveau b");
+            Quatevia.Pmsi.Genrsa.Moteur.RecupSauvegarde = false;
+            try
+            {
+                using (var owner = new Form())
+                {
+                    var f = new Quatevia.GENRSA.frRecopieSauvegarde();
+                    f.Show(owner);
+                    ((Button)Trouver(f, "btValider")).PerformClick();
+                }
+                Assert.AreEqual("ancien a", File.ReadAllText(Path.Combine(dir, "svg", "a_Sortie.zip")));
+                Assert.AreEqual("nouveau b", File.ReadAllText(Path.Combine(dir, "svg", "b_Sortie.zip")));
+                Assert.IsTrue(Quatevia.Pmsi.Genrsa.Moteur.RecupSauvegarde);
+            }
+            finally
+            {
+                Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion = ancienne;
+                Quatevia.Pmsi.Genrsa.Rep.Svg = svg;
+            }
+        }
+
+        /// <summary>An empty program database (the shipped schema) that ParamAutomatisation connects to.</summary>
+        string BaseAutomatisation()
+        {
+            string bd = Path.Combine(dir, "auto.mdb");
+            Quatevia.Pmsi.Genrsa.SchemaBd.CreerBase(bd, Path.Combine(TestContext.CurrentContext.TestDirectory, "Params", "Bd", "schema.sql"));
+            string demarrage = Quatevia.Pmsi.Genrsa.Rep.Demarrage;
+            Quatevia.Pmsi.Genrsa.Rep.Demarrage = TestContext.CurrentContext.TestDirectory + "/";
+            FieldInfo cnx = typeof(Quatevia.GENRSA.Fenetres.ParamAutomatisation).GetField("connString", BindingFlags.NonPublic | BindingFlags.Static);
+            object cnxAvant = cnx.GetValue(null);
+            cnx.SetValue(null, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + bd);
+            restaurer.Add(() => { cnx.SetValue(null, cnxAvant); Quatevia.Pmsi.Genrsa.Rep.Demarrage = demarrage; });
+            return bd;
+        }
+
+        static void EnregistrerFiness(Form f, string finess, string repEpmsi)
+        {
+            Trouver(f, "tbNouvFiness").Text = finess;
+            Trouver(f, "tbRepFicEpmsi").Text = repEpmsi;
+            ((Button)Trouver(f, "btEnrFin")).PerformClick();
+        }
+
+        // J16: a FINESS's automation parameters and the files of its drop folder saved in the database, read back by the window.
+        [Test]
+        public void ParamAutomatisation_EnregistreLeFinessEtSesFichiers()
+        {
+            string bd = BaseAutomatisation(), depot = Path.Combine(dir, "depot");
+            Directory.CreateDirectory(depot);
+            File.WriteAllText(Path.Combine(depot, "750000001.2024.3.RSS"), "");
+            File.WriteAllText(Path.Combine(depot, "750000001.2024.3.RSF"), "");
+            File.WriteAllText(Path.Combine(depot, "notes.doc"), "");
+            using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
+            {
+                f.Show();
+                ((CheckBox)Trouver(f, "cbInclureLamda")).Checked = true;
+                ((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked = true;
+                EnregistrerFiness(f, "750000001", Path.Combine(dir, "epmsi"));
+                ((ComboBox)Trouver(f, "cbFiness")).SelectedIndex = 0;
+                Trouver(f, "tbRepDepotFichiers").Text = depot;
+                ((Button)Trouver(f, "btImportFichiers")).PerformClick();
+            }
+            var acces = new QUATEVIA.API.PP.UTILS.BD.AccesBD("Data Source=" + bd);
+            Assert.AreEqual(new object[] { "750000001", "O", "O", "MED_ATU", Path.Combine(dir, "epmsi") },
+                acces.getDataTable("SELECT * FROM Parametrage_automatisation", "P").Rows[0].ItemArray);
+            Assert.AreEqual(2, acces.getDataTable("SELECT * FROM Parametrage_automatisation_fichier", "F").Rows.Count);
+            using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
+            {
+                f.Show();
+                Assert.AreEqual("750000001", Trouver(f, "cbFiness").Text);
+                Assert.AreEqual(Path.Combine(dir, "epmsi"), Trouver(f, "tbRepFicEpmsi").Text);
+                Assert.IsTrue(((CheckBox)Trouver(f, "cbInclureLamda")).Checked);
+                Assert.IsTrue(((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked);
+                Assert.AreEqual(2, ((DataGridView)Trouver(f, "dgAutomatisation")).Rows.Count);
+            }
+            CollectionAssert.IsEmpty(messages);
+        }
+
+        // J16, refusals: no export folder, or a new FINESS that is already registered, writes nothing.
+        [Test]
+        public void ParamAutomatisation_RefuseSansRepertoireEtFinessEnDouble()
+        {
+            string bd = BaseAutomatisation();
+            using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
+            {
+                f.Show();
+                EnregistrerFiness(f, "750000001", "");
+                StringAssert.Contains("Repertoire vide", messages[0]);
+                EnregistrerFiness(f, "750000001", Path.Combine(dir, "a"));
+                EnregistrerFiness(f, "750000001", Path.Combine(dir, "b"));
+                StringAssert.Contains("déjà été enregistré", messages[messages.Count - 1]);
+            }
+            var lignes = new QUATEVIA.API.PP.UTILS.BD.AccesBD("Data Source=" + bd).getDataTable("SELECT * FROM Parametrage_automatisation", "P").Rows;
+            Assert.AreEqual(1, lignes.Count);
+            Assert.AreEqual(Path.Combine(dir, "a"), lignes[0]["Repertoire_export_EPMSI"]);
+        }
+
+        /// <summary>Starts the collection-server stand-in on a free port of 127.0.0.1 (accepting only user/password).</summary>
+        static Process DemarrerServeur(string depot, out int port)
+        {
+            string d = TestContext.CurrentContext.TestDirectory;
+            while (!File.Exists(Path.Combine(d, "stubs/epop-server/epop_server.py"))) d = Path.GetDirectoryName(d);
+            var p = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(d, "stubs/epop-server/epop_server.py") + "\" --port 0 --user finess75 --password secret --dir \"" + depot + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            port = int.Parse(p.StandardOutput.ReadLine().Split(' ')[1]);
+            return p;
+        }
+
+        // J10: a basket sent through the transmission client arrives on the collection server; a refused login raises.
+        [Test]
+        public void Panier_TransmisAuServeurDeCollecte()
+        {
+            string depot = Path.Combine(dir, "serveur"), fichier = Path.Combine(dir, "750000001.2024.3.zip");
+            File.WriteAllText(fichier, "contenu de l'export");
+            int port;
+            Process serveur = DemarrerServeur(depot, out port);
+            try
+            {
+                var config = new EPOPClientConfiguration { FileName = Path.Combine(dir, "client.xml"), EpopServerPort = port };
+                config.EpopServerIP = "127.0.0.1";
+                config.UserName = "finess75";
+                config.Password = "secret";
+                var panier = new Basket("");
+                panier.AddFile(fichier);
+                panier.Send(config);
+                Assert.AreEqual("contenu de l'export", File.ReadAllText(Path.Combine(depot, "finess75", "750000001.2024.3.zip")));
+
+                config.Password = "faux";
+                var ex = Assert.Throws<Exception>(() => panier.Send(config));
+                StringAssert.Contains("refus", ex.Message);
+            }
+            finally
+            {
+                serveur.Kill();
+                serveur.WaitForExit();
+            }
+        }
+    }
+}
