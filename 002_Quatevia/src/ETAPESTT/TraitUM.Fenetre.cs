@@ -28,11 +28,13 @@ namespace ETAPESTT
         public bool IntegrationOK { get; private set; }
 
         /// <summary>
-        /// The medical units' table of the database (UEM); once the configuration and the period
-        /// are given, also the work files of the period (Initialise).
+        /// The tables of the program's database (the shipped schema, then the medical units' table
+        /// UEM); once the configuration and the period are given, also the work files of the
+        /// period (Initialise).
         /// </summary>
         public void Initialiser()
         {
+            Quatevia.Pmsi.Genrsa.SchemaBd.CreerBase(Quatevia.Pmsi.Genrsa.Fic.bddGenrsa);
             RecreeTableListeUM();
             if (Configuration != null)
                 Initialise();
