@@ -12,7 +12,7 @@ namespace Quatevia.GENRSA
     public partial class frTraitement
     {
         #region Chaînes cachées
-        // The code hides these strings; a lookup returns its key as text (DEVELOPERS.md).
+        // The code hides these strings; a lookup returns its key as text (README).
         private static string LireChaine(int id) { return id.ToString(); }
 
         private static string ChaineChiffree(int id) { return id.ToString(); }
