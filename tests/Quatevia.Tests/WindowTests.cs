@@ -18,6 +18,7 @@ namespace Quatevia.Tests
     public class WindowTests
     {
         private string profil, ancienConfig;
+        private string[] anciensRep, anciensFic;
 
         /// <summary>What a start showed: title, years, periods, selected period, and the other windows opened.</summary>
         private class Demarrage
@@ -33,12 +34,16 @@ namespace Quatevia.Tests
             Directory.CreateDirectory(profil);
             ancienConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", profil);
+            anciensRep = new[] { Rep.Demarrage, Rep.BdAncienneVersion, Rep.SvgAncienneVersion, Rep.AppData };
+            anciensFic = new[] { Fic.allUsers, Fic.user, Fic.bddGenrsa };
         }
 
         [TearDown]
         public void Nettoyer()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancienConfig);
+            Rep.Demarrage = anciensRep[0]; Rep.BdAncienneVersion = anciensRep[1]; Rep.SvgAncienneVersion = anciensRep[2]; Rep.AppData = anciensRep[3];
+            Fic.allUsers = anciensFic[0]; Fic.user = anciensFic[1]; Fic.bddGenrsa = anciensFic[2];
             Directory.Delete(profil, true);
         }
 
