@@ -12,7 +12,7 @@ namespace Quatevia.Tests
 {
     /// <summary>Jobs of the dialogs the main window opens, and the transmission client.</summary>
     [TestFixture]
-    public partial class DialogTests
+    public class DialogTests
     {
         string dir, xdgAvant;
         Timer fermeMessages;
@@ -195,6 +195,21 @@ namespace Quatevia.Tests
             {
                 Quatevia.Pmsi.Genrsa.Rep.SvgAncienneVersion = ancienne;
                 Quatevia.Pmsi.Genrsa.Rep.Svg = svg;
+            }
+        }
+
+        // J21: the system information shows the working and backup folders and the administrator status.
+        [Test]
+        public void InfosSysteme_AfficheLesRepertoiresEtLesDroits()
+        {
+            using (var owner = new Form())
+            using (var f = new Quatevia.Pmsi.Fenetres.InfosSysteme())
+            {
+                f.Show(owner);
+                CollectionAssert.IsEmpty(messages);
+                Assert.AreEqual(Quatevia.Pmsi.Genrsa.Rep.Genrsa, Champ<Label>(f, "lblRepTravail").Text);
+                Assert.AreEqual(Quatevia.Pmsi.Genrsa.Rep.Svg, Champ<Label>(f, "lblRepSauvegarde").Text);
+                Assert.AreEqual(Utilite.Util.IsAnAdministrator() ? "57044" : "57054", Champ<Label>(f, "lblDroitAdmin").Text);
             }
         }
 
