@@ -290,7 +290,6 @@ namespace Quatevia.GENRSA
             // 
             this.mnRepExecution.Index = 0;
             this.mnRepExecution.Text = "Répertoires d\'exécution";
-            this.mnRepExecution.Visible = false;
             this.mnRepExecution.Click += new System.EventHandler(this.mnRepExecution_Click);
             // 
             // mnPoint
