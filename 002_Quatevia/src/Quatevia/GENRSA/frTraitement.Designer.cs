@@ -782,7 +782,7 @@ namespace Quatevia.GENRSA
             this.lbMedComp.Name = "lbMedComp";
             this.lbMedComp.Size = new System.Drawing.Size( 224, 23 );
             this.lbMedComp.TabIndex = 93;
-            this.lbMedComp.Text = "Fichier médicament complémentaire :";
+            this.lbMedComp.Text = "Fichier médicament complémentaire UMP :";
             // 
             // lbDvE
             // 
