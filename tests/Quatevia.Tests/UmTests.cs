@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using ControlFiness;
 using NUnit.Framework;
 using QUATEVIA.API.PP.UTILS.BD;
@@ -9,7 +12,7 @@ using Quatevia.Pmsi.Genrsa;
 namespace Quatevia.Tests
 {
     /// <summary>The medical units (UM): FINESS lookups, the UM file import and the UM definitions table.</summary>
-    [TestFixture]
+    [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
     public class UmTests
     {
         string dir;
@@ -92,6 +95,55 @@ namespace Quatevia.Tests
             CollectionAssert.AreEqual(new object[] { "2024", "750000020", "07", "1", "", "1" }, relu.Rows[1].ItemArray);
             Assert.AreEqual("Réanimation", dt.Rows[0]["TYP_AUTORISATION"], "the caller's table stays as it was");
             Assert.IsFalse(File.Exists(Path.Combine(trait.Configuration.PathXMLUnit, "tab_ref_finessXml.txt")));
+        }
+
+        /// <summary>
+        /// The units' window as the step 1 handler opens it (btTraitChoixUm_Click) on the program's
+        /// database made by TraitUM.Initialiser: it opens with no error message, its grid shows the
+        /// UM table, and closing it without validating keeps the units unsaved.
+        /// </summary>
+        [Test]
+        public void GestionUM_SOuvreSurLaBaseDuProgrammeSansMessageDErreur()
+        {
+            string[] ancien = { Rep.BdAncienneVersion, Fic.bddGenrsa };
+            var trait = Traitement(Path.Combine(dir, "inutile.mdb"));
+            Rep.BdAncienneVersion = TestContext.CurrentContext.TestDirectory + "/Params/Bd/";
+            Fic.bddGenrsa = Path.Combine(Rep.Bd, "15.L3B");
+            Directory.CreateDirectory(Rep.Bd);
+            try
+            {
+                trait.Annee = "2024";
+                trait.Mois = "3";
+                trait.Initialiser();
+                var gum = new UtilRecUM.GestionUM("") { CnfCur = trait.Configuration, TraitCur = trait };
+                var messages = new List<string>();
+                DataTable grille = null;
+                var minuterie = new Timer { Interval = 200 };
+                minuterie.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f != gum) { messages.Add(f.Text); f.Close(); }
+                    if (gum.Visible && messages.Count == 0)
+                    {
+                        grille = (DataTable)((DataGrid)gum.Controls.Find("dataGrid1", true)[0]).DataSource;
+                        gum.Close();
+                    }
+                };
+                minuterie.Start();
+                gum.Initialise();
+                gum.ShowDialog();
+                minuterie.Dispose();
+
+                CollectionAssert.IsEmpty(messages);
+                Assert.AreEqual("UM", grille.TableName);
+                Assert.AreEqual("Gestion des unités médicales", gum.Text);
+                Assert.IsFalse(gum.bResEnrgt);
+            }
+            finally
+            {
+                Rep.BdAncienneVersion = ancien[0];
+                Fic.bddGenrsa = ancien[1];
+            }
         }
     }
 }

@@ -19,3 +19,9 @@ CREATE TABLE COTUMDATENT_TP (COTUM TEXT(4));
 CREATE TABLE T_UM_EXH (FINESS TEXT(9), ANNEE_REF TEXT(10), DATE_DEBUT_SEJOUR TEXT(10), DATE_FIN_SEJOUR TEXT(10), NBJ_PRES TEXT(10), TYP_AUTORISATION TEXT(3), TYP_EXH TEXT(3), NON_RESPECT TEXT(1), DELETED TEXT(1));
 CREATE TABLE T_UM_EXH_RECAP (DATE_DEBUT_SEJOUR TEXT(10), FINESS TEXT(9), NIVEAU_RECAP TEXT(1), TYP_AUTORISATION TEXT(3), TYP_EXH TEXT(3), NBJ_PRES TEXT(10), ANNEE TEXT(4), NON_RESPECT TEXT(1));
 CREATE TABLE tabModifHosp (TYPEUM TEXT(3), field3 TEXT(2));
+
+-- Reference tables of the medical units, read by TraitUM.4.cs under the names of the sheets [sih_ref$] (types of
+-- activity and of authorisation, hospitalisation modes) and [sih_refPST$] (the units); their rows are not in the
+-- repository, so they ship empty.
+CREATE TABLE [sih_ref$] (TYPE_ACTIVITE TEXT(50), TypDonnee TEXT(20), MOD_HOSPIT TEXT(2), TYP_AUTORISATION TEXT(50), TYP_AUT TEXT(3));
+CREATE TABLE [sih_refPST$] (UM TEXT(4));
