@@ -123,7 +123,7 @@ namespace Quatevia.Tests
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                         if (f != gum) { messages.Add(f.Text); f.Close(); }
-                    if (gum.Visible && messages.Count == 0)
+                    if (gum.Visible)
                     {
                         grille = (DataTable)((DataGrid)gum.Controls.Find("dataGrid1", true)[0]).DataSource;
                         gum.Close();
