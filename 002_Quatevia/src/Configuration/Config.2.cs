@@ -68,14 +68,15 @@ namespace Configuration
 
         /// <summary>
         /// Named folders and files of the processing: ERRCOPY, the error log of the external steps,
-        /// and REPINVENT, their processing log, both in the logs folder.
+        /// and REPINVENT, their processing log, both in the logs folder; repertoire_commande, the
+        /// folder of the scripts and legend files of the engine (the work folder).
         /// </summary>
         public Dictionary<string, string> Repertoires
         {
             get
             {
                 if (_repertoires == null)
-                    _repertoires = new Dictionary<string, string> { { "ERRCOPY", DirLog + @"\ERRCOPY.log" }, { "REPINVENT", DirLog + @"\REPINVENT.log" } };
+                    _repertoires = new Dictionary<string, string> { { "ERRCOPY", DirLog + @"\ERRCOPY.log" }, { "REPINVENT", DirLog + @"\REPINVENT.log" }, { "repertoire_commande", DirWks } };
                 return _repertoires;
             }
             set { _repertoires = value; }

@@ -45,16 +45,16 @@ namespace Configuration
             set { EcritVariableIni("TypeUMTraitement", value.ToString()); }
         }
 
+        /// <summary>The input is a DEFIS archive: the DEFIS mode the window's menu switches (Config.MODEDEFIS "1").</summary>
         public bool ImportArchive
         {
-            get { return RenvoiVariableIni("ImportArchive") == "O"; }
-            set { EcritVariableIni("ImportArchive", value ? "O" : "N"); }
+            get { return RenvoiVariableIni(Config.MODEDEFIS) == "1"; }
         }
 
+        /// <summary>The input is the RSS file and the optional files (DEFIS mode off).</summary>
         public bool ImportFichiers
         {
-            get { return RenvoiVariableIni("ImportFichiers") == "O"; }
-            set { EcritVariableIni("ImportFichiers", value ? "O" : "N"); }
+            get { return !ImportArchive; }
         }
 
         /// <summary>The partial withdrawals are handled: the option radiationsPartielles.</summary>

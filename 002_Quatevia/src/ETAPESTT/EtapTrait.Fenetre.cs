@@ -35,9 +35,10 @@ namespace ETAPESTT
 
         public void EcrireLog(string fichierEntree, int chainage) { EcritIniGenrsa(fichierEntree, chainage); }
 
-        public void TraitementRecap(string typUtilFonction, string finess, string annee, string periode, string ficRSS, string ficAnohosp, string ficHosppmsi, string ficDmiComp, string ficMedComp, string ficAtuComp, string ficEnqComp, string ficPrestComp, string ficPrestInterEtab, string ficDialysesPerito, string ficORP, int modeATU, bool radiations)
+        /// <summary>The processing of the stays: the window gives the establishment where the engine takes the RSS file, which is the one the window set (FichierRSS, the cleaned file).</summary>
+        public void TraitementRecap(string typUtilFonction, string finess, string annee, string periode, string etablissement, string ficAnohosp, string ficHosppmsi, string ficDmiComp, string ficMedComp, string ficAtuComp, string ficEnqComp, string ficPrestComp, string ficPrestInterEtab, string ficDialysesPerito, string ficORP, int modeATU, bool radiations)
         {
-            TraitementSejours(typUtilFonction, finess, annee, periode, ficRSS, ficAnohosp, ficHosppmsi, ficDmiComp, ficMedComp, ficAtuComp, ficEnqComp, ficPrestComp, ficPrestInterEtab, ficDialysesPerito, ficORP, modeATU, radiations);
+            TraitementSejours(typUtilFonction, finess, annee, periode, FichierRSS, ficAnohosp, ficHosppmsi, ficDmiComp, ficMedComp, ficAtuComp, ficEnqComp, ficPrestComp, ficPrestInterEtab, ficDialysesPerito, ficORP, modeATU, radiations);
         }
 
         /// <summary>Builds the backup and the export archive; returns the export file.</summary>

@@ -371,7 +371,7 @@ namespace ETAPESTT
             {
                 // tous les fichiers en entrée de chaine sont copiés
                 // ce comportement est  nécessaire car certain service se base sur le contenu du fichier de config
-                if (Path.GetDirectoryName(value) != string.Empty && File.Exists(value))
+                if (File.Exists(value) && Path.GetDirectoryName(value) != string.Empty)
                     File.Copy(value, FicHppEnt, true);
             }
             // The getter returns the path only while the file exists on disk, so callers get an
@@ -389,7 +389,7 @@ namespace ETAPESTT
             {
                 // Same rule as the HPP input: a rooted path to an existing file is copied over the
                 // current FicDmiEnt, and anything else is ignored.
-                if (Path.GetDirectoryName(value) != string.Empty && File.Exists(value))
+                if (File.Exists(value) && Path.GetDirectoryName(value) != string.Empty)
                     File.Copy(value, FicDmiEnt, true);
             }
             // Empty when the copied file is absent, so an unset or deleted input reads as no
@@ -407,7 +407,7 @@ namespace ETAPESTT
             {
                 // Same rule as the HPP input, with FicEnqEnt as the destination, which must
                 // already be set.
-                if (Path.GetDirectoryName(value) != string.Empty && File.Exists(value))
+                if (File.Exists(value) && Path.GetDirectoryName(value) != string.Empty)
                     File.Copy(value, FicEnqEnt, true);
             }
             get { if (File.Exists(FicEnqEnt)) return FicEnqEnt; else return string.Empty; }
@@ -423,7 +423,7 @@ namespace ETAPESTT
             set
             {
                 // Only FicMedEnt is written here; FicMedTransf is independent of this setter.
-                if (Path.GetDirectoryName(value) != string.Empty && File.Exists(value))
+                if (File.Exists(value) && Path.GetDirectoryName(value) != string.Empty)
                     File.Copy(value, FicMedEnt, true);
             }
             get { if (File.Exists(FicMedEnt)) return FicMedEnt; else return string.Empty; }
@@ -439,7 +439,7 @@ namespace ETAPESTT
             {
                 // Same rule as the HPP input, with FicAtuEnt as the destination, which must
                 // already be set.
-                if (Path.GetDirectoryName(value) != string.Empty && File.Exists(value))
+                if (File.Exists(value) && Path.GetDirectoryName(value) != string.Empty)
                     File.Copy(value, FicAtuEnt, true);
             }
             get { if (File.Exists(FicAtuEnt)) return FicAtuEnt; else return string.Empty; }

@@ -256,6 +256,11 @@ namespace Quatevia.GENRSA
 
                         this.Cursor = Cursors.WaitCursor;
 
+                        // The engine reports its steps on the window's progress bar and label.
+                        Suivi.ProgressBarMainForm = progressBar1;
+                        Suivi.MsgLabel = lblMessage;
+                        Suivi.Init();
+
                         // Exportation des données : traitement des différentes étapes du processus récapitulatif
 
                         EtapeTraitement.TraitementUM = TraitementUM;

@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Quatevia.GENRSA;
+using Quatevia.Pmsi.Genrsa;
+
+namespace Quatevia.Tests
+{
+    /// <summary>
+    /// The main window's processing jobs: step 2 as the window hands it to the engine, the
+    /// optional files, the reports menu and quitting, run on the window the program's Main opens.
+    /// </summary>
+    [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
+    public class TraitementTests
+    {
+        const string Finess = "123456789";
+        string dir, ancienConfig;
+        string[] anciensRep, anciensFic;
+
+        [SetUp]
+        public void Preparer()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "qtt_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(dir, "Bd"));
+            ancienConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
+            anciensRep = new[] { Rep.Demarrage, Rep.Genrsa, Rep.Bd, Rep.Ref, Rep.BdAncienneVersion, Rep.SvgAncienneVersion, Rep.AppData };
+            anciensFic = new[] { Fic.allUsers, Fic.user, Fic.bddGenrsa };
+        }
+
+        [TearDown]
+        public void Nettoyer()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancienConfig);
+            Rep.Demarrage = anciensRep[0]; Rep.Genrsa = anciensRep[1]; Rep.Bd = anciensRep[2]; Rep.Ref = anciensRep[3];
+            Rep.BdAncienneVersion = anciensRep[4]; Rep.SvgAncienneVersion = anciensRep[5]; Rep.AppData = anciensRep[6];
+            Fic.allUsers = anciensFic[0]; Fic.user = anciensFic[1]; Fic.bddGenrsa = anciensFic[2];
+            Directory.Delete(dir, true);
+        }
+
+        static object Champ(object objet, string nom)
+        {
+            return objet.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objet);
+        }
+
+        /// <summary>The text of a message box (Mono draws it, keeping it in a field), else its caption.</summary>
+        static string Texte(Form f)
+        {
+            FieldInfo texte = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return texte != null ? (string)texte.GetValue(f) : f.Text;
+        }
+
+        /// <summary>
+        /// Starts the program through its Main on a fresh profile of the temp folder (the
+        /// transmission options it asks for first are validated); once the main window is loaded,
+        /// runs the action on it, then closes it. Returns the texts of the other windows that
+        /// opened (message boxes), which are closed.
+        /// </summary>
+        List<string> Fenetre(Action<frTraitement> action)
+        {
+            string demarrage = TestContext.CurrentContext.TestDirectory;
+            Rep.Demarrage = demarrage + "/";
+            Rep.BdAncienneVersion = demarrage + "/Params/Bd/";
+            Rep.SvgAncienneVersion = demarrage + "/Svg";
+            Rep.AppData = dir;
+            Fic.allUsers = Rep.Demarrage + "/LOGSANOS.xml";
+            Fic.user = dir + "/LOGSANOS.xml";
+            Fic.bddGenrsa = dir + "/GENRSA/Bd/15.L3B";
+
+            var textes = new List<string>();
+            bool fait = false, enCours = false;
+            var minuterie = new Timer { Interval = 200 };
+            minuterie.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f is frmOptions)
+                    {
+                        ((Button)Champ(f, "btnValider")).PerformClick();
+                        f.Close();
+                    }
+                    else if (f is frTraitement)
+                    {
+                        if (fait || enCours || !f.Visible || Application.OpenForms.Count != 1) continue;
+                        fait = enCours = true;
+                        // Run from the message loop, not from this tick, so the ticks go on
+                        // closing the message boxes the action opens.
+                        Form fenetre = f;
+                        fenetre.BeginInvoke((Action)(() =>
+                        {
+                            action((frTraitement)fenetre);
+                            enCours = false;
+                            if (!fenetre.IsDisposed) fenetre.Close();
+                        }));
+                    }
+                    else
+                    {
+                        textes.Add(Texte(f));
+                        f.Close();
+                    }
+                }
+            };
+            minuterie.Start();
+            typeof(frTraitement).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            minuterie.Dispose();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            return textes;
+        }
+
+        static void Cliquer(frTraitement f, string bouton)
+        {
+            ((Button)Champ(f, bouton)).PerformClick();
+        }
+
+        static string Rum(string rss, string adm, string entree, string sortie)
+        {
+            return "  " + "      " + " 022000" + Finess + "018" + rss.PadRight(20) + adm.PadRight(20) + "1".PadRight(10)
+                + "01011980" + "1" + "0101" + "  " + entree + "81" + sortie + "88" + "75001";
+        }
+
+        string Ecrire(string nom, params string[] lignes)
+        {
+            string chemin = Path.Combine(dir, nom);
+            File.WriteAllLines(chemin, lignes, Encoding.Default);
+            return chemin;
+        }
+
+        // J7: the engine as the window hands it the run (the establishment in the RSS file's place,
+        // the cleaned RSS file set before, optional files left empty) groups the stays and sorts
+        // the trace, then stops at the legend step with its own message.
+        [Test]
+        public void TraitementRecap_GroupeLesSejoursPuisArreteALaLegende()
+        {
+            string wks = Path.Combine(dir, "wks"), nom = Finess + ".2024.03";
+            Directory.CreateDirectory(wks);
+            Rep.Demarrage = TestContext.CurrentContext.TestDirectory;
+            Rep.Genrsa = dir + "\\";
+            Rep.Bd = dir + "\\Bd\\";
+            Rep.Ref = dir;
+            File.WriteAllBytes(Path.Combine(dir, "Bd", Path.GetFileName(Fic.bddGenrsa)), new byte[0]);
+            string rss = Ecrire("in.rss", Rum("RSS2", "ADM2", "03032024", "04032024"), Rum("RSS1", "ADM1", "02032024", "05032024"));
+            string ano = Ecrire("anohosp.txt", "".PadRight(23) + "ANO00000000000001" + "ADM1".PadRight(20) + "".PadRight(118));
+            var config = new Configuration.Config
+            {
+                RepTravail = wks + "\\", REP_GENRSA = wks, RepTT = wks, RacineFicTt = Path.Combine(wks, "racine"),
+                FichierIni = Path.Combine(dir, "genrsa.ini"), FichierConfig = Ecrire("config.ini", "[GENERAL]", "LOG=" + Path.Combine(wks, nom + ".err"),
+                    "DOUBLENORSS=" + Path.Combine(wks, "doublons.csv"), "[FINESS]", "Root=", "Root2=", "Root1=" + nom)
+            };
+            var um = new ETAPESTT.TraitUM { Configuration = config, Finess = Finess, Annee = "2024", Periode = "03" };
+            um.Initialise();
+            Suivi.ProgressBarMainForm = new ProgressBar();
+            Suivi.MsgLabel = new Label();
+            Moteur.Finess = Finess;
+            Suivi.Init();
+            var etape = new ETAPESTT.EtapTrait { config = config, OTraitCur = um, FichierRSS = rss };
+
+            Exception erreur = null;
+            using (var minuterie = new Timer { Interval = 100 })
+            {
+                minuterie.Tick += (o, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+                minuterie.Start();
+                erreur = Assert.Throws<commun.OException>(() => etape.TraitementRecap("04/01/2018", Finess, "2024", "03", Finess,
+                    ano, "", "", "", "", "", "", "", "", "", 0, false));
+            }
+
+            StringAssert.Contains("Problème dans la méthode CreerTable_", erreur.Message);
+            StringAssert.Contains(".Leg.Export.txt", erreur.Message);
+            Assert.IsFalse(ETAPESTT.EtapTrait.bDoublonsNoRSS);
+            Assert.AreEqual(2, File.ReadAllLines(config.RacineFicTt + ".rsa").Length);
+            CollectionAssert.AreEqual(new[] { "RSS1", "RSS2" }, File.ReadAllLines(Path.Combine(wks, "TraTrie.fic")).Select(l => l.Substring(0, 20).Trim()));
+            StringAssert.Contains("Crea Fic Leg Et Sta", File.ReadAllText(dir + "\\" + Finess + Fichier.GenrsaSuivi));
+        }
+
+        // J5: the HOSP-PMSI box enables its file and clears it when unchecked; the clear buttons
+        // empty their file.
+        [Test]
+        public void FichiersFacultatifs_CaseHospPmsiEtBoutonsDEffacement()
+        {
+            bool hospActif = false, hospInactifApres = false;
+            string hospApres = null, anoApres = null, enqApres = null;
+            var textes = Fenetre(f =>
+            {
+                var coche = (CheckBox)Champ(f, "chbHospPmsi");
+                TextBox hosp = (TextBox)Champ(f, "ztPathHosp"), ano = (TextBox)Champ(f, "ztPathAno"), enq = (TextBox)Champ(f, "ztEnq");
+                coche.Checked = false;
+                coche.Checked = true;
+                hospActif = hosp.Enabled && ((Button)Champ(f, "btPathHosp")).Enabled;
+                hosp.Text = "/tmp/hosp.txt";
+                ano.Text = "/tmp/ano.txt";
+                enq.Text = "/tmp/enq.txt";
+                coche.Checked = false;
+                hospApres = hosp.Text;
+                hospInactifApres = !hosp.Enabled;
+                Cliquer(f, "btClear6");
+                Cliquer(f, "btClear3");
+                anoApres = ano.Text;
+                enqApres = enq.Text;
+            });
+
+            CollectionAssert.IsEmpty(textes);
+            Assert.IsTrue(hospActif);
+            Assert.AreEqual("", hospApres);
+            Assert.IsTrue(hospInactifApres);
+            Assert.AreEqual("", anoApres);
+            Assert.AreEqual("", enqApres);
+        }
+
+        // J12: a report of the Visualisation menu shows the value the settings give under its key.
+        [Test]
+        public void Visualisation_AfficheLeCompteRenduDuTraitement()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "GENRSA"));
+            File.WriteAllLines(Path.Combine(dir, "GENRSA", "genrsa.ini"), new[] { "[PREPATEST]", "FicLog=/tmp/" + Finess + ".2024.03.log" }, Encoding.Default);
+
+            var textes = Fenetre(f => ((MenuItem)Champ(f, "mnCRGenrsa")).PerformClick());
+
+            CollectionAssert.AreEqual(new[] { "/tmp/" + Finess + ".2024.03.log" }, textes);
+        }
+
+        // J24: Quitter closes the window, which keeps the chosen period in the settings.
+        [Test]
+        public void Quitter_EnregistreLaPeriode()
+        {
+            string periode = null;
+            var textes = Fenetre(f =>
+            {
+                var periodes = (ComboBox)Champ(f, "comboPeriode");
+                periodes.SelectedIndex = 2;
+                periode = (string)periodes.SelectedItem;
+                Cliquer(f, "btRet");
+            });
+
+            CollectionAssert.IsEmpty(textes);
+            CollectionAssert.Contains(File.ReadAllLines(Path.Combine(dir, "GENRSA", "genrsa.ini"), Encoding.Default).Select(l => l.TrimEnd('\r')), "periodeTraitement=" + periode);
+        }
+    }
+}
