@@ -211,6 +211,21 @@ namespace Quatevia.Tests
             Assert.AreEqual("", enqApres);
         }
 
+        // J9, J10: export and transmission are refused until a processing has run in the session.
+        [Test]
+        public void ExportEtTransmission_RefusesAvantUnTraitement()
+        {
+            var textes = Fenetre(f =>
+            {
+                Cliquer(f, "btExp");
+                Cliquer(f, "btExpEPMSI");
+            });
+
+            Assert.AreEqual(2, textes.Count);
+            Assert.IsTrue(textes.All(t => t.Contains("Vous devez lancer au moins une fois le traitement avant d'exporter les données.")));
+            StringAssert.StartsWith("Cette erreur survient lors de l'exportation des données au format ePMSI", textes[1]);
+        }
+
         // J12: a report of the Visualisation menu shows the value the settings give under its key.
         [Test]
         public void Visualisation_AfficheLeCompteRenduDuTraitement()
