@@ -46,6 +46,11 @@ namespace Quatevia.Tests
             Assert.IsFalse(relu.modeDEFIS);
             Assert.AreEqual("x", relu["Nouvelle", "Cle"]);
             Assert.AreEqual("MCO", relu["t_ModePMSI"]);
+
+            // Another ini file written meanwhile (the folders saved by frParametrageRepertoires) leaves this one's file in place.
+            Quatevia.Pmsi.Genrsa.Ini.GestionIni.Appli.Ecrit(Path.Combine(dir, "LOGSANOS.xml"), "Repertoires", "Travail", dir);
+            gestion["TraitUM", "Initialise"] = "2";
+            Assert.AreEqual("2", new Configuration.GestionInterface(ini)["TraitUM", "Initialise"]);
         }
     }
 }

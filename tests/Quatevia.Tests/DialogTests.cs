@@ -133,12 +133,17 @@ namespace Quatevia.Tests
             f.Dispose();
         }
 
-        // J15: the working and backup folders saved for all users are read back by the dialog.
+        // J15: the working and backup folders saved for all users are read back by the dialog, and taken by the next start.
         [Test]
         public void ParametrageRepertoires_EnregistreEtRelitLesRepertoires()
         {
             string allUsersAvant = Quatevia.Pmsi.Genrsa.Fic.allUsers;
             Quatevia.Pmsi.Genrsa.Fic.allUsers = Path.Combine(dir, "LOGSANOS.xml");
+            var reps = new List<FieldInfo>(typeof(Quatevia.Pmsi.Genrsa.Rep).GetFields(BindingFlags.Public | BindingFlags.Static)).FindAll(c => !c.IsLiteral);
+            var valeurs = reps.ConvertAll(c => c.GetValue(null));
+            restaurer.Add(() => { for (int i = 0; i < reps.Count; i++) reps[i].SetValue(null, valeurs[i]); });
+            Directory.CreateDirectory(Path.Combine(dir, "travail"));
+            Directory.CreateDirectory(Path.Combine(dir, "svg"));
             try
             {
                 using (var owner = new Form())
@@ -159,6 +164,12 @@ namespace Quatevia.Tests
                     Assert.AreEqual(Path.Combine(dir, "travail"), Trouver(f, "tbRepTravail").Text);
                     Assert.AreEqual(Path.Combine(dir, "svg"), Trouver(f, "tbRepSauvegarde").Text);
                 }
+                // The next start (Main) takes the saved folders.
+                Quatevia.Pmsi.Genrsa.Rep.RecalculeRepertoire();
+                Assert.IsTrue(Quatevia.Pmsi.Genrsa.Moteur.InitialiseRepTravailSvg());
+                Assert.AreEqual(Path.Combine(dir, "travail") + "\\", Quatevia.Pmsi.Genrsa.Rep.Genrsa);
+                Assert.AreEqual(Path.Combine(dir, "svg") + "\\", Quatevia.Pmsi.Genrsa.Rep.Svg);
+                Assert.IsTrue(Directory.Exists(Path.Combine(dir, "travail", "Wks")));
             }
             finally
             {
@@ -211,6 +222,39 @@ namespace Quatevia.Tests
                 Assert.AreEqual(Quatevia.Pmsi.Genrsa.Rep.Svg, Champ<Label>(f, "lblRepSauvegarde").Text);
                 Assert.AreEqual(Utilite.Util.IsAnAdministrator() ? "57044" : "57054", Champ<Label>(f, "lblDroitAdmin").Text);
             }
+        }
+
+        // J22: the About box, localised as the window's menu does it, shows the software's name and version.
+        [Test]
+        public void Apropos_AfficheLeLogicielEtSaVersion()
+        {
+            using (var owner = new Form())
+            using (var f = new configuration.Apropos())
+            {
+                Quatevia.Pmsi.Utils.Localizer.Localize(f, null);
+                f.Show(owner);
+                Assert.AreEqual("Genrsa 2024", Champ<Label>(f, "lblProduct").Text);
+                ((Button)Trouver(f, "btnOK")).PerformClick();
+                Assert.IsFalse(f.Visible);
+            }
+            CollectionAssert.IsEmpty(messages);
+        }
+
+        // J23, J14: the manual, the partial radiations note and the upgrade guide that the Help menu opens ship in the start folder.
+        [Test]
+        public void Aide_DocumentsLivres()
+        {
+            string demarrage = Quatevia.Pmsi.Genrsa.Rep.Demarrage;
+            Quatevia.Pmsi.Genrsa.Rep.Demarrage = TestContext.CurrentContext.TestDirectory + "/";
+            restaurer.Add(() => Quatevia.Pmsi.Genrsa.Rep.Demarrage = demarrage);
+            var config = new Configuration.Config();
+            Assert.IsTrue(File.Exists(Quatevia.Pmsi.Genrsa.Fic.ManuelUtilisateur(config)));
+            Assert.IsTrue(File.Exists(Quatevia.Pmsi.Genrsa.Fic.FicRadiationPartielle(config)));
+            Assert.IsTrue(File.Exists(Path.Combine(TestContext.CurrentContext.TestDirectory, "Quatevia", "Doc", Path.GetFileName(Quatevia.Pmsi.Genrsa.Fic.guideMiseANiveau))));
+            Quatevia.Pmsi.Genrsa.Rep.Demarrage = dir + "/";
+            Directory.CreateDirectory(Path.Combine(dir, "Fic", "Sys", "Genrsa"));
+            config = new Configuration.Config();
+            StringAssert.Contains("documentation", Assert.Throws<commun.OException>(() => Quatevia.Pmsi.Genrsa.Fic.ManuelUtilisateur(config)).Message);
         }
 
         /// <summary>An empty program database (the shipped schema) that ParamAutomatisation connects to.</summary>

@@ -158,10 +158,9 @@ namespace Quatevia.Pmsi.Ini
 	public partial class IniFile
 	{
 		/// <summary>
-		/// The path is static, so every IniFile reads and writes the file given to the most
-		/// recently constructed instance.
+		/// The path of the file this instance reads and writes.
 		/// </summary>
-		static private String _cheminFichierIni;
+		private String _cheminFichierIni;
 
 		[DllImport("kernel32")]
 		static extern long WritePrivateProfileString(string section, string key,

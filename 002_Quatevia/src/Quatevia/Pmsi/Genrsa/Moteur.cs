@@ -27,14 +27,30 @@ namespace Quatevia.Pmsi.Genrsa
         }
 
         /// <summary>
-        /// Creates the work and backup folders that are missing, moves the backups of an older
-        /// version (Rep.SvgAncienneVersion) into the backup folder, and copies the databases of the
-        /// start folder (Rep.BdAncienneVersion) that the databases folder lacks. False if that fails.
+        /// Takes the work and backup folders saved by frParametrageRepertoires ([Repertoires]
+        /// Travail/Sauvegarde of Fic.allUsers, else of Fic.user) when they exist, creates the work
+        /// and backup folders that are missing, moves the backups of an older version
+        /// (Rep.SvgAncienneVersion) into the backup folder, and copies the databases of the start
+        /// folder (Rep.BdAncienneVersion) that the databases folder lacks. False if that fails.
         /// </summary>
         public static bool InitialiseRepTravailSvg()
         {
             try
             {
+                string ficParam = File.Exists(Fic.allUsers) ? Fic.allUsers : Fic.user;
+                if (File.Exists(ficParam))
+                {
+                    string travail = Ini.GestionIni.Appli.Lit(ficParam, "Repertoires", "Travail");
+                    string sauvegarde = Ini.GestionIni.Appli.Lit(ficParam, "Repertoires", "Sauvegarde");
+                    if (travail != string.Empty && Directory.Exists(travail))
+                    {
+                        if (sauvegarde != string.Empty && Directory.Exists(sauvegarde))
+                            Rep.RecalculeRepertoire(travail, sauvegarde);
+                        else
+                            Rep.RecalculeRepertoire(travail);
+                    }
+                }
+
                 foreach (string rep in RepertoiresExecution())
                     if (!string.IsNullOrEmpty(rep) && !Directory.Exists(rep))
                         Directory.CreateDirectory(rep);
