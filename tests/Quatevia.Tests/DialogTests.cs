@@ -141,7 +141,8 @@ namespace Quatevia.Tests
             Quatevia.Pmsi.Genrsa.Fic.allUsers = Path.Combine(dir, "LOGSANOS.xml");
             var reps = new List<FieldInfo>(typeof(Quatevia.Pmsi.Genrsa.Rep).GetFields(BindingFlags.Public | BindingFlags.Static)).FindAll(c => !c.IsLiteral);
             var valeurs = reps.ConvertAll(c => c.GetValue(null));
-            restaurer.Add(() => { for (int i = 0; i < reps.Count; i++) reps[i].SetValue(null, valeurs[i]); });
+            string bd = Quatevia.Pmsi.Genrsa.Fic.bddGenrsa;
+            restaurer.Add(() => { for (int i = 0; i < reps.Count; i++) reps[i].SetValue(null, valeurs[i]); Quatevia.Pmsi.Genrsa.Fic.bddGenrsa = bd; });
             Directory.CreateDirectory(Path.Combine(dir, "travail"));
             Directory.CreateDirectory(Path.Combine(dir, "svg"));
             try
@@ -170,6 +171,7 @@ namespace Quatevia.Tests
                 Assert.AreEqual(Path.Combine(dir, "travail") + "\\", Quatevia.Pmsi.Genrsa.Rep.Genrsa);
                 Assert.AreEqual(Path.Combine(dir, "svg") + "\\", Quatevia.Pmsi.Genrsa.Rep.Svg);
                 Assert.IsTrue(Directory.Exists(Path.Combine(dir, "travail", "Wks")));
+                Assert.AreEqual(Path.Combine(dir, "travail") + "\\Bd\\15.L3B", Quatevia.Pmsi.Genrsa.Fic.bddGenrsa);
             }
             finally
             {

@@ -28,7 +28,8 @@ namespace Quatevia.Pmsi.Genrsa
 
         /// <summary>
         /// Takes the work and backup folders saved by frParametrageRepertoires ([Repertoires]
-        /// Travail/Sauvegarde of Fic.allUsers, else of Fic.user) when they exist, creates the work
+        /// Travail/Sauvegarde of Fic.allUsers, else of Fic.user) when they exist (the program's
+        /// database, Fic.bddGenrsa, then lies in the new databases folder), creates the work
         /// and backup folders that are missing, moves the backups of an older version
         /// (Rep.SvgAncienneVersion) into the backup folder, and copies the databases of the start
         /// folder (Rep.BdAncienneVersion) that the databases folder lacks. False if that fails.
@@ -48,6 +49,8 @@ namespace Quatevia.Pmsi.Genrsa
                             Rep.RecalculeRepertoire(travail, sauvegarde);
                         else
                             Rep.RecalculeRepertoire(travail);
+                        // The program's database goes with the databases folder, named as Fic names it.
+                        Fic.bddGenrsa = Rep.Bd + "15.L3B";
                     }
                 }
 
