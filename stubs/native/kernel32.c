@@ -13,6 +13,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <sys/stat.h>
 
 static char *chemin(const char *fichier)
 {
@@ -22,11 +23,13 @@ static char *chemin(const char *fichier)
     return p;
 }
 
-/* Reads the whole file into a NUL-terminated buffer without its BOM; NULL if it cannot be read. */
+/* Reads the whole file into a NUL-terminated buffer without its BOM; NULL if it cannot be read
+ * or is not a plain file (a folder: fopen opens it, but it has no length to read). */
 static char *lire(const char *fichier)
 {
     char *p = chemin(fichier), *texte;
-    FILE *f = fopen(p, "rb");
+    struct stat st;
+    FILE *f = stat(p, &st) == 0 && S_ISREG(st.st_mode) ? fopen(p, "rb") : NULL;
     long n;
     free(p);
     if (!f) return NULL;

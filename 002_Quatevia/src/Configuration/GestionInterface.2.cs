@@ -38,23 +38,23 @@ namespace Configuration
             set { EcritVariableIni("periodeTraitement", value); }
         }
 
-        /// <summary>Kind of medical units processed (0 when not set).</summary>
+        /// <summary>Kind of medical units processed (0 when not set): the MED / ATU mode the window's Load reads back from t_ModePMSI.</summary>
         public int TypeUMTraitement
         {
-            get { int type; int.TryParse(RenvoiVariableIni("TypeUMTraitement"), out type); return type; }
-            set { EcritVariableIni("TypeUMTraitement", value.ToString()); }
+            get { int type; int.TryParse(RenvoiVariableIni("t_ModePMSI"), out type); return type; }
+            set { EcritVariableIni("t_ModePMSI", value.ToString()); }
         }
 
+        /// <summary>The input is a DEFIS archive: the DEFIS mode the window's menu switches (Config.MODEDEFIS "1").</summary>
         public bool ImportArchive
         {
-            get { return RenvoiVariableIni("ImportArchive") == "O"; }
-            set { EcritVariableIni("ImportArchive", value ? "O" : "N"); }
+            get { return RenvoiVariableIni(Config.MODEDEFIS) == "1"; }
         }
 
+        /// <summary>The input is the RSS file and the optional files (DEFIS mode off).</summary>
         public bool ImportFichiers
         {
-            get { return RenvoiVariableIni("ImportFichiers") == "O"; }
-            set { EcritVariableIni("ImportFichiers", value ? "O" : "N"); }
+            get { return !ImportArchive; }
         }
 
         /// <summary>The partial withdrawals are handled: the option radiationsPartielles.</summary>
