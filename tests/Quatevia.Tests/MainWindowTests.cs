@@ -149,6 +149,27 @@ namespace Quatevia.Tests
             CollectionAssert.IsEmpty(messages);
         }
 
+        // J11 (the archive label), J2: choosing a period shows the latest Lamda archive of the establishment, year and period.
+        [Test]
+        public void ChoixDeLaPeriode_AfficheLaDerniereArchiveLamda()
+        {
+            frTraitement f = Ouvrir();
+            f.Close();
+            File.WriteAllText(Path.Combine(profil, "GENRSA", "genrsa.ini"), Ini().Replace("[Generale]", "[Generale]\r\nFORMAT=123456789"));
+            string lamda = Path.Combine(profil, "GENRSA", "Svg", "lamda");
+            Directory.CreateDirectory(lamda);
+            foreach (string nom in new[] { "123456789.2024.1.14122026103000", "123456789.2024.1.13122026093000", "123456789.2024.2.15122026113000" })
+                File.WriteAllText(Path.Combine(lamda, nom + ".zip"), "");
+
+            f = Ouvrir();
+            C<ComboBox>(f, "comboPeriode").SelectedIndex = 0;
+            string archive = C<Label>(f, "lblArchiveLamda").Text;
+            StringAssert.Contains("10:30", archive);
+            C<ComboBox>(f, "comboPeriode").SelectedIndex = 3;
+            Assert.AreEqual("vide", C<Label>(f, "lblArchiveLamda").Text);
+            f.Close();
+        }
+
         // J17: the DEFIS mode, shown when the setting allows it, switched from Paramètres > Mode DEFIS.
         [Test]
         public void ModeDefis_GriseLesFichiersEtPasseEnImportDArchive()
