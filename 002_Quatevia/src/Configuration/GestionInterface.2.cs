@@ -38,11 +38,11 @@ namespace Configuration
             set { EcritVariableIni("periodeTraitement", value); }
         }
 
-        /// <summary>Kind of medical units processed (0 when not set).</summary>
+        /// <summary>Kind of medical units processed (0 when not set): the MED / ATU mode the window's Load reads back from t_ModePMSI.</summary>
         public int TypeUMTraitement
         {
-            get { int type; int.TryParse(RenvoiVariableIni("TypeUMTraitement"), out type); return type; }
-            set { EcritVariableIni("TypeUMTraitement", value.ToString()); }
+            get { int type; int.TryParse(RenvoiVariableIni("t_ModePMSI"), out type); return type; }
+            set { EcritVariableIni("t_ModePMSI", value.ToString()); }
         }
 
         /// <summary>The input is a DEFIS archive: the DEFIS mode the window's menu switches (Config.MODEDEFIS "1").</summary>
