@@ -10,23 +10,21 @@ namespace Quatevia.Tests
 {
     /// <summary>Jobs of the archives: DEFIS archive import, backup, export and the latest Lamda archive.</summary>
     [TestFixture]
-    public class ArchiveTests
+    public class ArchiveTests : DossierTemporaire
     {
-        string dir;
+        public ArchiveTests() : base("qarch_") { }
+
         string[] rep;
 
         [SetUp]
-        public void CreerRepertoire()
+        public void GarderRep()
         {
-            dir = Path.Combine(Path.GetTempPath(), "qarch_" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
             rep = new[] { Rep.Demarrage, Rep.RepTravail, Rep.Genrsa, Rep.Svg, Rep.SvgLamda, Rep.SvgGenrsaDeLamda, Rep.Bd, Rep.Export, Rep.Wks, Rep.WksTemp };
         }
 
         [TearDown]
-        public void SupprimerRepertoire()
+        public void RestaurerRep()
         {
-            Directory.Delete(dir, true);
             Rep.Demarrage = rep[0]; Rep.RepTravail = rep[1]; Rep.Genrsa = rep[2]; Rep.Svg = rep[3]; Rep.SvgLamda = rep[4];
             Rep.SvgGenrsaDeLamda = rep[5]; Rep.Bd = rep[6]; Rep.Export = rep[7]; Rep.Wks = rep[8]; Rep.WksTemp = rep[9];
         }

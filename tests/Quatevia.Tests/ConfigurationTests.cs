@@ -6,22 +6,10 @@ namespace Quatevia.Tests
 {
     /// <summary>Settings of the program read and written through Configuration.GestionInterface (ini files).</summary>
     [TestFixture]
-    public class ConfigurationTests
+    public class ConfigurationTests : DossierTemporaire
     {
-        string dir;
+        public ConfigurationTests() : base("qtest_") { }
 
-        [SetUp]
-        public void CreerRepertoire()
-        {
-            dir = Path.Combine(Path.GetTempPath(), "qtest_" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-        }
-
-        [TearDown]
-        public void SupprimerRepertoire()
-        {
-            Directory.Delete(dir, true);
-        }
 
         [Test]
         public void GestionInterface_LitEtEcritLesParametresDuFichierIni()

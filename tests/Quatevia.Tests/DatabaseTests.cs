@@ -11,23 +11,17 @@ namespace Quatevia.Tests
 {
     /// <summary>The database layer: AccesBD/BDLib over the Jet stand-in, the Jet SQL the code sends, the schema.</summary>
     [TestFixture]
-    public class DatabaseTests
+    public class DatabaseTests : DossierTemporaire
     {
-        string dir, bd;
+        public DatabaseTests() : base("qtest_") { }
+
+        string bd;
 
         [SetUp]
         public void CreerBase()
         {
-            dir = Path.Combine(Path.GetTempPath(), "qtest_" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
             bd = Path.Combine(dir, "base.mdb");
             File.WriteAllBytes(bd, new byte[0]);
-        }
-
-        [TearDown]
-        public void SupprimerRepertoire()
-        {
-            Directory.Delete(dir, true);
         }
 
         [Test]

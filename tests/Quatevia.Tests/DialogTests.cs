@@ -7,14 +7,17 @@ using System.Text;
 using System.Windows.Forms;
 using NUnit.Framework;
 using Quatevia.ePOP3;
+using static Quatevia.Tests.Reflexion;
 
 namespace Quatevia.Tests
 {
     /// <summary>Jobs of the dialogs the main window opens, and the transmission client.</summary>
     [TestFixture]
-    public class DialogTests
+    public class DialogTests : DossierTemporaire
     {
-        string dir, xdgAvant;
+        public DialogTests() : base("qdlg_") { }
+
+        string xdgAvant;
         Timer fermeMessages;
         /// <summary>Texts of the message boxes shown during the test (each one closed at once with its default answer).</summary>
         List<string> messages;
@@ -22,10 +25,8 @@ namespace Quatevia.Tests
         List<Action> restaurer = new List<Action>();
 
         [SetUp]
-        public void CreerRepertoire()
+        public void FermerLesMessages()
         {
-            dir = Path.Combine(Path.GetTempPath(), "qdlg_" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
             xdgAvant = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "config"));
             messages = new List<string>();
@@ -35,7 +36,7 @@ namespace Quatevia.Tests
                 foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
                     if (f.GetType().Name == "MessageBoxForm")
                     {
-                        messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        messages.Add(Texte(f));
                         f.Close();
                     }
             };
@@ -43,18 +44,12 @@ namespace Quatevia.Tests
         }
 
         [TearDown]
-        public void SupprimerRepertoire()
+        public void Restaurer()
         {
             fermeMessages.Dispose();
             foreach (Action a in restaurer) a();
             restaurer.Clear();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", xdgAvant);
-            Directory.Delete(dir, true);
-        }
-
-        static T Champ<T>(object o, string nom)
-        {
-            return (T)o.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         static object Appeler(object o, string nom, params object[] args)

@@ -10,17 +10,17 @@ namespace Quatevia.Tests
 {
     /// <summary>The processing engine: grouping pipeline, trace analysis, FICHCOMP integration, stays not valued.</summary>
     [TestFixture]
-    public class EngineTests
+    public class EngineTests : DossierTemporaire
     {
+        public EngineTests() : base("qeng_") { }
+
         const string Finess = "123456789";
-        string dir;
         string[] rep;
 
         [SetUp]
         public void Campagne()
         {
             rep = new[] { Rep.Demarrage, Rep.Genrsa, Rep.Bd, Rep.Ref };
-            dir = Path.Combine(Path.GetTempPath(), "qeng_" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "Bd"));
             File.WriteAllText(Path.Combine(dir, "Bd", "genrsa.accdb"), "");
             // Formats ship with the program under the start folder; the campaign lives in the temp folder.
@@ -34,7 +34,6 @@ namespace Quatevia.Tests
         public void Nettoyer()
         {
             Rep.Demarrage = rep[0]; Rep.Genrsa = rep[1]; Rep.Bd = rep[2]; Rep.Ref = rep[3];
-            Directory.Delete(dir, true);
         }
 
         /// <summary>One RUM of the RSS file (0-based: FINESS 15, RSS 27, admission 47, birth 77, sex 85, unit 86, entry 92, exit 102, postal code 112).</summary>

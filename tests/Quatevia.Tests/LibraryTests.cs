@@ -7,22 +7,10 @@ namespace Quatevia.Tests
 {
     /// <summary>Jobs of the libraries: ANSI conversion, sort, CSV cut and the file helpers.</summary>
     [TestFixture]
-    public class LibraryTests
+    public class LibraryTests : DossierTemporaire
     {
-        string dir;
+        public LibraryTests() : base("qtest_") { }
 
-        [SetUp]
-        public void CreerRepertoire()
-        {
-            dir = Path.Combine(Path.GetTempPath(), "qtest_" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-        }
-
-        [TearDown]
-        public void SupprimerRepertoire()
-        {
-            Directory.Delete(dir, true);
-        }
 
         string Fichier(string nom, params string[] lignes)
         {

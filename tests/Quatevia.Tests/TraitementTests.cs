@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using NUnit.Framework;
 using Quatevia.GENRSA;
 using Quatevia.Pmsi.Genrsa;
+using static Quatevia.Tests.Reflexion;
 
 namespace Quatevia.Tests
 {
@@ -16,43 +16,16 @@ namespace Quatevia.Tests
     /// optional files, the reports menu and quitting, run on the window the program's Main opens.
     /// </summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
-    public class TraitementTests
+    public class TraitementTests : ProfilFenetre
     {
         const string Finess = "123456789";
-        string dir, ancienConfig;
-        string[] anciensRep, anciensFic;
+
+        public TraitementTests() : base("qtt_") { }
 
         [SetUp]
         public void Preparer()
         {
-            dir = Path.Combine(Path.GetTempPath(), "qtt_" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(dir, "Bd"));
-            ancienConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
-            anciensRep = new[] { Rep.Demarrage, Rep.Genrsa, Rep.Bd, Rep.Ref, Rep.BdAncienneVersion, Rep.SvgAncienneVersion, Rep.AppData };
-            anciensFic = new[] { Fic.allUsers, Fic.user, Fic.bddGenrsa };
-        }
-
-        [TearDown]
-        public void Nettoyer()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancienConfig);
-            Rep.Demarrage = anciensRep[0]; Rep.Genrsa = anciensRep[1]; Rep.Bd = anciensRep[2]; Rep.Ref = anciensRep[3];
-            Rep.BdAncienneVersion = anciensRep[4]; Rep.SvgAncienneVersion = anciensRep[5]; Rep.AppData = anciensRep[6];
-            Fic.allUsers = anciensFic[0]; Fic.user = anciensFic[1]; Fic.bddGenrsa = anciensFic[2];
-            Directory.Delete(dir, true);
-        }
-
-        static object Champ(object objet, string nom)
-        {
-            return objet.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objet);
-        }
-
-        /// <summary>The text of a message box (Mono draws it, keeping it in a field), else its caption.</summary>
-        static string Texte(Form f)
-        {
-            FieldInfo texte = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            return texte != null ? (string)texte.GetValue(f) : f.Text;
         }
 
         /// <summary>
@@ -63,53 +36,21 @@ namespace Quatevia.Tests
         /// </summary>
         List<string> Fenetre(Action<frTraitement> action)
         {
-            string demarrage = TestContext.CurrentContext.TestDirectory;
-            Rep.Demarrage = demarrage + "/";
-            Rep.BdAncienneVersion = demarrage + "/Params/Bd/";
-            Rep.SvgAncienneVersion = demarrage + "/Svg";
-            Rep.AppData = dir;
-            Fic.allUsers = Rep.Demarrage + "/LOGSANOS.xml";
-            Fic.user = dir + "/LOGSANOS.xml";
-            Fic.bddGenrsa = dir + "/GENRSA/Bd/15.L3B";
-
             var textes = new List<string>();
             bool fait = false, enCours = false;
-            var minuterie = new Timer { Interval = 200 };
-            minuterie.Tick += (s, e) =>
+            LancerMain(200, textes, f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                if (fait || enCours || !f.Visible || Application.OpenForms.Count != 1) return;
+                fait = enCours = true;
+                // Run from the message loop, not from this tick, so the ticks go on
+                // closing the message boxes the action opens.
+                f.BeginInvoke((Action)(() =>
                 {
-                    if (f is frmOptions)
-                    {
-                        ((Button)Champ(f, "btnValider")).PerformClick();
-                        f.Close();
-                    }
-                    else if (f is frTraitement)
-                    {
-                        if (fait || enCours || !f.Visible || Application.OpenForms.Count != 1) continue;
-                        fait = enCours = true;
-                        // Run from the message loop, not from this tick, so the ticks go on
-                        // closing the message boxes the action opens.
-                        Form fenetre = f;
-                        fenetre.BeginInvoke((Action)(() =>
-                        {
-                            action((frTraitement)fenetre);
-                            enCours = false;
-                            if (!fenetre.IsDisposed) fenetre.Close();
-                        }));
-                    }
-                    else
-                    {
-                        textes.Add(Texte(f));
-                        f.Close();
-                    }
-                }
-            };
-            minuterie.Start();
-            typeof(frTraitement).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            minuterie.Dispose();
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+                    action(f);
+                    enCours = false;
+                    if (!f.IsDisposed) f.Close();
+                }));
+            });
             return textes;
         }
 

@@ -13,22 +13,10 @@ namespace Quatevia.Tests
 {
     /// <summary>The medical units (UM): FINESS lookups, the UM file import and the UM definitions table.</summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
-    public class UmTests
+    public class UmTests : DossierTemporaire
     {
-        string dir;
+        public UmTests() : base("qtest_") { }
 
-        [SetUp]
-        public void CreerRepertoire()
-        {
-            dir = Path.Combine(Path.GetTempPath(), "qtest_" + Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-        }
-
-        [TearDown]
-        public void SupprimerRepertoire()
-        {
-            Directory.Delete(dir, true);
-        }
 
         /// <summary>A medical-unit processing on a work folder and a database of the temp folder.</summary>
         ETAPESTT.TraitUM Traitement(string bd)

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 using Quatevia.GENRSA;
 using Quatevia.Pmsi.Genrsa;
+using static Quatevia.Tests.Reflexion;
 
 namespace Quatevia.Tests
 {
@@ -15,41 +15,15 @@ namespace Quatevia.Tests
     /// start left. The start folder is the test's output, where the build copies the program's folders.
     /// </summary>
     [TestFixture, Apartment(System.Threading.ApartmentState.STA)]
-    public class WindowTests
+    public class WindowTests : ProfilFenetre
     {
-        private string profil, ancienConfig;
-        private string[] anciensRep, anciensFic;
+        public WindowTests() : base("quatevia-fenetre-") { }
 
         /// <summary>What a start showed: title, years, periods, selected period, and the other windows opened.</summary>
         private class Demarrage
         {
             public string Titre, Periode;
             public List<string> Annees = new List<string>(), Periodes = new List<string>(), AutresFenetres = new List<string>();
-        }
-
-        [SetUp]
-        public void Preparer()
-        {
-            profil = Path.Combine(Path.GetTempPath(), "quatevia-fenetre-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(profil);
-            ancienConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", profil);
-            anciensRep = new[] { Rep.Demarrage, Rep.BdAncienneVersion, Rep.SvgAncienneVersion, Rep.AppData };
-            anciensFic = new[] { Fic.allUsers, Fic.user, Fic.bddGenrsa };
-        }
-
-        [TearDown]
-        public void Nettoyer()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ancienConfig);
-            Rep.Demarrage = anciensRep[0]; Rep.BdAncienneVersion = anciensRep[1]; Rep.SvgAncienneVersion = anciensRep[2]; Rep.AppData = anciensRep[3];
-            Fic.allUsers = anciensFic[0]; Fic.user = anciensFic[1]; Fic.bddGenrsa = anciensFic[2];
-            Directory.Delete(profil, true);
-        }
-
-        private static object Champ(object objet, string nom)
-        {
-            return objet.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objet);
         }
 
         /// <summary>
@@ -59,57 +33,28 @@ namespace Quatevia.Tests
         /// </summary>
         private Demarrage Demarrer()
         {
-            string dossier = TestContext.CurrentContext.TestDirectory;
-            Rep.Demarrage = dossier + "/";
-            Rep.BdAncienneVersion = dossier + "/Params/Bd/";
-            Rep.SvgAncienneVersion = dossier + "/Svg";
-            Rep.AppData = profil;
-            Fic.allUsers = Rep.Demarrage + "/LOGSANOS.xml";
-            Fic.user = profil + "/LOGSANOS.xml";
-            Fic.bddGenrsa = profil + "/GENRSA/Bd/15.L3B";
-
             Demarrage vu = new Demarrage();
-            Timer minuterie = new Timer { Interval = 200 };
-            minuterie.Tick += (s, e) =>
+            LancerMain(200, vu.AutresFenetres, f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                // Loaded: the window shows and no dialog of its Load is open any more.
+                if (f.Visible && vu.Titre == null && Application.OpenForms.Count == 1)
                 {
-                    if (f is frmOptions)
-                    {
-                        ((Button)Champ(f, "btnValider")).PerformClick();
-                        f.Close();
-                    }
-                    // Loaded: the window shows and no dialog of its Load is open any more.
-                    else if (f is frTraitement && f.Visible && vu.Titre == null && Application.OpenForms.Count == 1)
-                    {
-                        vu.Titre = f.Text;
-                        ComboBox annees = (ComboBox)Champ(f, "comboAnnee"), periodes = (ComboBox)Champ(f, "comboPeriode");
-                        vu.Annees.AddRange(annees.Items.Cast<object>().Select(o => o.ToString()));
-                        vu.Periodes.AddRange(periodes.Items.Cast<object>().Select(o => o.ToString()));
-                        vu.Periode = (string)periodes.SelectedItem;
-                        f.Close();
-                    }
-                    else if (!(f is frTraitement))
-                    {
-                        vu.AutresFenetres.Add(f.Text);
-                        f.Close();
-                    }
+                    vu.Titre = f.Text;
+                    ComboBox annees = (ComboBox)Champ(f, "comboAnnee"), periodes = (ComboBox)Champ(f, "comboPeriode");
+                    vu.Annees.AddRange(annees.Items.Cast<object>().Select(o => o.ToString()));
+                    vu.Periodes.AddRange(periodes.Items.Cast<object>().Select(o => o.ToString()));
+                    vu.Periode = (string)periodes.SelectedItem;
+                    f.Close();
                 }
-            };
-            minuterie.Start();
-            typeof(frTraitement).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            minuterie.Dispose();
-            // The named mutex of the first start is released by the collection of its handle.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+            });
             return vu;
         }
 
         [Test]
         public void PremierPuisSecondDemarrage()
         {
-            string ini = Path.Combine(profil, "GENRSA", "genrsa.ini");
-            string optionsTransmission = Path.Combine(profil, "ePOP3", "ePOP3Client.xml");
+            string ini = Path.Combine(dir, "GENRSA", "genrsa.ini");
+            string optionsTransmission = Path.Combine(dir, "ePOP3", "ePOP3Client.xml");
 
             Demarrage premier = Demarrer();
 
@@ -121,7 +66,7 @@ namespace Quatevia.Tests
             Assert.AreEqual("année Complète", premier.Periode);
             // The first start made the working folders and the database, saved the transmission
             // options, and recorded the medical units as initialised and the period on closing.
-            Assert.IsTrue(Directory.Exists(Path.Combine(profil, "GENRSA", "Svg")));
+            Assert.IsTrue(Directory.Exists(Path.Combine(dir, "GENRSA", "Svg")));
             Assert.IsTrue(File.Exists(Fic.bddGenrsa));
             Assert.IsTrue(File.Exists(optionsTransmission));
             StringAssert.Contains("periodeTraitement=année Complète", File.ReadAllText(ini));
