@@ -254,7 +254,7 @@ namespace Configuration
             if (index >= 0)
                 return OPeriode.Items[OPeriode.Items.IndexOf(sPer)].ToString();
             else
-                return OPeriode.Items[12].ToString();
+                return OPeriode.Items[OPeriode.Items.Count - 1].ToString();
         }        
         #endregion
 
