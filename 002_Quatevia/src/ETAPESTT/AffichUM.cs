@@ -77,7 +77,7 @@ namespace ETAPESTT
 			fl = new FileInfo(this.NomFicRes);
 			// Excel is launched only when the export file exists.
 			if (fl.Exists)
-				Process.Start("Excel.exe", fl.FullName);
+				Process.Start("Excel.exe", "\"" + fl.FullName + "\"");
 		} 
 	}
 }

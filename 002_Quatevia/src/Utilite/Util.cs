@@ -435,7 +435,7 @@ namespace Utilite
                 }
                 if (info.Exists)
                 {
-                    Process process = Process.Start("iexplore", fichier);
+                    Process process = Process.Start("iexplore", "\"" + fichier + "\"");
                     // Blocks the calling thread, including the UI, until the browser window
                     // closes.
                     process.WaitForExit();
