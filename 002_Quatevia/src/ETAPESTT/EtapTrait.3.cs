@@ -356,22 +356,21 @@ namespace ETAPESTT
 					DbLib.ExecuteSql("drop view V_GHS");
 
 					// Each IIF takes the value from the seventh character onward when the field is
-					// not blank. Every IIF is left open and only receives its missing arguments
-					// from the next line's text.
+					// not blank. Otherwise the column is Null.
 					DbLib.ExecuteSql("CREATE VIEW V_MED_BAS AS SELECT max(RSAEncoursN.A488) as AP_PMSI, RSAEncoursN.A475 as VERSIONNUMBER, nofiness as IDENTIFICATIONKEY,a3foj_med as AP_ID" +
-					 ",IIF (RSAEncoursN.A299 <> ' ', (Mid(RSAEncoursN.A299,7))" +
-					 ",IIF (RSAEncoursN.A286 <> ' ', (Mid(RSAEncoursN.A286,7))" +
-					 ",IIF (RSAEncoursN.A273 <> ' ', (Mid(RSAEncoursN.A273,7))" +
-					 ",IIF (RSAEncoursN.A260 <> ' ', (Mid(RSAEncoursN.A260,7))" +
-					 ",IIF (RSAEncoursN.A247 <> ' ', (Mid(RSAEncoursN.A247,7))" +
-					 ",IIF (RSAEncoursN.A52 <> ' ', (Mid(RSAEncoursN.A52,7))" +
-					 ",IIF (RSAEncoursN.A39 <> ' ', (Mid(RSAEncoursN.A39,7))" +
-					 ",IIF (RSAEncoursN.A26 <> ' ', (Mid(RSAEncoursN.A26,7))" +
-					 ",IIF (RSAEncoursN.A13 <> ' ', (Mid(RSAEncoursN.A13,7))" +
-					 ",IIF (RSAEncoursN.A234 <> ' ', (Mid(RSAEncoursN.A234,7))" +
-					 ",IIF (RSAEncoursN.A312 <> ' ', (Mid(RSAEncoursN.A312,7))" +
+					 ",IIF (RSAEncoursN.A299 <> ' ', (Mid(RSAEncoursN.A299,7)),Null)" +
+					 ",IIF (RSAEncoursN.A286 <> ' ', (Mid(RSAEncoursN.A286,7)),Null)" +
+					 ",IIF (RSAEncoursN.A273 <> ' ', (Mid(RSAEncoursN.A273,7)),Null)" +
+					 ",IIF (RSAEncoursN.A260 <> ' ', (Mid(RSAEncoursN.A260,7)),Null)" +
+					 ",IIF (RSAEncoursN.A247 <> ' ', (Mid(RSAEncoursN.A247,7)),Null)" +
+					 ",IIF (RSAEncoursN.A52 <> ' ', (Mid(RSAEncoursN.A52,7)),Null)" +
+					 ",IIF (RSAEncoursN.A39 <> ' ', (Mid(RSAEncoursN.A39,7)),Null)" +
+					 ",IIF (RSAEncoursN.A26 <> ' ', (Mid(RSAEncoursN.A26,7)),Null)" +
+					 ",IIF (RSAEncoursN.A13 <> ' ', (Mid(RSAEncoursN.A13,7)),Null)" +
+					 ",IIF (RSAEncoursN.A234 <> ' ', (Mid(RSAEncoursN.A234,7)),Null)" +
+					 ",IIF (RSAEncoursN.A312 <> ' ', (Mid(RSAEncoursN.A312,7)),Null)" +
 					 ",3 AS AP_TYPE" +
-					 " FROM RSAEncoursN GROUP BY RSAEncoursN.A299, RSAEncoursN.A286, RSAEncoursN.A273, RSAEncoursN.A260, RSAEncoursN.A247, RSAEncoursN.A52, RSAEncoursN.A39,RSAEncoursN.A26, RSAEncoursN.A13, RSAEncoursN.A234, RSAEncoursN.A312, RSAEncoursN.A475, RSAEncoursN.A3F00, RSAEncoursN.A3F01, RSAEncoursN.A488");
+					 " FROM RSAEncoursN GROUP BY RSAEncoursN.A299, RSAEncoursN.A286, RSAEncoursN.A273, RSAEncoursN.A260, RSAEncoursN.A247, RSAEncoursN.A52, RSAEncoursN.A39,RSAEncoursN.A26, RSAEncoursN.A13, RSAEncoursN.A234, RSAEncoursN.A312, RSAEncoursN.A475, RSAEncoursN.A3F00, RSAEncoursN.A3F01, RSAEncoursN.A488, nofiness, a3foj_med");
 					//GROUP pour ne prendre qu'une seule fois le BBD , pmsi , numseqenfant
 
 					DbLib.ExecuteSql("CREATE VIEW V_RUM_BAS AS SELECT RSAEncoursN.A129 as RUM_NUMERORUM, RSAEncoursN.A13 as RUM_ANAPSEUDOID, RSAEncoursN.A04 as RUM_DATESORTIERUM, RSAEncoursN.A02 as RUM_DATEENTREERUM" +
