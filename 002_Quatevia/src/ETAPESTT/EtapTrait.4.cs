@@ -17,8 +17,8 @@ namespace ETAPESTT {
         private Boolean AppelGenrsaDll(String cheminFicRss, Int32 chainage) {
             StreamReader fluxEntree = null;
             StreamWriter fluxSortie = null;
-            String fErrAno = config.RepTT + "_err_rast_hosp.sspd";
-            String fErrAnoFlag = config.RepTT + "_err_rast_hosp_flag.sspd";
+            String fErrAno = config.RepTT + "\\" + this.NomFicTt() + "_err_rast_hosp.sspd";
+            String fErrAnoFlag = config.RepTT + "\\" + this.NomFicTt() + "_err_rast_hosp_flag.sspd";
 
             try
             {
@@ -176,7 +176,7 @@ namespace ETAPESTT {
                 ligne.Remove(0, ligne.ToString().Length);
                 lecteur.Close();
                 ecrivain.Close();
-                return "";
+                throw;
             }
             ligne.Remove(0, ligne.ToString().Length);
             lecteur.Close();
