@@ -41,7 +41,7 @@ namespace ETAPESTT
           // a line in the input file.
           iErrLig++;
           // Only lines of 21 to 40 characters are kept. Shorter lines have no second half to swap,
-          // and Substring(20, 20) would throw on a line shorter than 40 characters.
+          // and a second half shorter than 20 characters is padded to 20.
           if (stxt.Length <= 20 || stxt.Length > 40)
             {
             // ligne erreur
@@ -50,7 +50,7 @@ namespace ETAPESTT
             continue;
             }
           // normalise la ligne
-          string sln0 = stxt.Substring(20, 20).PadLeft(20).Substring(0, 20), sln20 = stxt.Substring(0, 20).PadLeft(20).Substring(0, 20);
+          string sln0 = stxt.Substring(20).PadLeft(20).Substring(0, 20), sln20 = stxt.Substring(0, 20).PadLeft(20).Substring(0, 20);
           sw.WriteLine(sln20 + sln0);
           }
         Traces.Write2File(psLog, i.ToString());
