@@ -322,11 +322,11 @@ namespace ETAPESTT
                 if (File.Exists(value))
                 {
                     OInfo = new FileInfo(value);
-                    // The setter stores its copy in FicUmEnt, while the getter reads
-                    // _ficUMdllGenrsa, which the constructor sets to empty and nothing shown
-                    // changes; reading back does not give the copied path.
+                    // The setter stores its copy in FicUmEnt and in _ficUMdllGenrsa, which the
+                    // getter reads, so reading back gives the copied path.
                     File.Copy(OInfo.FullName, config.REP_EXPORT_RSS + ChaineChiffree(4946) + OInfo.Name, true);
                     FicUmEnt = config.REP_EXPORT_RSS + ChaineChiffree(4946) + OInfo.Name;
+                    _ficUMdllGenrsa = FicUmEnt;
                 }
             }
             get { return _ficUMdllGenrsa; }
