@@ -133,7 +133,7 @@ namespace ETAPESTT
                         + "' AND DatSortie='" + EchapSql(LaLigne["DatSortie"].ToString())
                         + "' AND AnDeb='" + EchapSql(LaLigne["AnDeb"].ToString()) + "'", "UmDoub");
                     // si doublons
-                    if (DtUmDoub.Rows.Count == 0)
+                    if (DtUmDoub.Rows.Count > 1)
                     {
                             wLog.WriteLine("{0};{1};{2};{3};{4};{5}",
                                 LaLigne["NumFinessGeo"].ToString(), LaLigne["TypAccTj"].ToString(), LaLigne["NumRss"].ToString(),
