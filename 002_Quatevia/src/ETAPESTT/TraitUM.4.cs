@@ -115,10 +115,10 @@ namespace ETAPESTT
             for (int k = 0; k < dtRESTemp.Rows.Count; k++)
             {
 
-              // Eleven values are supplied for a table declared with twelve columns, so the value
-              // count no longer matches the column count if a column is added or removed on either
-              // side. Each value has single quotes doubled so it stays inside its SQL literal.
-              strReq =   "INSERT INTO cenraclonetemp VALUES ( '"
+              // Eleven values are supplied for the columns ZC1 to ZC11, named in the column list,
+              // so e344_1 is left empty. Each value has single quotes doubled so it stays inside
+              // its SQL literal.
+              strReq =   "INSERT INTO cenraclonetemp (ZC1,ZC2,ZC3,ZC4,ZC5,ZC6,ZC7,ZC8,ZC9,ZC10,ZC11) VALUES ( '"
                     + dtRESTemp.Rows[k]["ZC1"].ToString().Replace("'", "''") + "','"
                     + dtRESTemp.Rows[k]["ZC2"].ToString().Replace("'", "''") + "','"
                     + dtRESTemp.Rows[k]["ZC3"].ToString().Replace("'", "''") + "','"
