@@ -159,6 +159,10 @@ namespace FORMAT
                     // This fallback is 8 spaces, while the success path gives 10 characters.
                     return "        ";
                 }
+                catch (ArgumentOutOfRangeException)
+                {
+                    return "        ";
+                }
             }
         }
 
@@ -183,6 +187,10 @@ namespace FORMAT
                     return DateSor.PadLeft(10, ' ');
                 }
                 catch (FormatException)
+                {
+                    return "        ";
+                }
+                catch (ArgumentOutOfRangeException)
                 {
                     return "        ";
                 }
@@ -222,6 +230,10 @@ namespace FORMAT
                     return DateNaissance.PadLeft(10, ' ');
                 }
                 catch (FormatException)
+                {
+                    return "        ";
+                }
+                catch (ArgumentOutOfRangeException)
                 {
                     return "        ";
                 }

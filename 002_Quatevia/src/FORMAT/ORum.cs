@@ -78,9 +78,8 @@ namespace FORMAT
                 if (DateEnt.Trim() != "")
                 {
                     // The stored date is DDMMYYYY: characters 0-1 are the day, 2-3 the month and
-                    // 4-7 the year. A non-numeric part ends in the FormatException fallback. An
-                    // impossible day or month throws ArgumentOutOfRangeException from DateTime,
-                    // which is not caught here.
+                    // 4-7 the year. A non-numeric part, or an impossible day or month, ends in
+                    // the same fallback.
                     DateTime dtEntree = new DateTime(Convert.ToInt32(DateEnt.Substring(4, 4)), Convert.ToInt32(DateEnt.Substring(2, 2)), Convert.ToInt32(DateEnt.Substring(0, 2)));
                     DateEnt = String.Concat(new String[] { dtEntree.Day.ToString("00"), "/", dtEntree.Month.ToString("00"), "/", dtEntree.Year.ToString("0000") });
                 }
@@ -91,6 +90,10 @@ namespace FORMAT
             catch (FormatException )
             {
                 // A non-numeric date is returned as this fixed string rather than throwing.
+                DateEnt = "2500-01-01";
+            }
+            catch (ArgumentOutOfRangeException)
+            {
                 DateEnt = "2500-01-01";
             }
             return DateEnt; } }
@@ -109,6 +112,10 @@ namespace FORMAT
             {
                 DateSor = "2500-01-01";
             }
+            catch (ArgumentOutOfRangeException)
+            {
+                DateSor = "2500-01-01";
+            }
             return DateSor; } }
         public String sSexe { get { Sexe = sRum.Substring(OFmt.POS_SEXE, OFmt.LG_SEXE); return Sexe; } }
         public String sDateNaissance { get {
@@ -123,6 +130,10 @@ namespace FORMAT
                 DateNaissance = DateNaissance.PadLeft(10, ' ');
             }
             catch (FormatException )
+            {
+                DateNaissance = "2500-01-01";
+            }
+            catch (ArgumentOutOfRangeException)
             {
                 DateNaissance = "2500-01-01";
             }
