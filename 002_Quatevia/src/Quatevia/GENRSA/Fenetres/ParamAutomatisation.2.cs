@@ -159,7 +159,7 @@ namespace Quatevia.GENRSA.Fenetres
                 maConnexion = new OleDbConnection(connString);
                 maConnexion.Open();
                 maCommande = maConnexion.CreateCommand();
-                string Request = seidgf (35362, 1165037) + _noFiness + seidgf (38382, 2021689338) + TypeFic + seidgf (35520, 1094099);
+                string Request = seidgf (35362, 1165037) + _noFiness + seidgf (38382, 2021689338) + TypeFic.Replace("'", "''") + seidgf (35520, 1094099);
                 maCommande.CommandText = Request;
                 drParam = maCommande.ExecuteReader();
                 while (drParam.Read())
@@ -181,11 +181,11 @@ namespace Quatevia.GENRSA.Fenetres
                     if (InsertUpdate == seidgf (37940, 1322140))
                     {
                         Request = seidgf (38724, 1165623);
-                        Request += seidgf (38854, 1322004) + _noFiness + seidgf (38876, 1094048) + IfileDesactiv + seidgf (38876, 1094048) + TypeFic + seidgf (38876, 1094048) + fichier + seidgf (38886, 26800);
+                        Request += seidgf (38854, 1322004) + _noFiness + seidgf (38876, 1094048) + IfileDesactiv + seidgf (38876, 1094048) + TypeFic.Replace("'", "''") + seidgf (38876, 1094048) + fichier.Replace("'", "''") + seidgf (38886, 26800);
                     }
                     else
                     {
-                        Request = seidgf (38894, 1094063) + IfileDesactiv + seidgf (38964, 1322275) + TypeFic + seidgf (38992, 1094338) + fichier + seidgf (39020, 1094048) + _noFiness + seidgf (39064, 2021689337) + _actif + seidgf (39098, 1094755) + seidgf (39106, 0) + _typeFic + seidgf (35520, 1094099);
+                        Request = seidgf (38894, 1094063) + IfileDesactiv + seidgf (38964, 1322275) + TypeFic.Replace("'", "''") + seidgf (38992, 1094338) + fichier.Replace("'", "''") + seidgf (39020, 1094048) + _noFiness + seidgf (39064, 2021689337) + _actif + seidgf (39098, 1094755) + seidgf (39106, 0) + _typeFic + seidgf (35520, 1094099);
                     }
 
                     maCommande.CommandText = Request;
@@ -230,7 +230,7 @@ namespace Quatevia.GENRSA.Fenetres
                 maConnexion = new OleDbConnection(connString);
                 maConnexion.Open();
                 maCommande = maConnexion.CreateCommand();
-                string Request = seidgf (35362, 1165037) + _noFiness + seidgf (38382, 2021689338) + typeFic + seidgf (35520, 1094099);
+                string Request = seidgf (35362, 1165037) + _noFiness + seidgf (38382, 2021689338) + typeFic.Replace("'", "''") + seidgf (35520, 1094099);
                 maCommande.CommandText = Request;
                 drParam = maCommande.ExecuteReader();
                 while (drParam.Read())
