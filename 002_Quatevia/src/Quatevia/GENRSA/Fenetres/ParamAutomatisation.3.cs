@@ -303,7 +303,8 @@ namespace Quatevia.GENRSA.Fenetres
         {
             DataTable dt = (DataTable)dgAutomatisation.DataSource;
             DataRow dr;
-            // CurrentCell is assumed not null; a click while no cell is current would throw here.
+            // A click while the grid has no data or no cell is current is ignored.
+            if (dt == null || dgAutomatisation.CurrentCell == null) return;
             currentIndex = dgAutomatisation.CurrentCell.RowIndex;
             
             if (currentIndex < 0)
