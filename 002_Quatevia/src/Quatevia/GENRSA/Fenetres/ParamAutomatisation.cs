@@ -208,7 +208,7 @@ namespace Quatevia.GENRSA.Fenetres
                     // SelectedIndexChanged, which loads the first FINESS's settings and grid.
                     if (_nouvFin)
                     {
-                        cbFiness.SelectedText = _noFiness;
+                        cbFiness.SelectedItem = _noFiness;
                     }
                     else
                     {
@@ -564,13 +564,11 @@ namespace Quatevia.GENRSA.Fenetres
                         if (MontreUnDialogue(fic))
                         {
                             tbFicxml.Text = fic;
+                            // The INI key is only written once the file is picked and confirmed,
+                            // so it stays in step with the textbox.
+                            monIni.Write(Constantes.sectionIni, Constantes.keyFicXml, fic);
                         }
                     }
-
-                    // The INI key is written even when the dialog is cancelled or the confirmation
-                    // is refused. An empty or refused path therefore overwrites the stored
-                    // reference XML while the textbox still shows the old one.
-                    monIni.Write(Constantes.sectionIni, Constantes.keyFicXml, fic);
                 }
                 catch (Exception ex)
                 {
