@@ -98,6 +98,7 @@ namespace Quatevia.GENRSA.Fenetres
 
                 statusStrip1.Items.AddRange(new ToolStripItem[] { filterStatusLabel, showAllLabel });
                 statusStrip1.Cursor = Cursors.Default;
+                this.Controls.Add(statusStrip1);
             }
             catch (Exception exc)
             {
@@ -253,7 +254,7 @@ namespace Quatevia.GENRSA.Fenetres
             {
                 if (e.Alt == true)
                 {
-                    if (e.KeyCode == Keys.Down || e.KeyCode == Keys.Up)
+                    if ((e.KeyCode == Keys.Down || e.KeyCode == Keys.Up) && dataGridView1.CurrentCell != null)
                     {
                         // CurrentCell is null when the grid has no rows.
                         filterCell = dataGridView1.CurrentCell.OwningColumn.HeaderCell as DataGridViewAutoFilterColumnHeaderCell;
