@@ -349,7 +349,8 @@ namespace Quatevia.GENRSA
                     MessageBox.Show("Le traitement du fichier s'est déroulé avec l'erreur suivente : " + Environment.NewLine + exp.Message, "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 //Afin de libérer très rapidement le fichier
-                zipdefis = null;
+                if (!bValidUm)
+                    zipdefis = null;
                 sbEtape.Text = "Le traitement du fichier s'est déroulé avec l'erreur suivente : ";
             }
             finally
