@@ -250,7 +250,7 @@ namespace Quatevia.GENRSA
         {
             // Both branches store an empty string, so only the menu check mark and the label
             // reflect the toggle state.
-            if (OGstTt.paramChaineConnexion("chemin_bdd_psmi_sejour") == string.Empty)
+            if (mnuAfficherRadPart.Checked)
             {
                 OGstTt.alimenterParam("chemin_bdd_psmi_sejour", string.Empty);
                 mnuAfficherRadPart.Checked = false;
