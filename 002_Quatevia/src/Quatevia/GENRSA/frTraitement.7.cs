@@ -199,8 +199,8 @@ namespace Quatevia.GENRSA
                 /*STANDARD CURSOR */Cursor.Current = Cursors .WaitCursor ;
 
                 grpEcrituresRUM.Visible = false;
-                // Both buttons are disabled here. Most early returns below leave them disabled.
-                // Only the delete and zip failures turn the full-processing button back on.
+                // Both buttons are disabled here. The early returns below turn the full-processing
+                // button back on.
                 ctlAlimTable.Enabled = false;
                 ctlTous1.Enabled = false;
                 if (EtapeSejour == GenrsaServer.Gene10Enum.UMSANSEMETTRE)
@@ -290,6 +290,7 @@ namespace Quatevia.GENRSA
                         {
                             MessageBox.Show("Le dossier des " + Trait.FIstdz() + " est vide, veuillez valider le controle du " + Trait.FIstdz() + ". Fin du traitement", GENRSA.Const.DEBUT_NOM_DE + " Traitements fichiers UM Standart", MessageBoxButtons.OK);
                             lblMessage.Text = "Fin = Le dossier des " + Trait.FIstdz() + " est vide, veuillez valider le controle du " + Trait.FIstdz() + ". Fin du traitement";
+                            ctlTous1.Enabled = true;
                             Cursor.Current = Cursors.Default;
                             return;
                         }
@@ -308,6 +309,7 @@ namespace Quatevia.GENRSA
                         if (lNbMoRequisPourTTs < 0)
                         {
                             MessageBox.Show("Veuillez libérer de l'espace disque sur le serveur pour lancer les traitements");
+                            ctlTous1.Enabled = true;
                             Cursor.Current = Cursors.Default;
                             return;
                         }
@@ -355,6 +357,7 @@ namespace Quatevia.GENRSA
                         bool BoolRes = Trait.TraitUmFic2Tab(Trait.FicUmEnt, Trait.NomTableISAN() + "_RUM");
                         if (BoolRes == false)
                         {
+                            ctlTous1.Enabled = true;
                             Cursor.Current = Cursors.Default;
                             return;
                         }
@@ -386,6 +389,7 @@ namespace Quatevia.GENRSA
                         // reports are already written.
                         if (CalculExhaust != 0)
                         {
+                            ctlTous1.Enabled = true;
                             Cursor.Current = Cursors.Default;
                             return;
                         }
@@ -395,6 +399,7 @@ namespace Quatevia.GENRSA
                         bool ouinon = Trait.VerifNomFicFv(Moteur.RepWrk);
                         if (ouinon == true)
                         {
+                            ctlTous1.Enabled = true;
                             Cursor.Current = Cursors.Default;
                             return;
                         }
@@ -407,6 +412,7 @@ namespace Quatevia.GENRSA
                         Trait.SupprTabTemp();
                         if (Moteur.Supprimme_PrgRes() == false)
                         {
+                            ctlTous1.Enabled = true;
                             Cursor.Current = Cursors.Default;
                             return;
                         }
@@ -436,9 +442,10 @@ namespace Quatevia.GENRSA
                         }
 
                         // -10 returns before RenseigneTableTAB_EFFRUM and before the button reset
-                        // below, so both buttons stay disabled.
+                        // below, so only the full-processing button is turned back on.
                         if (Flag1 == -10)
                         {
+                            ctlTous1.Enabled = true;
                             Cursor.Current = Cursors.Default;
                             MessageBox.Show(string.Concat(new string[]
 							{
