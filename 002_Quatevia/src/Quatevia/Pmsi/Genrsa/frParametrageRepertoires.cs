@@ -279,6 +279,7 @@ namespace Quatevia.Pmsi.Genrsa
                 {
                     this.tbRepTravail.Text = GestionIni.Appli.Lit(Fic.user, "Repertoires", "Travail");
                     this.tbRepSauvegarde.Text = GestionIni.Appli.Lit(Fic.user, "Repertoires", "Sauvegarde");
+                    cbParamAllUsers.Checked = false;
                 }
                 else
                 {
@@ -296,7 +297,7 @@ namespace Quatevia.Pmsi.Genrsa
             {
                 // This runs only when neither ini file exists. A non-administrator, or an
                 // administrator on a system whose OSInfo.OSMajorVersion is 6, starts with per-user
-                // settings. Every other case keeps the designer default, which is checked.
+                // settings. Every other case here keeps the designer default, which is checked.
                 if (!paramAllUser)
                 {
                     if (Utilite.Util.IsAnAdministrator())
