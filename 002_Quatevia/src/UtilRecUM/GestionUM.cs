@@ -861,8 +861,9 @@ namespace UtilRecUM
 				    this.cbChoixFinessGEO.Text = "";
 				}
 			}
-            catch
+            catch (System.Exception excep)
             {
+                System.Windows.Forms.MessageBox.Show(excep.Message, "Info", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
