@@ -220,6 +220,7 @@ namespace UtilRecUM
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
@@ -243,6 +244,7 @@ namespace UtilRecUM
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
@@ -266,6 +268,7 @@ namespace UtilRecUM
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
@@ -288,6 +291,7 @@ namespace UtilRecUM
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
@@ -870,7 +874,7 @@ namespace UtilRecUM
 				dt2= OConn.doREQ_SEL_DT("SELECT * FROM LISTE_UM","UM_TEMP");
 				csUnit.Assert.Equals(2,dt2.Rows.Count);
 			}
-			catch{}
+			catch{ throw; }
 			dt.Dispose();
 			dt2.Dispose();
 		}
