@@ -290,7 +290,11 @@ namespace UtilRecUM
 			// Récupération du dataset, de l'UM courrant et mise à jour du dataview
 			// 
 			LeDtUM = (DataTable)dgUm.DataSource;
-			// Throws when the UM table has no rows, because row 0 is read without a count check.
+			// Nothing to show when the UM table has no rows.
+			if (iRow >= LeDtUM.Rows.Count)
+			{
+				return;
+			}
 			string sUM = (LeDtUM.Rows[iRow]["UM"]).ToString() ;
 			InitializeDataGridTYPE(sUM);
 			// 
