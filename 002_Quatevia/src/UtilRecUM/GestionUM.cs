@@ -918,7 +918,7 @@ namespace UtilRecUM
 						}
 
 						drAjout["DATE_EFFET"] = TraitCur.RenvoiDate10(Convert.ToString(this.tbDatEff.Text));
-						drAjout["MOD_HOSPIT"] = this.cbTypeHosp.SelectedValue;
+						drAjout["MOD_HOSPIT"] = this.cbTypeHosp.SelectedValue ?? DBNull.Value;
 
 						// An empty ID is passed because the row has no ID yet, so every existing
 						// record for this unit and date counts as a duplicate. When one exists,

@@ -754,8 +754,9 @@ namespace UtilRecUM
                     cbChoixFinessGEO.Text = "";
                 }
             }
-            catch
+            catch (Exception appExc)
             {
+                MessageBox.Show(appExc.Message, "Erreur!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -805,7 +806,7 @@ namespace UtilRecUM
                     drNewTest["TNv_NbGlobLit"] = Convert.ToInt32(tbNbLits.Text).ToString("000");
 
                 drNewTest["TNv_DateEff"] = OTraitCurr.RenvoiDate10(tbDatEff.Text);
-                drNewTest["TNv_TypModHosp"] = cbTypeHosp.SelectedValue;
+                drNewTest["TNv_TypModHosp"] = cbTypeHosp.SelectedValue ?? DBNull.Value;
 
                 // In "AJO" mode the duplicate check gets an empty establishment number. The row is
                 // added only when zero matches are reported.
