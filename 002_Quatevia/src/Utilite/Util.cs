@@ -331,10 +331,10 @@ namespace Utilite
             DateTime maintenant = DateTime.Now;
             caDate[0] = '/';
             caDate[1] = ':';
-            // Splits the current date's default string form on '/' and ':', so the day, month and
+            // Splits the current date's short date string form on '/' and ':', so the day, month and
             // year order in the name follows the machine's culture; a culture using other
             // separators leaves fewer than three parts and the indexing below throws.
-            string[] temp = maintenant.Date.ToString().Split(caDate);
+            string[] temp = maintenant.Date.ToShortDateString().Split(caDate);
             string[] Repertoire = new string[6];
             // Time-of-day parts are read from the same instant as the date so the name stays
             // consistent; the parts carry no separators.
