@@ -402,14 +402,14 @@ namespace sauvegarde
 
 				// evite la présence de la chaine "Sequentiel\" dans le future nom de zip du datim au BO
 				string localOut = sNomSauvOut;
-				// Everything from the last "\Sequentiel" onward is cut. For example,
-				// "X\Sequentiel\Y" becomes "X", then one leading separator is removed before
+				// Everything up to and including the last "\Sequentiel" is cut. For example,
+				// "X\Sequentiel\Y" becomes "\Y", then one leading separator is removed before
 				// "Sequentiel\" is prefixed again.
 				int idx = localOut.LastIndexOf("\\Sequentiel");
 				if (idx != -1)
-					localOut = localOut.Remove(idx);
+					localOut = localOut.Substring(idx + "\\Sequentiel".Length);
 
-				if (localOut[0] == '\\' || localOut[0] == '/')
+				if (localOut.Length > 0 && (localOut[0] == '\\' || localOut[0] == '/'))
 					localOut = localOut.Remove(0, 1);
 
 				//écriture du nom du fichier zip sequentiel
