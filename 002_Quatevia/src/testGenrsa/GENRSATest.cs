@@ -48,7 +48,8 @@ namespace testGenrsa
 		public void testCreaFicHospPmsi()
 		{
 			// Passes if the call leaves HOSP-PMSI.$$$ in sDirApp. A file left over from an earlier
-			// run would also satisfy the check.
+			// run is removed first, so only this call can satisfy the check.
+			System.IO.File.Delete(sDirApp + "\\HOSP-PMSI.$$$");
 			MyTrait.CreaFicHospPmsi(sDirFicUm + "\\test_positions.txt");
 			Assert.Equals(true,Utilite.Util.Exist(sDirApp + "\\HOSP-PMSI.$$$"));
 		}
