@@ -132,8 +132,9 @@ namespace Quatevia.Tests
         [Test]
         public void ParametrageRepertoires_EnregistreEtRelitLesRepertoires()
         {
-            string allUsersAvant = Quatevia.Pmsi.Genrsa.Fic.allUsers;
+            string allUsersAvant = Quatevia.Pmsi.Genrsa.Fic.allUsers, userAvant = Quatevia.Pmsi.Genrsa.Fic.user;
             Quatevia.Pmsi.Genrsa.Fic.allUsers = Path.Combine(dir, "LOGSANOS.xml");
+            Quatevia.Pmsi.Genrsa.Fic.user = Path.Combine(dir, "user.xml");
             var reps = new List<FieldInfo>(typeof(Quatevia.Pmsi.Genrsa.Rep).GetFields(BindingFlags.Public | BindingFlags.Static)).FindAll(c => !c.IsLiteral);
             var valeurs = reps.ConvertAll(c => c.GetValue(null));
             string bd = Quatevia.Pmsi.Genrsa.Fic.bddGenrsa;
@@ -142,6 +143,17 @@ namespace Quatevia.Tests
             Directory.CreateDirectory(Path.Combine(dir, "svg"));
             try
             {
+                // With only the user's preferences, the folders read from them are saved back there.
+                File.WriteAllText(Quatevia.Pmsi.Genrsa.Fic.user, "[Repertoires]\r\nTravail=" + Path.Combine(dir, "perso") + "\r\n");
+                using (var owner = new Form())
+                {
+                    var f = new Quatevia.Pmsi.Genrsa.frParametrageRepertoires();
+                    f.Show(owner);
+                    ((Button)Trouver(f, "btValider")).PerformClick();
+                    ViderDemandeDeFin();
+                }
+                Assert.IsFalse(File.Exists(Quatevia.Pmsi.Genrsa.Fic.allUsers));
+                File.Delete(Quatevia.Pmsi.Genrsa.Fic.user);
                 using (var owner = new Form())
                 {
                     var f = new Quatevia.Pmsi.Genrsa.frParametrageRepertoires();
@@ -171,6 +183,7 @@ namespace Quatevia.Tests
             finally
             {
                 Quatevia.Pmsi.Genrsa.Fic.allUsers = allUsersAvant;
+                Quatevia.Pmsi.Genrsa.Fic.user = userAvant;
             }
         }
 
@@ -290,6 +303,8 @@ namespace Quatevia.Tests
                 ((CheckBox)Trouver(f, "cbInclureLamda")).Checked = true;
                 ((RadioButton)Trouver(f, "rbMEDATUSepares")).Checked = true;
                 EnregistrerFiness(f, "750000001", Path.Combine(dir, "epmsi"));
+                // The new FINESS is the one selected, with its settings.
+                Assert.AreEqual("750000001", ((ComboBox)Trouver(f, "cbFiness")).SelectedItem);
                 ((ComboBox)Trouver(f, "cbFiness")).SelectedIndex = 0;
                 Trouver(f, "tbRepDepotFichiers").Text = depot;
                 ((Button)Trouver(f, "btImportFichiers")).PerformClick();
@@ -318,6 +333,8 @@ namespace Quatevia.Tests
             using (var f = new Quatevia.GENRSA.Fenetres.ParamAutomatisation())
             {
                 f.Show();
+                // A click on the empty grid selects nothing.
+                Appeler(f, "dgAutomatisation_Click", f, EventArgs.Empty);
                 EnregistrerFiness(f, "750000001", "");
                 StringAssert.Contains("Repertoire vide", messages[0]);
                 EnregistrerFiness(f, "750000001", Path.Combine(dir, "a"));

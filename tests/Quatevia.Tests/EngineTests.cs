@@ -171,6 +171,19 @@ namespace Quatevia.Tests
             StringAssert.Contains("Etape1:Analyse Ficher Tra", File.ReadAllText(dir + "\\" + Finess + Quatevia.GENRSA.Fichier.GenrsaSuivi));
         }
 
+        // The hosp-pmsi file is normalised to lines of 40 characters, a short second half padded on the left.
+        [Test]
+        public void NormaliseHospPmsi_CompleteLesLignesDe21A40Caracteres()
+        {
+            string hosp = Ecrire("hosp.txt", "ADM1".PadRight(20) + "ANO1".PadRight(20), "ADM2".PadRight(20) + "ANO2", "trop court");
+            string norm = Path.Combine(dir, "hosp_pmsi.txt");
+            var etape = new ETAPESTT.EtapTrait { config = new Configuration.Config() };
+            typeof(ETAPESTT.EtapTrait).GetMethod("NormaliseHospPmsi", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(etape, new object[] { hosp, norm, Path.Combine(dir, "err.log"), Path.Combine(dir, "log.log") });
+
+            CollectionAssert.AreEqual(new[] { "ADM1".PadRight(20) + "ANO1".PadRight(20), "ADM2".PadRight(20) + "ANO2".PadLeft(20) }, File.ReadAllLines(norm));
+        }
+
         [Test]
         public void CtrlValSejour_ListeLesSejoursNonValorises()
         {

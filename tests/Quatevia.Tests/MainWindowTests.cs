@@ -129,6 +129,21 @@ namespace Quatevia.Tests
             f.Close();
         }
 
+        // Partial radiations ticked, then unticked, from their menu item.
+        [Test]
+        public void RadiationsPartielles_CocheesPuisDecocheesParLeMenu()
+        {
+            frTraitement f = Ouvrir();
+            MenuItem menu = Champ<MenuItem>(f, "mnuAfficherRadPart");
+            menu.PerformClick();
+            Assert.IsTrue(menu.Checked);
+            Assert.AreEqual("Radiations partielles sélectionnées", Champ<Label>(f, "lbRadiationsPartielles").Text);
+            menu.PerformClick();
+            Assert.IsFalse(menu.Checked);
+            f.Close();
+            CollectionAssert.IsEmpty(messages);
+        }
+
         // J17: the DEFIS mode, shown when the setting allows it, switched from Paramètres > Mode DEFIS.
         [Test]
         public void ModeDefis_GriseLesFichiersEtPasseEnImportDArchive()
