@@ -91,7 +91,7 @@ namespace Quatevia.Tests
         [Test]
         public void Jet_ParametresParPosition_LotAutomatique()
         {
-            // J8 (frTraitement.6.cs): a batch and its files, read with a second reader while the first is open.
+            // A batch and its files, read with a second reader while the first is open.
             SchemaBd.CreerBase(bd, Schema);
             AccesBD acces = new AccesBD("Data Source=" + bd);
             acces.ExecuteNonQuery("INSERT INTO batch (faire, repertoiresortie) VALUES ('O', 'sortie')");

@@ -62,7 +62,7 @@ namespace Quatevia.Tests
             return parent.Controls.Find(nom, true)[0];
         }
 
-        // J18: the options dialog writes the transmission-client settings, read back by the client.
+        // The options dialog writes the transmission-client settings, read back by the client.
         [Test]
         public void Options_EnregistreLaConfigurationDuClient()
         {
@@ -83,7 +83,7 @@ namespace Quatevia.Tests
             Assert.AreEqual("finess75", c.EpmsiUser);
         }
 
-        // J18, error path: a port that is not a number is refused and nothing is written.
+        // Error path: a port that is not a number is refused and nothing is written.
         [Test]
         public void Options_PortNonNumeriqueRefuse()
         {
@@ -97,7 +97,7 @@ namespace Quatevia.Tests
             Assert.IsFalse(File.Exists(new EPOPClientConfiguration().ConfigFilePath));
         }
 
-        // J14: the detail grid shows the report lines ("MODE" columns as numbers) and exports the shown rows.
+        // The detail grid shows the report lines ("MODE" columns as numbers) and exports the shown rows.
         [Test]
         public void DetailRadiations_AfficheEtExporteLeRapport()
         {
@@ -128,7 +128,7 @@ namespace Quatevia.Tests
             f.Dispose();
         }
 
-        // J15: the working and backup folders saved for all users are read back by the dialog, and taken by the next start.
+        // The working and backup folders saved for all users are read back by the dialog, and taken by the next start.
         [Test]
         public void ParametrageRepertoires_EnregistreEtRelitLesRepertoires()
         {
@@ -187,7 +187,7 @@ namespace Quatevia.Tests
             }
         }
 
-        // J20: the old version's backups are copied into the backup folder, keeping the files already there.
+        // The old version's backups are copied into the backup folder, keeping the files already there.
         [Test]
         public void RecopieSauvegarde_CopieSansEcraser()
         {
@@ -219,7 +219,7 @@ namespace Quatevia.Tests
             }
         }
 
-        // J21: the system information shows the working and backup folders and the administrator status.
+        // The system information shows the working and backup folders and the administrator status.
         [Test]
         public void InfosSysteme_AfficheLesRepertoiresEtLesDroits()
         {
@@ -234,7 +234,7 @@ namespace Quatevia.Tests
             }
         }
 
-        // J22: the About box, localised as the window's menu does it, shows the software's name and version.
+        // The About box, localised as the window's menu does it, shows the software's name and version.
         [Test]
         public void Apropos_AfficheLeLogicielEtSaVersion()
         {
@@ -250,7 +250,7 @@ namespace Quatevia.Tests
             CollectionAssert.IsEmpty(messages);
         }
 
-        // J23, J14: the manual, the partial radiations note and the upgrade guide that the Help menu opens ship in the start folder.
+        // The manual, the partial radiations note and the upgrade guide that the Help menu opens ship in the start folder.
         [Test]
         public void Aide_DocumentsLivres()
         {
@@ -288,7 +288,7 @@ namespace Quatevia.Tests
             ((Button)Trouver(f, "btEnrFin")).PerformClick();
         }
 
-        // J16: a FINESS's automation parameters and the files of its drop folder saved in the database, read back by the window.
+        // A FINESS's automation parameters and the files of its drop folder saved in the database, read back by the window.
         [Test]
         public void ParamAutomatisation_EnregistreLeFinessEtSesFichiers()
         {
@@ -325,7 +325,7 @@ namespace Quatevia.Tests
             CollectionAssert.IsEmpty(messages);
         }
 
-        // J16, refusals: no export folder, or a new FINESS that is already registered, writes nothing.
+        // Refusals: no export folder, or a new FINESS that is already registered, writes nothing.
         [Test]
         public void ParamAutomatisation_RefuseSansRepertoireEtFinessEnDouble()
         {
@@ -357,7 +357,7 @@ namespace Quatevia.Tests
             return p;
         }
 
-        // J10: a basket sent through the transmission client arrives on the collection server; a refused login raises.
+        // A basket sent through the transmission client arrives on the collection server; a refused login raises.
         [Test]
         public void Panier_TransmisAuServeurDeCollecte()
         {

@@ -54,7 +54,7 @@ namespace Quatevia.Tests
             return File.ReadAllText(Path.Combine(dir, "GENRSA", "genrsa.ini"));
         }
 
-        // J8: "Traitement automatique" ticked, then "2- Lancement": each batch to do fills the window's inputs and is logged.
+        // "Traitement automatique" ticked, then "2- Lancement": each batch to do fills the window's inputs and is logged.
         [Test]
         public void TraitementAutomatique_LotChargeDansLaFenetreEtJournalise()
         {
@@ -85,7 +85,7 @@ namespace Quatevia.Tests
             StringAssert.Contains("1 fichiers sont édités", messages.Last());
         }
 
-        // J2, J3: the period and the MED/ATU mode are saved on closing; the mode is read back by the next start.
+        // The period and the MED/ATU mode are saved on closing; the mode is read back by the next start.
         [Test]
         public void ModeMedAtuEtPeriode_EnregistresEtRelusAuDemarrageSuivant()
         {
@@ -108,7 +108,7 @@ namespace Quatevia.Tests
             CollectionAssert.IsEmpty(messages);
         }
 
-        // J11 (the archive label), J2: choosing a period shows the latest Lamda archive of the establishment, year and period.
+        // Choosing a period shows the latest Lamda archive of the establishment, year and period.
         [Test]
         public void ChoixDeLaPeriode_AfficheLaDerniereArchiveLamda()
         {
@@ -144,7 +144,7 @@ namespace Quatevia.Tests
             CollectionAssert.IsEmpty(messages);
         }
 
-        // J17: the DEFIS mode, shown when the setting allows it, switched from Paramètres > Mode DEFIS.
+        // The DEFIS mode, shown when the setting allows it, switched from Paramètres > Mode DEFIS.
         [Test]
         public void ModeDefis_GriseLesFichiersEtPasseEnImportDArchive()
         {

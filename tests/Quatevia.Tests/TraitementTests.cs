@@ -72,7 +72,7 @@ namespace Quatevia.Tests
             return chemin;
         }
 
-        // J7: the engine as the window hands it the run (the establishment in the RSS file's place,
+        // The engine as the window hands it the run (the establishment in the RSS file's place,
         // the cleaned RSS file set before, optional files left empty) groups the stays and sorts
         // the trace, then stops at the legend step with its own message.
         [Test]
@@ -118,7 +118,7 @@ namespace Quatevia.Tests
             StringAssert.Contains("Crea Fic Leg Et Sta", File.ReadAllText(dir + "\\" + Finess + Fichier.GenrsaSuivi));
         }
 
-        // J5: the HOSP-PMSI box enables its file and clears it when unchecked; the clear buttons
+        // The HOSP-PMSI box enables its file and clears it when unchecked; the clear buttons
         // empty their file.
         [Test]
         public void FichiersFacultatifs_CaseHospPmsiEtBoutonsDEffacement()
@@ -152,7 +152,7 @@ namespace Quatevia.Tests
             Assert.AreEqual("", enqApres);
         }
 
-        // J9, J10: export and transmission are refused until a processing has run in the session.
+        // Export and transmission are refused until a processing has run in the session.
         [Test]
         public void ExportEtTransmission_RefusesAvantUnTraitement()
         {
@@ -167,7 +167,7 @@ namespace Quatevia.Tests
             StringAssert.StartsWith("Cette erreur survient lors de l'exportation des données au format ePMSI", textes[1]);
         }
 
-        // J12: a report of the Visualisation menu shows the value the settings give under its key.
+        // A report of the Visualisation menu shows the value the settings give under its key.
         [Test]
         public void Visualisation_AfficheLeCompteRenduDuTraitement()
         {
@@ -179,7 +179,7 @@ namespace Quatevia.Tests
             CollectionAssert.AreEqual(new[] { "/tmp/" + Finess + ".2024.03.log" }, textes);
         }
 
-        // J24: Quitter closes the window, which keeps the chosen period in the settings.
+        // Quitter closes the window, which keeps the chosen period in the settings.
         [Test]
         public void Quitter_EnregistreLaPeriode()
         {
