@@ -287,7 +287,7 @@ namespace ETAPESTT
     /// </summary>
     internal static string Chaine(int id)
     {
-      return (string)PRyNfW6mjuaTGj2S0j.x2e4SAFyXo7xT4t2H1.x18ZyIKtY(id);
+      return ChainesCachees.Magasin.Lire(id);
     }
 
     #endregion

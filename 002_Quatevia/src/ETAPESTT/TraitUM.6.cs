@@ -145,9 +145,9 @@ namespace ETAPESTT
                 "SELECT EPI_ID, EPI_RUM, UM_FINESS FROM UM where UM_FINESS is not null and UMS_FlagUFFicti = 0 ORDER BY EPI_ID, UM_DATENT, UM_HEUREENT, UM_DATESORT, UM_HEURESORT",
                 "UM");
 
-            var lstWarning = new List<c<string, string>>();
+            var lstWarning = new List<UmFinessGeo<string, string>>();
 
-            lstWarning.Add(new c<string, string>("", ""));
+            lstWarning.Add(new UmFinessGeo<string, string>("", ""));
 
             // Fills Finess with the site numbers tied to the legal-entity number. Each unit's site
             // number is then checked against that list.
@@ -158,7 +158,7 @@ namespace ETAPESTT
             {
                 DataRow drwCurr = dtbObj.Rows[i];
                 if (!CtrlFiness.VerifFinessListe(Finess, drwCurr["UM_FINESS"].ToString(), Champ.FinessGeographique))
-                    lstWarning.Add(new c<string, string>(drwCurr["EPI_RUM"].ToString(), drwCurr["UM_FINESS"].ToString()));
+                    lstWarning.Add(new UmFinessGeo<string, string>(drwCurr["EPI_RUM"].ToString(), drwCurr["UM_FINESS"].ToString()));
             }
 
             if (lstWarning.Count > 0)
@@ -171,7 +171,7 @@ namespace ETAPESTT
 
                 // Distinct removes pairs that are exactly equal. Each pass rebuilds the message
                 // from the previous text and adds one more line.
-                foreach (c<string, string> cHeuDatCour in lstWarning.Distinct())
+                foreach (UmFinessGeo<string, string> cHeuDatCour in lstWarning.Distinct())
                 {
                     tHeuDatD = new string[5];
                     tHeuDatD[0] = strHeuDatD;

@@ -30,34 +30,34 @@ namespace Quatevia.GENRSA.Fenetres
         {
             string msgErreur = null;
             string aEnregistrer = string.Empty;
-            string msgWARNING = seidgf (37476, 1165032);
+            string msgWARNING = ChaineCachee (37476, 1165032);
             try
             {
                 if (cbFiness.Text == null || cbFiness.Text == string.Empty)
                 {
-                    msgErreur = seidgf (37570, 33718743);
+                    msgErreur = ChaineCachee (37570, 33718743);
                     MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
                 aEnregistrer = tbFic.Text;
                 if (aEnregistrer == string.Empty)
                 {
-                    msgErreur = seidgf (37756, 724728);
+                    msgErreur = ChaineCachee (37756, 724728);
                     MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
                 if (cbTypeFic.Text == null || cbTypeFic.Text == string.Empty)
                 {
-                    msgErreur = seidgf (37756, 724677);
+                    msgErreur = ChaineCachee (37756, 724677);
                     MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                RenseignerFichier(aEnregistrer, seidgf (37940, 1322140));
+                RenseignerFichier(aEnregistrer, ChaineCachee (37940, 1322140));
                 RenseignerDonneesDataGrid();
             }
             catch (Exception err)
             {
-                msgErreur = seidgf (37956, 33620488) + seidgf (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
+                msgErreur = ChaineCachee (37956, 33620488) + ChaineCachee (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
                 MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
@@ -66,34 +66,34 @@ namespace Quatevia.GENRSA.Fenetres
         {
             string msgErreur = null;
             string aEnregistrer = string.Empty;
-            string msgWARNING = seidgf (37476, 1165032);
+            string msgWARNING = ChaineCachee (37476, 1165032);
             try
             {
                 if (cbFiness.Text == null || cbFiness.Text == string.Empty)
                 {
-                    msgErreur = seidgf (37570, 33718743);
+                    msgErreur = ChaineCachee (37570, 33718743);
                     MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
                 aEnregistrer = tbFic.Text;
                 if (aEnregistrer == null || aEnregistrer == string.Empty)
                 {
-                    msgErreur = seidgf (37756, 724728);
+                    msgErreur = ChaineCachee (37756, 724728);
                     MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
                 if (cbTypeFic.Text == null || cbTypeFic.Text == string.Empty)
                 {
-                    msgErreur = seidgf (37756, 724677);
+                    msgErreur = ChaineCachee (37756, 724677);
                     MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                RenseignerFichier(aEnregistrer, seidgf (38076, 2021689342));
+                RenseignerFichier(aEnregistrer, ChaineCachee (38076, 2021689342));
                 RenseignerDonneesDataGrid();
             }
             catch (Exception err)
             {
-                msgErreur = seidgf (37956, 33620488) + seidgf (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
+                msgErreur = ChaineCachee (37956, 33620488) + ChaineCachee (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
                 MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
@@ -109,14 +109,14 @@ namespace Quatevia.GENRSA.Fenetres
             }
             catch (Exception err)
             {
-                string msgErreur = seidgf (38092, 33587820) + seidgf (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
-                MessageBox.Show(msgErreur, seidgf (38216, 793220), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                string msgErreur = ChaineCachee (38092, 33587820) + ChaineCachee (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
+                MessageBox.Show(msgErreur, ChaineCachee (38216, 793220), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
         private void btSelFic_Click(object sender, EventArgs e)
         {
-            string msgWARNING = seidgf (37476, 1165032);
+            string msgWARNING = ChaineCachee (37476, 1165032);
             try
             {
                 string temp = RenvoiFicFileDlg(msgWARNING);
@@ -133,7 +133,7 @@ namespace Quatevia.GENRSA.Fenetres
             catch (Exception err)
             {
                 string msgErreur;
-                msgErreur = seidgf (37956, 33620488) + seidgf (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
+                msgErreur = ChaineCachee (37956, 33620488) + ChaineCachee (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
                 MessageBox.Show(msgErreur, msgWARNING, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
@@ -143,49 +143,49 @@ namespace Quatevia.GENRSA.Fenetres
             string msgErreur = null;
             bool tr = false;
             string TypeFic = null;
-            string synthFinal = seidgf (38286, 0);
+            string synthFinal = ChaineCachee (38286, 0);
             try
             {
                 TypeFic = cbTypeFic.Text;
                 String IfileDesactiv = null;
                 if (cbDesactFic.Checked)
-                    IfileDesactiv = seidgf (38372, 2021689341);
+                    IfileDesactiv = ChaineCachee (38372, 2021689341);
                 else
-                    IfileDesactiv = seidgf (35952, 96);
+                    IfileDesactiv = ChaineCachee (35952, 96);
 
-                if (IfileDesactiv == seidgf (38372, 2021689341) && !TestActif())
+                if (IfileDesactiv == ChaineCachee (38372, 2021689341) && !TestActif())
                     return;
 
                 maConnexion = new OleDbConnection(connString);
                 maConnexion.Open();
                 maCommande = maConnexion.CreateCommand();
-                string Request = seidgf (35362, 1165037) + _noFiness + seidgf (38382, 2021689338) + TypeFic.Replace("'", "''") + seidgf (35520, 1094099);
+                string Request = ChaineCachee (35362, 1165037) + _noFiness + ChaineCachee (38382, 2021689338) + TypeFic.Replace("'", "''") + ChaineCachee (35520, 1094099);
                 maCommande.CommandText = Request;
                 drParam = maCommande.ExecuteReader();
                 while (drParam.Read())
                 {
-                    string ligne = ((drParam[seidgf (35014, 1161861)]).ToString() + seidgf (38416, 1094397) + (drParam[seidgf (38426, 1162178)]).ToString()) + seidgf (38416, 1094397) + (drParam[seidgf (38444, 23251)]).ToString();
+                    string ligne = ((drParam[ChaineCachee (35014, 1161861)]).ToString() + ChaineCachee (38416, 1094397) + (drParam[ChaineCachee (38426, 1162178)]).ToString()) + ChaineCachee (38416, 1094397) + (drParam[ChaineCachee (38444, 23251)]).ToString();
 
                     tr = true;
                 }
                 drParam.Close();
-                if (tr && InsertUpdate == seidgf (37940, 34372306))
+                if (tr && InsertUpdate == ChaineCachee (37940, 34372306))
                 {
-                    msgErreur = seidgf (38462, 33559044) + TypeFic;
+                    msgErreur = ChaineCachee (38462, 33559044) + TypeFic;
 
                     MessageBox.Show(msgErreur, synthFinal, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
                 else
                 {
-                    if (InsertUpdate == seidgf (37940, 1322140))
+                    if (InsertUpdate == ChaineCachee (37940, 1322140))
                     {
-                        Request = seidgf (38724, 1165623);
-                        Request += seidgf (38854, 1322004) + _noFiness + seidgf (38876, 1094048) + IfileDesactiv + seidgf (38876, 1094048) + TypeFic.Replace("'", "''") + seidgf (38876, 1094048) + fichier.Replace("'", "''") + seidgf (38886, 26800);
+                        Request = ChaineCachee (38724, 1165623);
+                        Request += ChaineCachee (38854, 1322004) + _noFiness + ChaineCachee (38876, 1094048) + IfileDesactiv + ChaineCachee (38876, 1094048) + TypeFic.Replace("'", "''") + ChaineCachee (38876, 1094048) + fichier.Replace("'", "''") + ChaineCachee (38886, 26800);
                     }
                     else
                     {
-                        Request = seidgf (38894, 1094063) + IfileDesactiv + seidgf (38964, 1322275) + TypeFic.Replace("'", "''") + seidgf (38992, 1094338) + fichier.Replace("'", "''") + seidgf (39020, 1094048) + _noFiness + seidgf (39064, 2021689337) + _actif + seidgf (39098, 1094755) + seidgf (39106, 0) + _typeFic + seidgf (35520, 1094099);
+                        Request = ChaineCachee (38894, 1094063) + IfileDesactiv + ChaineCachee (38964, 1322275) + TypeFic.Replace("'", "''") + ChaineCachee (38992, 1094338) + fichier.Replace("'", "''") + ChaineCachee (39020, 1094048) + _noFiness + ChaineCachee (39064, 2021689337) + _actif + ChaineCachee (39098, 1094755) + ChaineCachee (39106, 0) + _typeFic + ChaineCachee (35520, 1094099);
                     }
 
                     maCommande.CommandText = Request;
@@ -194,7 +194,7 @@ namespace Quatevia.GENRSA.Fenetres
             }
             catch (Exception err)
             {
-                string synthese = seidgf (39140, 33836555) + seidgf (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
+                string synthese = ChaineCachee (39140, 33836555) + ChaineCachee (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
 
                 MessageBox.Show(synthese, synthFinal, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
@@ -213,36 +213,36 @@ namespace Quatevia.GENRSA.Fenetres
         {
             string msgErreur = null;
             bool tr = false;
-            string typeFic = null, fileSupprimer = seidgf (39250, 0);
+            string typeFic = null, fileSupprimer = ChaineCachee (39250, 0);
 
             try
             {
                 typeFic = cbTypeFic.Text;
                 String IfileDesactiv = null;
                 if (cbDesactFic.Checked)
-                    IfileDesactiv = seidgf (38372, 2021689341);
+                    IfileDesactiv = ChaineCachee (38372, 2021689341);
                 else
-                    IfileDesactiv = seidgf (35952, 96);
+                    IfileDesactiv = ChaineCachee (35952, 96);
 
-                if (IfileDesactiv == seidgf (38372, 2021689341) && !TestActif())
+                if (IfileDesactiv == ChaineCachee (38372, 2021689341) && !TestActif())
                     return;
 
                 maConnexion = new OleDbConnection(connString);
                 maConnexion.Open();
                 maCommande = maConnexion.CreateCommand();
-                string Request = seidgf (35362, 1165037) + _noFiness + seidgf (38382, 2021689338) + typeFic.Replace("'", "''") + seidgf (35520, 1094099);
+                string Request = ChaineCachee (35362, 1165037) + _noFiness + ChaineCachee (38382, 2021689338) + typeFic.Replace("'", "''") + ChaineCachee (35520, 1094099);
                 maCommande.CommandText = Request;
                 drParam = maCommande.ExecuteReader();
                 while (drParam.Read())
                 {
-                    string ligne = ((drParam[seidgf (35014, 1161861)]).ToString() + seidgf (38416, 1094397) + (drParam[seidgf (38426, 1162178)]).ToString()) + seidgf (38416, 1094397) + (drParam[seidgf (38444, 23251)]).ToString();
+                    string ligne = ((drParam[ChaineCachee (35014, 1161861)]).ToString() + ChaineCachee (38416, 1094397) + (drParam[ChaineCachee (38426, 1162178)]).ToString()) + ChaineCachee (38416, 1094397) + (drParam[ChaineCachee (38444, 23251)]).ToString();
 
                     tr = true;
                 }
                 drParam.Close();
                 if (!tr)
                 {
-                    msgErreur = seidgf (39348, 33836663);
+                    msgErreur = ChaineCachee (39348, 33836663);
 
                     MessageBox.Show(msgErreur, fileSupprimer, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
@@ -250,14 +250,14 @@ namespace Quatevia.GENRSA.Fenetres
                 else
                 {
 
-                    Request = seidgf (39572, 1094048) + _noFiness + seidgf (39064, 2021689337) + _actif + seidgf (39098, 1094755) + seidgf (39106, 0) + _typeFic + seidgf (35520, 1094099);
+                    Request = ChaineCachee (39572, 1094048) + _noFiness + ChaineCachee (39064, 2021689337) + _actif + ChaineCachee (39098, 1094755) + ChaineCachee (39106, 0) + _typeFic + ChaineCachee (35520, 1094099);
                     maCommande.CommandText = Request;
                     maCommande.ExecuteNonQuery();
                 }
             }
             catch (Exception err)
             {
-                string synthese = seidgf (38092, 33587820) + seidgf (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
+                string synthese = ChaineCachee (38092, 33587820) + ChaineCachee (36586, 1090404) + Environment.NewLine + Environment.NewLine + err.Message;
 
                 MessageBox.Show(synthese, fileSupprimer, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }

@@ -16,7 +16,7 @@ namespace Quatevia.GENRSA.Fenetres
         /// Texte caché du programme (requêtes et messages des fichiers) : la recherche rend sa clé,
         /// le texte n'est pas dans le code.
         /// </summary>
-        private static string seidgf(int a, int b)
+        private static string ChaineCachee(int a, int b)
         {
             return a.ToString() + "," + b.ToString();
         }

@@ -33,14 +33,14 @@ namespace Quatevia.Pmsi.Fenetres
 
 		[MethodImpl(MethodImplOptions.NoInlining)] public InfosSysteme()
 		{
-			LOES243EbYKmKmg9PG.GnrIWmdSCJyrvlrpKd.mO9aNbdz6u87v();
-			Gr30rwDHA0V608mbiqC(this);
+			ExecutionObfuscateur.Demarrage.Initialiser();
+			AccrocherObfuscateur(this);
 			InitializeComponent();
 		}
 
 		private static string Chaine(int id)
 		{
-			return (string)PRyNfW6mjuaTGj2S0j.x2e4SAFyXo7xT4t2H1.x18ZyIKtY(id);
+			return ChainesCachees.Magasin.Lire(id);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)] private void InitializeComponent()

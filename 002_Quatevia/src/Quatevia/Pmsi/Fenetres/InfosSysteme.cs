@@ -6,7 +6,7 @@ namespace Quatevia.Pmsi.Fenetres
         /// Hook of the obfuscator's runtime on the form, called before InitializeComponent; the
         /// form's own code needs nothing from it.
         /// </summary>
-        private static void Gr30rwDHA0V608mbiqC(System.Windows.Forms.Form form)
+        private static void AccrocherObfuscateur(System.Windows.Forms.Form form)
         {
         }
     }

@@ -4,12 +4,12 @@ namespace ETAPESTT
     /// A medical unit and its geographic FINESS number, as listed in a warning; two pairs with the
     /// same values are equal.
     /// </summary>
-    public class c<T1, T2>
+    public class UmFinessGeo<T1, T2>
     {
         public T1 um;
         public T2 fgeo;
 
-        public c(T1 um, T2 fgeo)
+        public UmFinessGeo(T1 um, T2 fgeo)
         {
             this.um = um;
             this.fgeo = fgeo;
@@ -17,7 +17,7 @@ namespace ETAPESTT
 
         public override bool Equals(object obj)
         {
-            var autre = obj as c<T1, T2>;
+            var autre = obj as UmFinessGeo<T1, T2>;
             return autre != null && Equals(um, autre.um) && Equals(fgeo, autre.fgeo);
         }
 
