@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Windows INI functions of kernel32.dll that the program declares with
- * [DllImport("kernel32")] (Quatevia.Pmsi.Ini.IniFile, ETAPESTT/TraitUM.10.cs):
+ * [DllImport("kernel32")] (Quatevia.Pmsi.Ini.IniFile, ETAPESTT/OutilsIniArchive.cs):
  *   int  GetPrivateProfileString(section, key, default, buffer, size, file)
  *   long WritePrivateProfileString(section, key, value, file)
  * They read and write real INI files: "[section]" lines and "key=value" lines, names compared

@@ -108,7 +108,7 @@ namespace Quatevia.Tests
                     Assert.IsFalse(fic.Read());
                 }
             }
-            // ParamAutomatisation.3.cs: the values are bound in the order of the "?", whatever their names.
+            // ParamAutomatisation.GestionFiness.cs: the values are bound in the order of the "?", whatever their names.
             using (DbConnection cnx = Jet())
             {
                 Commande(cnx, "INSERT INTO Parametrage_automatisation ([Numero_Finess], [Actif], [Exporter_enCoursLAMDA], [Type_FICMed_ou_FICSej], [Repertoire_export_EPMSI]) VALUES (?, ?, ?, ?, ?);",
@@ -123,7 +123,7 @@ namespace Quatevia.Tests
         [Test]
         public void Jet_ParametresNommesEtNumeroAuto_GrilleDesUM()
         {
-            // TraitUM.5.cs (CreaOleDatagrid): the UM grid saved through the adapter's @-parameter commands.
+            // TraitUM.Saisie.cs (CreaOleDatagrid): the UM grid saved through the adapter's @-parameter commands.
             SchemaBd.CreerBase(bd, Schema);
             using (DbConnection cnx = Jet())
             {
@@ -161,7 +161,7 @@ namespace Quatevia.Tests
         [Test]
         public void Jet_DeleteEtoile_ImportDunFichierDansUneTable()
         {
-            // EtapTrait.6.cs (CreerTable): the file is loaded, then its header and blank lines deleted.
+            // EtapTrait.ParamTriEtTablesLeg.cs (CreerTable): the file is loaded, then its header and blank lines deleted.
             string fichier = Path.Combine(dir, "legsta.txt");
             File.WriteAllLines(fichier, new[] { "DatSta;Champ;Donnée;Description", "20240101;A;1;un", "", "20240102;B;2" });
             BDLib lib = new BDLib("Data Source=" + bd);
@@ -184,7 +184,7 @@ namespace Quatevia.Tests
         [Test]
         public void Jet_OuiNon_TableDesUEM()
         {
-            // TraitUM.9.cs (RecreeTableListeUM): Jet's Yes/No columns; a second creation fails.
+            // TraitUM.ControlesValeurs.cs (RecreeTableListeUM): Jet's Yes/No columns; a second creation fails.
             string creation = "Create TABLE UEM(UEMco TEXT(2)," + "UEMfo Yes/No," + "UEMnombre DOUBLE NULL," + "UEMmodele TEXT(1) NULL," + "UEMadapRea YES/NO," + "UEMseHAD1A7j YES/NO" + ");";
             AccesBD acces = new AccesBD("Data Source=" + bd);
             Assert.IsTrue(acces.doREQ_ACT(creation));
@@ -196,7 +196,7 @@ namespace Quatevia.Tests
         [Test]
         public void Jet_IifMid_BaseAttacheeEtVueDesCorrespondances()
         {
-            // EtapTrait.3.cs: the extracted database is attached as DbSource; V_RUM_COR reads CORRespM.
+            // EtapTrait.TraitementSejours.cs: the extracted database is attached as DbSource; V_RUM_COR reads CORRespM.
             string rout = Path.Combine(dir, "ROUT.mdb");
             File.WriteAllBytes(rout, new byte[0]);
             new AccesBD("Data Source=" + rout).ExecuteNonQuery("CREATE TABLE INFOCOURANTES (NOFINESS TEXT)");

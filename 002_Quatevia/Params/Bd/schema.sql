@@ -2,7 +2,7 @@
 -- Applied by Quatevia.Pmsi.Genrsa.SchemaBd.CreerBase when the program first creates its database:
 -- a table that already exists is kept as it is.
 
--- Automatic batch processing (frTraitement.6.cs: TraitementAutomatique).
+-- Automatic batch processing (frTraitement.TraitementAutomatique.cs: TraitementAutomatique).
 CREATE TABLE batch (id COUNTER PRIMARY KEY, faire TEXT(1), traitLamda TEXT(1), repertoiresortie TEXT(255), mode_medecines TEXT(50));
 CREATE TABLE fichiers_traitement (batch_id INTEGER, faire TEXT(1), chemin_fichier TEXT(255), type_fichier TEXT(50));
 
@@ -20,7 +20,7 @@ CREATE TABLE T_UM_EXH (FINESS TEXT(9), ANNEE_REF TEXT(10), DATE_DEBUT_SEJOUR TEX
 CREATE TABLE T_UM_EXH_RECAP (DATE_DEBUT_SEJOUR TEXT(10), FINESS TEXT(9), NIVEAU_RECAP TEXT(1), TYP_AUTORISATION TEXT(3), TYP_EXH TEXT(3), NBJ_PRES TEXT(10), ANNEE TEXT(4), NON_RESPECT TEXT(1));
 CREATE TABLE tabModifHosp (TYPEUM TEXT(3), field3 TEXT(2));
 
--- Reference tables of the medical units, read by TraitUM.4.cs under the names of the sheets [sih_ref$] (types of
+-- Reference tables of the medical units, read by TraitUM.Tableaux.cs under the names of the sheets [sih_ref$] (types of
 -- activity and of authorisation, hospitalisation modes) and [sih_refPST$] (the units); their rows are not in the
 -- repository, so they ship empty.
 CREATE TABLE [sih_ref$] (TYPE_ACTIVITE TEXT(50), TypDonnee TEXT(20), MOD_HOSPIT TEXT(2), TYP_AUTORISATION TEXT(50), TYP_AUT TEXT(3));

@@ -1,6 +1,0 @@
-namespace ETAPESTT
-{	
-   public partial class EtapTrait
-    {
-    }
-}
