@@ -187,7 +187,7 @@ namespace Configuration
             string Annee;
             int index;
 
-            Annee = (string)OAnnee.Text;
+            Annee = OAnnee.Text;
 
             if (ModeRelease.DLL)
                 index = OAnnee.SelectedIndex;
@@ -218,7 +218,7 @@ namespace Configuration
         {
             string sPer;
             int index;
-            sPer = (string)OPeriode.Text;
+            sPer = OPeriode.Text;
             if (ModeRelease.DLL)
                 index = OPeriode.SelectedIndex;
             else
@@ -243,7 +243,7 @@ namespace Configuration
         {
             string sPer;
             int index;
-            sPer = (string)OPeriode.Text;
+            sPer = OPeriode.Text;
             if (ModeRelease.DLL)
                 index = OPeriode.SelectedIndex;
             else

@@ -166,7 +166,7 @@ namespace configuration {
         {
             string Texte = null;
             int i = 0;
-            Texte = (string)OAnnee.Text;
+            Texte = OAnnee.Text;
             i = OAnnee.SelectedIndex;
             if (i <= -1)
             {
@@ -190,7 +190,7 @@ namespace configuration {
             string Texte = null;
             int i = 0;
             int j = 0;
-            Texte = (string)OPeriode.Text;
+            Texte = OPeriode.Text;
             i = OPeriode.SelectedIndex;
 
             if (i <= -1)
@@ -221,7 +221,7 @@ namespace configuration {
         {
             string Texte = null;
             int i = 0;
-            Texte = (string)OPeriode.Text;
+            Texte = OPeriode.Text;
             i = OPeriode.SelectedIndex;
             if (i <= -1)
             {

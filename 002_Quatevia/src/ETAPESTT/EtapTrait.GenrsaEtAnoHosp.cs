@@ -164,7 +164,7 @@ namespace ETAPESTT {
                 ligne.Append(lecteur.ReadLine());
                 // Reading stops at the first blank or all-space line, or at end of file, since a
                 // null read appends nothing and leaves the builder empty.
-                while ((String)SuppEspaceDeb(ligne.ToString()) != "") {
+                while (SuppEspaceDeb(ligne.ToString()) != "") {
                     // Each output line joins two 20-char fields taken at positions 27 and 47 of
                     // the input line.
                     ecrivain.WriteLine(String.Concat(SsCh(ligne.ToString(), 27, 20), SsCh(ligne.ToString(), 47, 20)));
@@ -275,9 +275,9 @@ namespace ETAPESTT {
                         // Fixed columns: admission number at 40 (20 chars), mother's admission
                         // number at 158 (20 chars), anonymous number at 23 (17 chars), each with
                         // leading spaces removed.
-                        numAdmin = (String)SuppEspaceDeb(SsCh(line, 40, 20));
-                        numAdmMere = (String)SuppEspaceDeb(SsCh(line, 158, 20));
-                        numAno = (String)SuppEspaceDeb(SsCh(line, 23, 17));
+                        numAdmin = SuppEspaceDeb(SsCh(line, 40, 20));
+                        numAdmMere = SuppEspaceDeb(SsCh(line, 158, 20));
+                        numAno = SuppEspaceDeb(SsCh(line, 23, 17));
                         // Only the first line seen for an admission number is kept; later
                         // duplicates never overwrite the mother link or the anonymous number.
                         if (!_CouplesNumadminNumAdmMere.ContainsKey(numAdmin)) {

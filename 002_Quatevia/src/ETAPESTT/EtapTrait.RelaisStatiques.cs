@@ -368,7 +368,7 @@ namespace ETAPESTT
       internal static decimal UlongToDecimal(ulong value)
       {
          // Every ulong fits exactly in decimal, so this conversion never overflows or rounds.
-         return (decimal)value;
+         return value;
       }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -393,7 +393,7 @@ namespace ETAPESTT
       internal static decimal IntToDecimal(int value)
       {
          // An int always converts to decimal exactly.
-         return (decimal)value;
+         return value;
       }
 
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -117,7 +117,7 @@ namespace ETAPESTT
 
         #endregion
 
-        sFicExp = (string)exportation.Utilitaire.GetFichierDest(OExpCurr);
+        sFicExp = exportation.Utilitaire.GetFichierDest(OExpCurr);
       }
       catch (Exception ex)
       {

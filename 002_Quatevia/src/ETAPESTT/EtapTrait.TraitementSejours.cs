@@ -286,7 +286,7 @@ namespace ETAPESTT
 		{
 			try
 			{
-				var listFiness = ((ControlFiness.CtrlFinessSrv)TraitCur.CentreFiness).RechListFinessParCol(ControlFiness.NomColonne.nogeo, (string)TraitCur.NomTableFiness);
+				var listFiness = TraitCur.CentreFiness.RechListFinessParCol(ControlFiness.NomColonne.nogeo, TraitCur.NomTableFiness);
 				// Entries with a blank legal FINESS are dropped, then duplicates are removed. The
 				// static FinessGeo list therefore holds each legal FINESS once.
 				var finessNonVide = listFiness.Where(x => string.IsNullOrWhiteSpace(x.FinessJuridique) == false);

@@ -18,29 +18,29 @@ namespace ETAPESTT {
             // any change to it is picked up on the next call.
             Ini.IniFile ini = new Ini.IniFile(config.FichierConfig);
 
-            g_FicLog = (string)ini.IniReadValue("GENERAL", "LOG");
-            g_FicDiff = (string)ini.IniReadValue("GENERAL", "DIFF");
-            g_FicRss = (string)ini.IniReadValue("GENERAL", "RSS");
-            g_FicAno = (string)ini.IniReadValue("GENERAL", "ANO");
-            g_FicLogAno = (string)ini.IniReadValue("GENERAL", "ANOLOG");
-            g_FicErrAno = (string)ini.IniReadValue("GENERAL", "ANOERR");
-            g_FicRSA = (string)ini.IniReadValue("GENERAL", "RSA");
-            g_FicCompLog = (string)ini.IniReadValue("GENERAL", "FICCOMPLOG");
-            g_FicUM = (string)ini.IniReadValue("GENERAL", "UM");
-            g_FicEnq = (string)ini.IniReadValue("GENERAL", "ENQ");
-            g_FicDmi = (string)ini.IniReadValue("GENERAL", "DMI");
-            g_FicMed = (string)ini.IniReadValue("GENERAL", "MED");
-            g_FicAtu = (string)ini.IniReadValue("GENERAL", "ATU");
-            g_FicPrestc = (string)ini.IniReadValue("GENERAL", "PRESTC");
-            g_FicPrestInterEtab = (string)ini.IniReadValue("GENERAL", "PRESTINTERETAB");
-            g_FicDiap = (string)ini.IniReadValue("GENERAL", "DIAG");
-            g_FicORP = (string)ini.IniReadValue("GENERAL", "ORP");
-            g_FicSejNonValSynth = (string)ini.IniReadValue("GENERAL", "SEJNONVALSYNTH");
-            g_FicSejNonValDetail = (string)ini.IniReadValue("GENERAL", "RSANONVAL");
-            g_FicDoublonsNoRssDetail = (string)ini.IniReadValue("GENERAL", "DOUBLENORSS");
-            g_FicSejNonAutor = (string)ini.IniReadValue("GENERAL", "RSANONAUTOR");
+            g_FicLog = ini.IniReadValue("GENERAL", "LOG");
+            g_FicDiff = ini.IniReadValue("GENERAL", "DIFF");
+            g_FicRss = ini.IniReadValue("GENERAL", "RSS");
+            g_FicAno = ini.IniReadValue("GENERAL", "ANO");
+            g_FicLogAno = ini.IniReadValue("GENERAL", "ANOLOG");
+            g_FicErrAno = ini.IniReadValue("GENERAL", "ANOERR");
+            g_FicRSA = ini.IniReadValue("GENERAL", "RSA");
+            g_FicCompLog = ini.IniReadValue("GENERAL", "FICCOMPLOG");
+            g_FicUM = ini.IniReadValue("GENERAL", "UM");
+            g_FicEnq = ini.IniReadValue("GENERAL", "ENQ");
+            g_FicDmi = ini.IniReadValue("GENERAL", "DMI");
+            g_FicMed = ini.IniReadValue("GENERAL", "MED");
+            g_FicAtu = ini.IniReadValue("GENERAL", "ATU");
+            g_FicPrestc = ini.IniReadValue("GENERAL", "PRESTC");
+            g_FicPrestInterEtab = ini.IniReadValue("GENERAL", "PRESTINTERETAB");
+            g_FicDiap = ini.IniReadValue("GENERAL", "DIAG");
+            g_FicORP = ini.IniReadValue("GENERAL", "ORP");
+            g_FicSejNonValSynth = ini.IniReadValue("GENERAL", "SEJNONVALSYNTH");
+            g_FicSejNonValDetail = ini.IniReadValue("GENERAL", "RSANONVAL");
+            g_FicDoublonsNoRssDetail = ini.IniReadValue("GENERAL", "DOUBLENORSS");
+            g_FicSejNonAutor = ini.IniReadValue("GENERAL", "RSANONAUTOR");
             // This value comes from the SVGAUTOR section. All the other names come from GENERAL.
-            g_SvgGenrsaDeLamda = (string)ini.IniReadValue("SVGAUTOR", "SVGGENRSADELAMDA");
+            g_SvgGenrsaDeLamda = ini.IniReadValue("SVGAUTOR", "SVGGENRSADELAMDA");
         }
 
         /// <summary>
@@ -53,9 +53,9 @@ namespace ETAPESTT {
 
             // The three FINESS values are joined as they are read. A missing value adds nothing,
             // but its separator still appears.
-            string sRoot = (string)ini.IniReadValue("FINESS", "Root");
-            string sRoot1 = (string)ini.IniReadValue("FINESS", "Root1");
-            string sRoot2 = (string)ini.IniReadValue("FINESS", "Root2");
+            string sRoot = ini.IniReadValue("FINESS", "Root");
+            string sRoot1 = ini.IniReadValue("FINESS", "Root1");
+            string sRoot2 = ini.IniReadValue("FINESS", "Root2");
 
             // The order is Root, then Root2, then Root1, not the order of the keys. For example,
             // Root "D:\Data", Root1 "RSA.txt" and Root2 "750000000" give

@@ -174,7 +174,7 @@ namespace ETAPESTT
 
             DataTable dtSortie = new DataTable(); //dataTable intermediaire
             // The copy is what gets modified, so dtEntree itself is left unchanged.
-            dtSortie = (DataTable)dtEntree.Copy();
+            dtSortie = dtEntree.Copy();
             dtSortie = ModifTabDef(dtSortie);
 
             ImportTabDef(dtSortie);

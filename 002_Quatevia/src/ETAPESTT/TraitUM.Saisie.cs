@@ -87,17 +87,17 @@ namespace ETAPESTT
 
             if (sParam == "1")
             {
-                dtCpt = (DataTable)_connBDD.RenvoyerTableSql("SELECT ID from UM WHERE TYPUM=" + NombreSql(sUMCurr) + " AND DATENT ='" + ChaineSql(sDatEffetCurr) + "'" + " AND ID!=" + NombreSql(sID) + "", "UM");
+                dtCpt = _connBDD.RenvoyerTableSql("SELECT ID from UM WHERE TYPUM=" + NombreSql(sUMCurr) + " AND DATENT ='" + ChaineSql(sDatEffetCurr) + "'" + " AND ID!=" + NombreSql(sID) + "", "UM");
             }
             else
             {
                 // Any value other than "1" counts rows with an empty UNITEFONCT and the same type
                 // and start date, without excluding the current ID.
-                dtCpt = (DataTable)_connBDD.RenvoyerTableSql("SELECT ID from UM WHERE TYPUM=" + NombreSql(sUMCurr) + " AND DATENT ='" + ChaineSql(sDatEffetCurr) + "'" + " AND UNITEFONCT=''", "UM");
+                dtCpt = _connBDD.RenvoyerTableSql("SELECT ID from UM WHERE TYPUM=" + NombreSql(sUMCurr) + " AND DATENT ='" + ChaineSql(sDatEffetCurr) + "'" + " AND UNITEFONCT=''", "UM");
             }
             // The caller gets the number of clashing rows, and a message is shown whenever it is
             // above zero.
-            sreturn = (int)dtCpt.Rows.Count;
+            sreturn = dtCpt.Rows.Count;
             if (sreturn > 0)
             {
                 MessageBox.Show("Il s'agit du même TYPE d'Unité Médicale avec la même date de Début", "Erreur de saisie", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -128,7 +128,7 @@ namespace ETAPESTT
             DataRow OrowCurr;
 
             // On sélectionne les CotationUF dans la base
-            dtCdtypUm = (DataTable)_connBDD.RenvoyerTableSql("SELECT COTUM FROM COTUMDATENT_TP ", "UM");
+            dtCdtypUm = _connBDD.RenvoyerTableSql("SELECT COTUM FROM COTUMDATENT_TP ", "UM");
 
             // One row is added per COTUM found, so an empty COTUMDATENT_TP leaves the grid
             // unchanged.

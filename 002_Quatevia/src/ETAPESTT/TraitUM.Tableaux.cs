@@ -21,10 +21,10 @@ namespace ETAPESTT
             // reads dbo.tabref. Both results are named TABREF, so callers see the same table name
             // whichever source is used.
             if (this._connBDD.BddAccess)
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                        "SELECT  *  from [sih_ref$]  ", "TABREF");
             else
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                    "SELECT  *  from dbo.tabref  ", "TABREF");
             return dtReturn;
         }
@@ -37,10 +37,10 @@ namespace ETAPESTT
         {
             DataTable dtReturn = new DataTable();
             if (this._connBDD.BddAccess)
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                        "SELECT DISTINCT  *  from [sih_ref$]  ", "TABREFDISTINCT");
             else
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                    "SELECT DISTINCT  *  from dbo.tabref  ", "TABREFDISTINCT");
             return dtReturn;
         }
@@ -56,12 +56,12 @@ namespace ETAPESTT
             {
                 // Access is given two OR conditions where the server branch uses IN, but both
                 // select the same two TypDonnee values.
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                        "SELECT  * from [sih_ref$] WHERE (TypDonnee = 'ModifHosp' OR TypDonnee = 'CodeAcc') ", "TABREFM");
             }
             else
             {
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                    "SELECT  * from dbo.tabref where ( TypDonnee in ('ModifHosp','CodeAcc') ) ", "TABREFM");
             }
             return dtReturn;
@@ -76,7 +76,7 @@ namespace ETAPESTT
             DataTable dtReturn = new DataTable();
             // The unit type is upper-cased and its single quotes are doubled before it is placed
             // in the literal. Only codes whose field3 is exactly two characters long are returned.
-            dtReturn = (DataTable)this._connBDD.SelDatatable(
+            dtReturn = this._connBDD.SelDatatable(
                    "SELECT distinct  field3  from tabModifHosp WHERE TYPEUM  = '" + _typeUM.ToUpper().Replace("'", "''") + "' and length(field3) = 2 ", "TABREFM");
             return dtReturn;
         }
@@ -167,7 +167,7 @@ namespace ETAPESTT
             DataTable dtReturn = new DataTable();
             try
             {
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                 "SELECT * FROM cenraclone ", "TABFIN");
             }
             catch ///si table non existante
@@ -188,7 +188,7 @@ namespace ETAPESTT
             DataTable dtReturn = new DataTable();
             try
             {
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                 "SELECT * FROM cenraclonetemp ", "TABFIN");
             }
             catch ///si table non existante
@@ -233,7 +233,7 @@ namespace ETAPESTT
             //boucle de parours du tableau :
             for (int k = 0; k < dtEntree.Rows.Count; k++)
             {
-                drRetour = (DataRow)dtEntree.Rows[k];
+                drRetour = dtEntree.Rows[k];
                 // Rows that already hold an empty ChrDirCh are set back to "" and are not passed
                 // to RenvoiDate10. The rows are changed in place, and the same table that came in
                 // is returned.
@@ -257,7 +257,7 @@ namespace ETAPESTT
             DataTable dtReturn = new DataTable("TABFIN");
             try
             {
-                dtReturn = (DataTable)this._connBDD.SelDatatable(
+                dtReturn = this._connBDD.SelDatatable(
                 "SELECT * FROM um_import ", "TABFIN");
             }
             catch ///si table non existante
@@ -276,7 +276,7 @@ namespace ETAPESTT
         {
             // This read has no try/catch and no Access/server branch, so it always queries the
             // [sih_refPST$] sheet, and an error there reaches the caller.
-            return (DataTable)this._connBDD.SelDatatable(
+            return this._connBDD.SelDatatable(
                        "SELECT  * from [sih_refPST$]  ", "TABREFPST");
         }
         #endregion

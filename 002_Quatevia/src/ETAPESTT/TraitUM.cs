@@ -371,7 +371,7 @@ namespace ETAPESTT
 
             lstatcomplget = new DataTable();
 
-            lstatcomplget = (DataTable)_connBDD.RenvoiTable("fct.import_V2003_TAB_EFFRUM", "__SQL__RENSEIGNETABEFFRUM");
+            lstatcomplget = _connBDD.RenvoiTable("fct.import_V2003_TAB_EFFRUM", "__SQL__RENSEIGNETABEFFRUM");
 
             // Column 0 is not used. Column 1 is inserted as quoted text. Columns 2 to 6 are
             // inserted without quotes, so they must convert to numeric SQL literals. The last

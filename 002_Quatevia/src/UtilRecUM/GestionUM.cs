@@ -134,7 +134,7 @@ namespace UtilRecUM
         {
             try
             {
-                var lstFiness = ((CtrlFinessSrv)TraitCur.CtrlFiness).RechListFinessParCol(ControlFiness.NomColonne.etablissement_principal, (string)TraitCur.Finess);
+                var lstFiness = TraitCur.CtrlFiness.RechListFinessParCol(ControlFiness.NomColonne.etablissement_principal, TraitCur.Finess);
                 // Only establishments whose Mco value is "0" are offered, and Distinct keeps each
                 // registry number once even if several rows share it.
                 IEnumerable<CtrlFiness> FinessPrinc = lstFiness.Where(el => el.Mco == "0");
@@ -308,7 +308,7 @@ namespace UtilRecUM
         private OleDbDataAdapter InitializeOledbAd()
         {
 
-            OleDbDataAdapter oledbDa = (OleDbDataAdapter)TraitCur.CreaOleDatagrid(oledbcDatagrid);
+            OleDbDataAdapter oledbDa = TraitCur.CreaOleDatagrid(oledbcDatagrid);
 
             return oledbDa;
         }
@@ -657,7 +657,7 @@ namespace UtilRecUM
 			// For an empty table nothing is loaded, and the fields keep their previous values.
 			if (dt != null && iNumTabAffic < dt.Rows.Count)
 			{
-				pDrAffic = (DataRow)dt.Rows[iNumTabAffic];
+				pDrAffic = dt.Rows[iNumTabAffic];
 
 				cbChoixUM.Text = Convert.ToString(pDrAffic["UM"]);
 				cbChoixFinessGEO.Text = Convert.ToString(pDrAffic["NOFINESSGEO"]);
@@ -774,7 +774,7 @@ namespace UtilRecUM
                                 // Test sur le format numérique du nb de lits
                                 if (Convert.ToString(this.tbNbLits.Text) == "" || (TraitCur.ValidNumerique(Convert.ToString(this.tbNbLits.Text)) == true))
                                 {
-                                    DataRow pDrEnrgt = (DataRow)dt.Rows[iNumTab];
+                                    DataRow pDrEnrgt = dt.Rows[iNumTab];
                                     string sDateEffet = TraitCur.RenvoiDate10(Convert.ToString(this.tbDatEff.Text));
 
                                     // The save goes ahead only when no other record for this unit
@@ -971,14 +971,14 @@ namespace UtilRecUM
 			dt = (DataTable) dataGrid1.DataSource;
 			//Determiner si la ligne a été selectionnée
 			//en testant le numero de ligne du tableau <ou DataRow>.
-			iNumTabSuppr = (int)dataGrid1.CurrentRowIndex;
+			iNumTabSuppr = dataGrid1.CurrentRowIndex;
 			if (iNumTabSuppr < 0)
 			{
 				System.Windows.Forms.MessageBox.Show("Vous devez sélectionner une UM dans le tableau 'Liste des unités médicales'", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 			else
 			{
-				pDrSuppr = (DataRow)dt.Rows[iNumTabSuppr];
+				pDrSuppr = dt.Rows[iNumTabSuppr];
 				pDrSuppr.Delete();
 			}
 			SynchronisationBase(dt, oledbaDatagrid);
@@ -1037,12 +1037,12 @@ namespace UtilRecUM
 			
 			try
 			{	
-				pDrChoix=(DataRow) dt.Rows[iNumChoix];
+				pDrChoix= dt.Rows[iNumChoix];
 
 				while (Convert.ToString((pDrChoix["UM"]).ToString().Trim()) != sUM)
 				{
 					iNumChoix++;
-					pDrChoix=(DataRow) dt.Rows[iNumChoix];
+					pDrChoix= dt.Rows[iNumChoix];
 				}
 			}
 			catch (System.IndexOutOfRangeException) 
@@ -1094,7 +1094,7 @@ namespace UtilRecUM
 		{
 			DataTable dt;
             dt = (DataTable)dataGrid1.DataSource;
-			string nomUM = (string)cbChoixUM.Text;
+			string nomUM = cbChoixUM.Text;
 
             try
             {

@@ -125,7 +125,7 @@ namespace UtilRecUM
             {
                 cbTypAct.ValueMember = "CodAct";
                 cbTypAct.ValueMember = "LibAct";
-                DataTable dtTypAct = (DataTable)OTraitCurr.RenvoiTabRefDistinct();
+                DataTable dtTypAct = OTraitCurr.RenvoiTabRefDistinct();
                 for (int i = 0; i < dtTypAct.Rows.Count; i++)
                     cbTypAct.Items.Add(dtTypAct.Rows[i]["TypAct"].ToString());
             }
@@ -142,10 +142,10 @@ namespace UtilRecUM
         {
             try
             {
-                List<ControlFiness.CtrlFiness> LstFiness = ((ControlFiness.CtrlFinessSrv)OTraitCurr.CtrlFiness).RechListFinessParCol(ControlFiness.NomColonne.NoFinessEj, (string)OTraitCurr.Finess);
+                List<ControlFiness.CtrlFiness> LstFiness = OTraitCurr.CtrlFiness.RechListFinessParCol(ControlFiness.NomColonne.NoFinessEj, OTraitCurr.Finess);
                 // Keeps only establishments whose Mco flag is "O", with each geographic number
                 // listed once.
-                var TabFin = LstFiness.Where(lst => (string)lst.Mco == "O").Select(lst => (string)lst.NoFinessEta).Distinct();
+                var TabFin = LstFiness.Where(lst => lst.Mco == "O").Select(lst => lst.NoFinessEta).Distinct();
                 foreach (string sFinessGeo in TabFin) cbChoixFinessGEO.Items.Add(sFinessGeo);
             }
             catch (Exception lRet)
@@ -296,7 +296,7 @@ namespace UtilRecUM
 
         private OleDbDataAdapter CreaAdaptateur()
         {
-            return (OleDbDataAdapter)OTraitCurr.CreaOleDatagrid(oledbcDatagrid);
+            return OTraitCurr.CreaOleDatagrid(oledbcDatagrid);
         }
 
         /// <summary>
@@ -690,7 +690,7 @@ namespace UtilRecUM
                                 if (tbNbLits.Text == "" || OTraitCurr.ValidNumerique(tbNbLits.Text))
                                 {
                                     DataRow drNewTest = dtEnrgt.Rows[irowselect];
-                                    string sDateEff = (string)OTraitCurr.RenvoiDate10(tbDatEff.Text);
+                                    string sDateEff = OTraitCurr.RenvoiDate10(tbDatEff.Text);
 
                                     // The change is written only when the check in "MOD" mode
                                     // reports zero matching rows for this unit, establishment and
@@ -894,7 +894,7 @@ namespace UtilRecUM
             this.tbNbLits.Text = Convert.ToString(drNewTest["TNv_NbGlobLit"]);
             // The stored 10-character date is converted back to the 8-character form that tbDatEff
             // accepts (MaxLength 8).
-            this.tbDatEff.Text = (string)TraitLigne.RenvoiDate8(Convert.ToString(drNewTest["TNv_DateEff"]).Trim());
+            this.tbDatEff.Text = TraitLigne.RenvoiDate8(Convert.ToString(drNewTest["TNv_DateEff"]).Trim());
             this.cbTypeHosp.SelectedValue = Convert.ToString(drNewTest["TNv_TypModHosp"]);
         }
 

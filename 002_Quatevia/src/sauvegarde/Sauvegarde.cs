@@ -331,7 +331,7 @@ namespace sauvegarde
                 // XML files are dropped first, matched by case-sensitive ".xml"/".XML" only, so a
                 // name like ".Xml" is kept.
                 tabFicXML.Sort();
-                constSignature = (string)UtilPOP.ControlIntegrite.CalculVersion((string[])tabFicXML.ToArray(typeof(string)));
+                constSignature = UtilPOP.ControlIntegrite.CalculVersion((string[])tabFicXML.ToArray(typeof(string)));
             }
             catch (Exception e)
             {
@@ -390,7 +390,7 @@ namespace sauvegarde
                 Array.Sort<string>(tbTotal);
 
                 //lancement du calcul sur le dossier temporaire
-                constSignature = (String)UtilPOP.ControlIntegrite.CalculVersion(tbTotal);
+                constSignature = UtilPOP.ControlIntegrite.CalculVersion(tbTotal);
             }
             finally
             {

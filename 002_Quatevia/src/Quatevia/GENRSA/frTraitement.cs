@@ -92,9 +92,9 @@ namespace Quatevia.GENRSA
                 }
 
                 //Un suffixe different est ajoute au nom du fichier archive
-                string strSuffAarchiveQuatevia = (string)OGstTt["t_SuffixeArchiveQuatevia"];
-                string strSuffAarchiveTiers = (string)OGstTt["t_SuffixeArchiveTiers"];
-                string strSuffAarchiveUniversal = (string)OGstTt["t_SuffixeArchiveUniversal"];
+                string strSuffAarchiveQuatevia = OGstTt["t_SuffixeArchiveQuatevia"];
+                string strSuffAarchiveTiers = OGstTt["t_SuffixeArchiveTiers"];
+                string strSuffAarchiveUniversal = OGstTt["t_SuffixeArchiveUniversal"];
 
                 GestionArchive.Instance.DefinirSuffixes(strSuffAarchiveQuatevia, strSuffAarchiveUniversal, strSuffAarchiveTiers);
                 lblArchiveLamda.Text = GestionArchive.Instance.DisplayName;
@@ -131,7 +131,7 @@ namespace Quatevia.GENRSA
 
                 // Values other than "0", "1" or "2" leave every care-mode button as the designer
                 // set it.
-                string strModePMSI = (string)OGstTt["t_ModePMSI"];
+                string strModePMSI = OGstTt["t_ModePMSI"];
                 switch (strModePMSI)
                 {
                     case "0":
@@ -144,7 +144,7 @@ namespace Quatevia.GENRSA
                         rbMEDATUSepares.Checked = true;
                         break;
                 }
-                if ((String)OGstTt["t_ParametresCodageDefis"] == "1")
+                if (OGstTt["t_ParametresCodageDefis"] == "1")
                 {
                     mnParamDefis.Visible = true;
                     PassageEnModeDefis(true);
@@ -181,14 +181,14 @@ namespace Quatevia.GENRSA
                 EtapeTraitement.Initialiser();
                 // The signature is computed only after EtapeTraitement.Initialiser, and is stored
                 // in the configuration so later steps carry the same value.
-                SignatureGenrsa = (string)EtapeTraitement.CalculerSignature(ConfigTraitement);
+                SignatureGenrsa = EtapeTraitement.CalculerSignature(ConfigTraitement);
                 ConfigTraitement.DefinirSignature(SignatureGenrsa);
                 this.Icon = Properties.Resources.IconeApplication;
 
                 // An empty value as well as "0" means the medical units were never initialised;
                 // the flag is set to "1" only after Initialiser succeeds, so a failure retries on
                 // the next start.
-                string strInitUM = (string)OGstTt["TraitUM", "Initialise"];
+                string strInitUM = OGstTt["TraitUM", "Initialise"];
                 if (strInitUM == "0" || strInitUM == "")
                 {
                     try

@@ -33,7 +33,7 @@ namespace Quatevia.GENRSA.Fenetres
                 // Préparation pour la base de données
                 maConnexion = new OleDbConnection(connString);
                 maConnexion.Open();
-                maCommande = (OleDbCommand)maConnexion.CreateCommand();
+                maCommande = maConnexion.CreateCommand();
 
                 // The directory check has already passed at this point, but a facility must still
                 // be chosen or typed before anything is written.
@@ -68,7 +68,7 @@ namespace Quatevia.GENRSA.Fenetres
                         maCommande.Parameters.AddWithValue("@Numero_Finess", _noFiness);
                         // Only the existence of a matching row matters here; the loop reads
                         // nothing from it, and any number of matches just sets the flag.
-                        drParam = (OleDbDataReader)maCommande.ExecuteReader();
+                        drParam = maCommande.ExecuteReader();
                         while (drParam.Read())
                         {
                             _dejaFin = true;
@@ -238,7 +238,7 @@ namespace Quatevia.GENRSA.Fenetres
                     }
                     maConnexion = new OleDbConnection(connString);
                     maConnexion.Open();
-                    maCommande = (OleDbCommand)maConnexion.CreateCommand();
+                    maCommande = maConnexion.CreateCommand();
                     // The single parameter stays on the command for both DELETE statements, which
                     // each use one placeholder for the facility number.
                     maCommande.Parameters.AddWithValue("@Numero_Finess", _noFiness);
@@ -316,7 +316,7 @@ namespace Quatevia.GENRSA.Fenetres
             // ignored.
             if (currentIndex <= dt.Rows.Count - 1)
             {
-                dr = (DataRow)dt.Rows[currentIndex];
+                dr = dt.Rows[currentIndex];
                 if (dr == null) return;
                 _fic = CStr(dr[Constantes.fichier]) ;
                 tbFic.Text = CStr(dr[Constantes.fichier]);
@@ -350,7 +350,7 @@ namespace Quatevia.GENRSA.Fenetres
                 // Préparation pour la base de données
                 maConnexion = new OleDbConnection(connString);
                 maConnexion.Open();
-                maCommande = (OleDbCommand)maConnexion.CreateCommand();
+                maCommande = maConnexion.CreateCommand();
 
                 // This handler also runs when the checkbox changes from code, so it can show this
                 // warning even if the user never touched the box.
@@ -367,7 +367,7 @@ namespace Quatevia.GENRSA.Fenetres
                     maCommande.Parameters.AddWithValue("@Numero_Finess", _noFiness);
                     _requete = "select * from Parametrage_automatisation where Numero_Finess = ?;";
                     maCommande.CommandText = _requete;
-                    drParam = (OleDbDataReader)maCommande.ExecuteReader();
+                    drParam = maCommande.ExecuteReader();
                     while (drParam.Read())
                     {
                         _unTrait = true;
@@ -441,7 +441,7 @@ namespace Quatevia.GENRSA.Fenetres
                 {
                     maConnexion = new OleDbConnection(connString);
                     maConnexion.Open();
-                    maCommande = (OleDbCommand)maConnexion.CreateCommand();
+                    maCommande = maConnexion.CreateCommand();
 
                     // There is no WHERE clause, so every facility row is switched on or off, not
                     // just the selected one.

@@ -44,19 +44,19 @@ namespace Quatevia.GENRSA.Metier.Automatisation
                 }
                 else //on span la boucle pour tester tous les fichiers récupérés
                 {
-                    String[] pathS = (String[])fics;
+                    String[] pathS = fics;
                     for (int i = 0; i < pathS.Length; i++) // pour tous les fichiers trouvés
                     {
-                        string s = (string)pathS[i]; //récupération du chemin complet du fichier testé
+                        string s = pathS[i]; //récupération du chemin complet du fichier testé
                         // GetFiles returns full paths, so the last segment after the backslash is
                         // the file name.
                         string[] path = s.Split('\\'); //récupération du nom de chaque répértoire du chemin
-                        string name = (string)path[path.Length - 1]; // e nom du fichier
+                        string name = path[path.Length - 1]; // e nom du fichier
 
                         // Each segment is a single piece, e.g. "x.rsa.chr" gives "x", "rsa",
                         // "chr". So only single-piece entries of exts such as "zip" or "chr" can
                         // match here.
-                        string[] extentions = (string[])name.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] extentions = name.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
                         // Lower-casing makes "DATA.ZIP" match "zip".
                         List<string> extConnues = extentions
                             .Where(ext => exts.Contains(ext.ToLowerInvariant()))
