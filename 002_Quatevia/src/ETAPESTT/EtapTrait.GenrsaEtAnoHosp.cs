@@ -219,7 +219,7 @@ namespace ETAPESTT {
                 }
                 // The four counts come from the two sort passes: a and b from the first, c and d
                 // from the second.
-                this.fEcLog(sLog, UInt64.Parse(a.ToString()), UInt64.Parse(b.ToString()), UInt64.Parse(c.ToString()), UInt64.Parse(d.ToString()));
+                this.fEcLog(sLog, a, b, c, d);
                 // The sorted .ssp is copied into the grouping folder and g_Ano then points at that
                 // copy, which later steps read.
                 this.Copie(sPath + "_err_rast_hosp.ssp", config.REP_GENRSA + "\\" + NomFicTt() + "_err_rast_hosp.sspd");

@@ -762,20 +762,20 @@ namespace UtilRecUM
 					System.Windows.Forms.MessageBox.Show("Vous devez sélectionner une UM dans le tableau 'Liste des unités médicales'", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
 				// Test sur le format numerique du finess
-                else if (TraitCur.IsFiness(Convert.ToString(this.cbChoixFinessGEO.Text)) == true)
+                else if (TraitCur.IsFiness(this.cbChoixFinessGEO.Text) == true)
                 {
-                    if (Convert.ToString(this.cbTypAct.Text) != "")
+                    if (this.cbTypAct.Text != "")
                     {
                         // Test sur la validité de la date
-                        if (TraitCur.ValidDate(Convert.ToString(this.tbDatEff.Text)) == true)
+                        if (TraitCur.ValidDate(this.tbDatEff.Text) == true)
                         {
-                            if (Convert.ToString(this.cbTypeHosp.Text) != "")
+                            if (this.cbTypeHosp.Text != "")
                             {
                                 // Test sur le format numérique du nb de lits
-                                if (Convert.ToString(this.tbNbLits.Text) == "" || (TraitCur.ValidNumerique(Convert.ToString(this.tbNbLits.Text)) == true))
+                                if (this.tbNbLits.Text == "" || (TraitCur.ValidNumerique(this.tbNbLits.Text) == true))
                                 {
                                     DataRow pDrEnrgt = dt.Rows[iNumTab];
-                                    string sDateEffet = TraitCur.RenvoiDate10(Convert.ToString(this.tbDatEff.Text));
+                                    string sDateEffet = TraitCur.RenvoiDate10(this.tbDatEff.Text);
 
                                     // The save goes ahead only when no other record for this unit
                                     // already has this effective date. The row's own ID is passed
@@ -784,9 +784,9 @@ namespace UtilRecUM
                                     if (TraitCur.RenvoiNbMemeCarDate(pDrEnrgt["ID"].ToString(), pDrEnrgt["UM"].ToString(), sDateEffet, "MCO") == 0)
                                     {
                                         // Test sur l'existence d'un choix pour une UM
-                                        if (this.AllerUMChoisi(Convert.ToString(this.cbChoixUM.Text)) != -1)
+                                        if (this.AllerUMChoisi(this.cbChoixUM.Text) != -1)
                                         {
-                                            if (string.IsNullOrEmpty(Convert.ToString(this.cbChoixFinessGEO.Text).Trim()))
+                                            if (string.IsNullOrEmpty(this.cbChoixFinessGEO.Text.Trim()))
                                             {
                                                 // An empty registry number is stored as blanks
                                                 // instead of null.
@@ -796,12 +796,12 @@ namespace UtilRecUM
                                             {
                                                 // Numbers are right-aligned to 9 characters, so
                                                 // "12345678" is stored as " 12345678".
-                                                pDrEnrgt["NOFINESSGEO"] = Convert.ToString(this.cbChoixFinessGEO.Text).PadLeft(9, ' ');
+                                                pDrEnrgt["NOFINESSGEO"] = this.cbChoixFinessGEO.Text.PadLeft(9, ' ');
                                             }
 
                                             pDrEnrgt["DATE_EFFET"] = sDateEffet;
 
-                                            if (string.IsNullOrEmpty(Convert.ToString(this.tbNbLits.Text).Trim()))
+                                            if (string.IsNullOrEmpty(this.tbNbLits.Text.Trim()))
                                             {
                                                 pDrEnrgt["NB_LITS"] = tbNbLits.Text;
                                             }
@@ -813,7 +813,7 @@ namespace UtilRecUM
                                                 pDrEnrgt["NB_LITS"] = System.Convert.ToInt32(this.tbNbLits.Text).ToString("0000");
                                             }
 
-                                            pDrEnrgt["TYPE_ACTIVITE"] = Convert.ToString(this.cbTypAct.Text);
+                                            pDrEnrgt["TYPE_ACTIVITE"] = this.cbTypAct.Text;
                                             pDrEnrgt["MOD_HOSPIT"] = this.cbTypeHosp.SelectedValue;
 
                                             SynchronisationBase(dt, oledbaDatagrid);
@@ -848,7 +848,7 @@ namespace UtilRecUM
                 }
 				else //Finess non valide
 				{
-					if (Convert.ToString(this.cbChoixFinessGEO.Text) == "")
+					if (this.cbChoixFinessGEO.Text == "")
 					{
 						System.Windows.Forms.MessageBox.Show("N° finess du GE vide");
 					}
@@ -883,19 +883,19 @@ namespace UtilRecUM
 			dt = (DataTable) dataGrid1.DataSource;
 
 			// Test sur la validité de la date
-			if (TraitCur.ValidDate(Convert.ToString(this.tbDatEff.Text)) == true)
+			if (TraitCur.ValidDate(this.tbDatEff.Text) == true)
 			{
-				if (Convert.ToString(this.cbTypAct.Text) != "")
+				if (this.cbTypAct.Text != "")
 				{
 					// Test sur le format numérique du nb de lits
-					if (Convert.ToString(this.tbNbLits.Text) == "" || (TraitCur.ValidNumerique(Convert.ToString(this.tbNbLits.Text)) == true))
+					if (this.tbNbLits.Text == "" || (TraitCur.ValidNumerique(this.tbNbLits.Text) == true))
 					{
 						// The new row is filled in completely before the duplicate check, and it
 						// is added to the table only if that check returns zero.
 						drAjout = dt.NewRow();
-						drAjout["UM"] = Convert.ToString(this.cbChoixUM.Text);
+						drAjout["UM"] = this.cbChoixUM.Text;
 
-						if (string.IsNullOrEmpty(Convert.ToString(this.cbChoixFinessGEO.Text).Trim()))
+						if (string.IsNullOrEmpty(this.cbChoixFinessGEO.Text.Trim()))
 						{
 							// Blank and padded registry values follow the same rule as in
 							// btEnrgt_Click, so both paths write the same column format.
@@ -903,12 +903,12 @@ namespace UtilRecUM
 						}
 						else
 						{
-							drAjout["NOFINESSGEO"] = Convert.ToString(this.cbChoixFinessGEO.Text).PadLeft(9, ' ');
+							drAjout["NOFINESSGEO"] = this.cbChoixFinessGEO.Text.PadLeft(9, ' ');
 						}
 
-						drAjout["TYPE_ACTIVITE"] = Convert.ToString(this.cbTypAct.Text);
+						drAjout["TYPE_ACTIVITE"] = this.cbTypAct.Text;
 
-						if (string.IsNullOrEmpty(Convert.ToString(this.tbNbLits.Text).Trim()))
+						if (string.IsNullOrEmpty(this.tbNbLits.Text.Trim()))
 						{
 							drAjout["NB_LITS"] = this.tbNbLits.Text;
 						}
@@ -917,7 +917,7 @@ namespace UtilRecUM
 							drAjout["NB_LITS"] = System.Convert.ToInt32(this.tbNbLits.Text).ToString("0000");
 						}
 
-						drAjout["DATE_EFFET"] = TraitCur.RenvoiDate10(Convert.ToString(this.tbDatEff.Text));
+						drAjout["DATE_EFFET"] = TraitCur.RenvoiDate10(this.tbDatEff.Text);
 						drAjout["MOD_HOSPIT"] = this.cbTypeHosp.SelectedValue ?? DBNull.Value;
 
 						// An empty ID is passed because the row has no ID yet, so every existing
@@ -931,9 +931,9 @@ namespace UtilRecUM
 							// After the insert, the unit list and the grid are reloaded from the
 							// database so that values assigned there appear, and then the cursor
 							// moves to the new unit.
-							InitializeCbChoixUM(Convert.ToString(this.cbChoixUM.Text));
+							InitializeCbChoixUM(this.cbChoixUM.Text);
 							dataGrid1.DataSource = RefreshDgrid();
-							iNumLigneAjt = this.AllerUMChoisi(Convert.ToString(this.cbChoixUM.Text));
+							iNumLigneAjt = this.AllerUMChoisi(this.cbChoixUM.Text);
 
 							// If the unit cannot be found after the reload, the index here is -1.
 							dataGrid1.CurrentRowIndex = iNumLigneAjt;
@@ -1087,7 +1087,7 @@ namespace UtilRecUM
 			tbNbLits.Enabled = true;
 			// The first three characters of the activity type choose the allowed modes. Text
 			// shorter than three characters makes Substring throw ArgumentOutOfRangeException.
-			MajCbBoxModHosp(Convert.ToString(this.cbTypAct.Text).Substring(0,3));
+			MajCbBoxModHosp(this.cbTypAct.Text.Substring(0,3));
 		}
 
 		private void cbChoixUM_SelectionChangeCommitted(object sender, System.EventArgs e)
