@@ -52,11 +52,6 @@ namespace Quatevia.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", xdgAvant);
         }
 
-        static object Appeler(object o, string nom, params object[] args)
-        {
-            return o.GetType().GetMethod(nom, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
         static Control Trouver(Control parent, string nom)
         {
             return parent.Controls.Find(nom, true)[0];

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using NUnit.Framework;
 using Quatevia.Pmsi.Genrsa;
+using static Quatevia.Tests.Reflexion;
 
 namespace Quatevia.Tests
 {
@@ -177,9 +178,7 @@ namespace Quatevia.Tests
         {
             string hosp = Ecrire("hosp.txt", "ADM1".PadRight(20) + "ANO1".PadRight(20), "ADM2".PadRight(20) + "ANO2", "trop court");
             string norm = Path.Combine(dir, "hosp_pmsi.txt");
-            var etape = new ETAPESTT.EtapTrait { config = new Configuration.Config() };
-            typeof(ETAPESTT.EtapTrait).GetMethod("NormaliseHospPmsi", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(etape, new object[] { hosp, norm, Path.Combine(dir, "err.log"), Path.Combine(dir, "log.log") });
+            Appeler(new ETAPESTT.EtapTrait { config = new Configuration.Config() }, "NormaliseHospPmsi", hosp, norm, Path.Combine(dir, "err.log"), Path.Combine(dir, "log.log"));
 
             CollectionAssert.AreEqual(new[] { "ADM1".PadRight(20) + "ANO1".PadRight(20), "ADM2".PadRight(20) + "ANO2".PadLeft(20) }, File.ReadAllLines(norm));
         }

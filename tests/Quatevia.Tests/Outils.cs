@@ -44,6 +44,12 @@ namespace Quatevia.Tests
             return objet.GetType().GetField(nom, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(objet);
         }
 
+        /// <summary>Calls a private instance method of the object.</summary>
+        public static object Appeler(object o, string nom, params object[] args)
+        {
+            return o.GetType().GetMethod(nom, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
         public static T Champ<T>(object objet, string nom)
         {
             return (T)Champ(objet, nom);
