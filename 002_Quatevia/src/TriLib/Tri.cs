@@ -14,7 +14,7 @@ namespace TriLib
 		}
 		/// <summary>
 		/// Runs the sort profile in sNomFic and returns the processed and filtered record counts.
-		/// Any failure is swallowed, leaving both counts at 0.
+		/// A failure reaches the caller, so it is not taken for an empty sort.
 		/// </summary>
 		public void trie(string sNomFic, out decimal dPro, out decimal dFil)
 		{
@@ -35,6 +35,7 @@ namespace TriLib
 			} 
 			catch 
 			{ 
+				throw;
 			}
 		}
 	}
